@@ -1,0 +1,45 @@
+using Dalnolio.Daldedor.ServerClientShared.Entities;
+using Dalnolio.Daldedor.ServerClientShared.Entities.Entity;
+
+namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
+{
+    /// <summary>
+    /// Client wrapper over tutorial progress, kept as bit flags in the server record.
+    /// </summary>
+    public class Tutorial : ITutorialEntity
+    {
+        private TutorialEntity _tutorialEntity;
+
+        /// <summary>
+        /// The public constructor leaves the record null; use FromServer before calling SetFlag or
+        /// HasFlag.
+        /// </summary>
+        public Tutorial()
+        {
+        }
+
+        public bool IsClientEntity
+        {
+            get { return true; }
+        }
+
+        public static Tutorial FromServer(TutorialEntity serverEntity)
+        {
+            var ret = new Tutorial {_tutorialEntity = serverEntity};
+            return ret;
+        }
+
+        /// <summary>
+        /// Sets the flag by default; pass false to clear it.
+        /// </summary>
+        public void SetFlag(int bit, bool flag = true)
+        {
+            ((ITutorialEntity) _tutorialEntity).SetFlag(bit, flag);
+        }
+
+        public bool HasFlag(int bit)
+        {
+            return ((ITutorialEntity) _tutorialEntity).HasFlag(bit);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Dalnolio.Daldedor.ClientLibrary.Core.Events.EventArgs
+{
+    /// <summary>
+    /// Tells a select-daldedor handler which action called it.
+    /// </summary>
+    public enum OperationType
+    {
+        Add,
+        Replace
+    }
+}

@@ -1,0 +1,5 @@
+using Dalnolio.Daldedor.ServerClientShared.Definations;
+
+namespace Dalnolio.Daldedor.ServerClientShared.Net.Request
+{
+}

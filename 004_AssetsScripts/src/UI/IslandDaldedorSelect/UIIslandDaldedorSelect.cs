@@ -1,0 +1,310 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Assets.Scripts.UI.UIDepot;
+using Dalnolio.Daldedor.ClientLibrary.Core.Definations;
+using Dalnolio.Daldedor.ClientLibrary.Core.Definations.UIParameters;
+using Dalnolio.Daldedor.ClientLibrary.Core.Entities;
+using Dalnolio.Daldedor.ClientLibrary.Core.Extensions;
+using Dalnolio.Daldedor.ClientLibrary.Core.Managers;
+using Dalnolio.Daldedor.ClientLibrary.Core.Resource;
+using Dalnolio.Daldedor.ServerClientShared.Definations;
+using Assets.Scripts.UI.NGuiExtend;
+using Dalnolio.Daldedor.ClientLibrary.Core.Operations;
+using UnityEngine;
+namespace Assets.Scripts.UI.IslandDaldedorSelect
+{
+	/// <summary>
+	/// Screen for choosing up to three depot creatures to send against an island, either as a
+	/// raid/attack by map id or as revenge by history and island id.
+	/// </summary>
+	internal class UIIslandDaldedorSelect : UIBase
+	{
+		public UIWrapContentItemExt Uwci;
+		public UILabel TipUILabel;
+		public UILabel FinisehUILabel;
+
+		private List<UISprite> _slotUISprites = new List<UISprite>();
+
+		private List<GameObject> _slotGameObjects = new List<GameObject>();
+
+		private List<Daldedor> _depotDaldedorsList;
+
+		private Guid _hid = Guid.Empty;
+
+
+		private Guid _iid = Guid.Empty;
+
+		private byte _mapId;
+
+		private bool _rob;
+
+		private bool _revenge;
+
+		/// <summary>
+		/// Three fixed slots, each holding an index into _depotDaldedorsList or -1 when empty; slot
+		/// position matches the child name "Bg{i}/Item{i}".
+		/// </summary>
+		private List<int> _selectIndexs = new List<int>();
+
+		public override bool NeedMainMenuMask
+		{
+			get
+			{
+				return true;
+			}
+		}
+
+		private void InitData()
+		{
+			// The tip text states the cap of three, which matches the fixed slot count used
+			// throughout.
+			this.TipUILabel.text = ExtendedMonoBehaviour._("最多可派出3只精灵出战，占领后精灵将自动驻守。");
+			this.FinisehUILabel.text = ExtendedMonoBehaviour._("出战");
+			Transform transform = base.transform.Find("Bg/TeamTitle");
+			for (int i = 0; i < 3; i++)
+			{
+				this._slotUISprites.Add(transform.Find("Bg" + i).GetComponent<UISprite>());
+				this._slotGameObjects.Add(transform.Find(string.Concat(new object[]
+				{
+					"Bg",
+					i,
+					"/Item",
+					i
+				})).gameObject);
+				// Slot views start hidden and are shown only once a creature fills them.
+				this._slotGameObjects[i].SetActive(false);
+			}
+			this._selectIndexs.Clear();
+			for (int j = 0; j < 3; j++)
+			{
+				this._selectIndexs.Add(-1);
+			}
+			this.BindEvent();
+			// The list must be loaded before Uwci.Init, since the item count comes from it and
+			// ItemUpdateEvent indexes into it.
+			this._depotDaldedorsList = GameManager.Instance.DepotLogic.GetDepotDataForIslandDaldedors();
+			this.Uwci.Init(this._depotDaldedorsList.Count);
+		}
+
+		protected override void OnEnableInternal()
+		{
+		}
+
+		/// <summary>
+		/// Without a RobAttackIslandUIParameter the fields keep their defaults, so the send goes
+		/// out as a non-rob attack on map 0.
+		/// </summary>
+		protected override void OnStartInternal(IUIParameter param)
+		{
+			RobAttackIslandUIParameter robAttackIslandUIParameter = param as RobAttackIslandUIParameter;
+			if (robAttackIslandUIParameter != null)
+			{
+				this._mapId = robAttackIslandUIParameter.MapId;
+				this._rob = robAttackIslandUIParameter.Rob;
+				this._revenge = robAttackIslandUIParameter.Revenge;
+				this._hid = robAttackIslandUIParameter.HistoryID;
+				this._iid = robAttackIslandUIParameter.IslandID;
+			}
+			this.InitData();
+		}
+
+		protected override void OnDisableInternal()
+		{
+		}
+
+		protected override void OnDestroyInternal()
+		{
+			this.UnBindEvent();
+		}
+
+		protected override void InitializeComponents()
+		{
+		}
+
+		public override IEnumerator CoOnLoad(IUIParameter paramter)
+		{
+			yield break;
+		}
+
+		/// <summary>
+		/// Wrap-content cells are reused, so the highlight is recomputed from each cell's current
+		/// item index rather than kept per cell.
+		/// </summary>
+		private void UpdateSelectTags()
+		{
+			for (int i = 0; i < this.Uwci.GetCellNum(); i++)
+			{
+				DepotContentItem component = this.Uwci.GetChildItem(i).GetComponent<DepotContentItem>();
+				int itemIndexByCell = this.Uwci.GetItemIndexByCell(i);
+				component.SetItemIsSelect(this._selectIndexs.Contains(itemIndexByCell));
+			}
+		}
+
+		/// <summary>
+		/// Fills the first empty slot with the clicked depot item; does nothing when all three
+		/// slots are taken or the item is already chosen.
+		/// </summary>
+		private void OnClickItemsUp(GameObject go)
+		{
+			int num = -1;
+			for (int i = 0; i < 3; i++)
+			{
+				if (this._selectIndexs[i] == -1)
+				{
+					num = i;
+					break;
+				}
+			}
+			if (num == -1)
+			{
+				return;
+			}
+			GameObject gameObject = go.transform.parent.gameObject;
+			// The cell number is taken from the parent object's name, e.g. "Item4" gives cell 4,
+			// so cells must keep that naming.
+			int cellIndex = int.Parse(gameObject.name.Replace("Item", string.Empty));
+			DepotContentItem component = gameObject.GetComponent<DepotContentItem>();
+			int itemIndexByCell = this.Uwci.GetItemIndexByCell(cellIndex);
+			for (int j = 0; j < 3; j++)
+			{
+				if (this._selectIndexs[j] == itemIndexByCell)
+				{
+					return;
+				}
+			}
+			// Creatures already stationed on an island cannot be picked again.
+			if (this._depotDaldedorsList[itemIndexByCell].GlobalIslandId != Guid.Empty)
+			{
+				Manager.ShowTipBox(ExtendedMonoBehaviour._("该精灵已在其他岛屿驻守"), 2f);
+				return;
+			}
+			this._selectIndexs[num] = this.Uwci.GetItemIndexByCell(cellIndex);
+			component.SetItemIsSelect(true);
+			this._slotGameObjects[num].SetActive(true);
+			DepotContentItem component2 = this._slotGameObjects[num].GetComponent<DepotContentItem>();
+			component2.SetItemInfo(this._depotDaldedorsList[itemIndexByCell], false, true, this._depotDaldedorsList[itemIndexByCell].GlobalIslandId != Guid.Empty);
+		}
+
+		/// <summary>
+		/// Clearing a slot relies on the slot object's name "Item{i}" matching its index in
+		/// _selectIndexs.
+		/// </summary>
+		private void OnClickItemDown(GameObject go)
+		{
+			GameObject gameObject = go.transform.parent.gameObject;
+			int num = int.Parse(gameObject.name.Replace("Item", string.Empty));
+			DepotContentItem component = gameObject.GetComponent<DepotContentItem>();
+			component.FreeRes();
+			gameObject.SetActive(false);
+			this._selectIndexs[num] = -1;
+			// The freed depot item may be visible in any cell, so every cell's highlight is
+			// refreshed.
+			this.UpdateSelectTags();
+		}
+
+		public void OnClickBtnClose()
+		{
+			Manager.HideUI(base.Id);
+		}
+
+		public void OnClickBtnFinished()
+		{
+			// At least one slot must be filled before sending.
+			if (this._selectIndexs[0] == -1 && this._selectIndexs[1] == -1 && this._selectIndexs[2] == -1)
+			{
+				Manager.ShowTipBox(ExtendedMonoBehaviour._("请选择至少一只精灵！"), 2f);
+				return;
+			}
+			List<Guid> list = new List<Guid>();
+			// Ids are collected in slot order, skipping empty slots; e.g. slots {-1, 5, 2} send
+			// the ids of items 5 and 2.
+			foreach (int current in this._selectIndexs)
+			{
+				if (current > -1)
+				{
+					list.Add(this._depotDaldedorsList[current].Id);
+				}
+			}
+			if (this._revenge)
+			{
+				base.StartCoroutine(GameLogic.SeaWarLogic.CoRevengeIsland(this._hid, this._iid, list, new Action<GameErrorCode>(this.RobAttackCallBack)));
+			}
+			else
+			{
+				base.StartCoroutine(GameLogic.SeaWarLogic.CoSendRobAndAttackIslandMsg(this._mapId, this._rob, list, new Action<GameErrorCode>(this.RobAttackCallBack)));
+			}
+		}
+
+		private void RobAttackCallBack(GameErrorCode geCode)
+		{
+			if (geCode != GameErrorCode.Successful)
+			{
+				Manager.ShowTipBox(GameManager.Instance.GetGameErrorCodeString(geCode, new object[0]), 2f);
+				return;
+			}
+			// The battle window is opened first and this screen hidden only after it has loaded.
+			base.StartCoroutine(this.CoShowFightWindowAndCloseMe());
+		}
+
+		private IEnumerator CoShowFightWindowAndCloseMe()
+		{
+			yield return base.StartCoroutine(Manager.CoShowUI("UI_FightWindow", this.Parent, null, false));
+			Manager.HideUI(base.Id);
+			yield break;
+		}
+
+		private void ItemUpdateEvent(int cellindex, int itemindex)
+		{
+			// A negative item index marks a cell with no item behind it.
+			if (itemindex < 0)
+			{
+				return;
+			}
+			DepotContentItem component = this.Uwci.GetChildItem(cellindex).GetComponent<DepotContentItem>();
+			component.SetItemInfo(this._depotDaldedorsList[itemindex], true, false, true);
+			base.StartCoroutine(this.CoLoadIcon(this._depotDaldedorsList[itemindex].Temeplate.PictureLittle, itemindex, cellindex));
+			component.SetItemIsSelect(this._selectIndexs.Contains(itemindex));
+		}
+
+		private IEnumerator CoLoadIcon(string assetId, int itemIndex, int cellIndex)
+		{
+			Texture2D tex = null;
+			yield return base.StartCoroutine(ResourceManager.Instance.CoLoadResource<Texture2D, string>(assetId, delegate(string id, Texture2D o, string v, ResourceLoadResult result, string data)
+			{
+				tex = o;
+			}, true, false, false, null));
+			// The cell may have scrolled to another item while the icon loaded; a stale texture is
+			// dropped rather than shown on the wrong entry.
+			if (this.Uwci.GetItemIndexByCell(cellIndex) != itemIndex)
+			{
+				yield break;
+			}
+			DepotContentItem item = this.Uwci.GetChildItem(cellIndex).GetComponent<DepotContentItem>();
+			item.SetIcon(tex);
+			yield break;
+		}
+
+		private void BindEvent()
+		{
+			for (int i = 0; i < 3; i++)
+			{
+				// Slot clicks clear a selection, list clicks add one; both listen on the "Texture"
+				// child.
+				this._slotGameObjects[i].transform.Find("Texture").GetComponent<UIEventListener>().onClick += new UIEventListener.VoidDelegate(this.OnClickItemDown);
+			}
+			for (int j = 0; j < this.Uwci.GetCellNum(); j++)
+			{
+				this.Uwci.GetChildItem(j).transform.Find("Texture").GetComponent<UIEventListener>().onClick += new UIEventListener.VoidDelegate(this.OnClickItemsUp);
+			}
+			this.Uwci.ItemUpdateEvent += new UIWrapContentItemExt.ItemUpdateHandler(this.ItemUpdateEvent);
+		}
+
+		private void UnBindEvent()
+		{
+			// Only the list update handler is removed; the click handlers live on child objects
+			// destroyed with this screen.
+			this.Uwci.ItemUpdateEvent -= new UIWrapContentItemExt.ItemUpdateHandler(this.ItemUpdateEvent);
+		}
+	}
+}
