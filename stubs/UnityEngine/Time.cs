@@ -1,0 +1,17 @@
+// Stand-in for UnityEngine.Time: the game clock, advanced by EngineLoop.RunFrame.
+namespace UnityEngine
+{
+    public static class Time
+    {
+        internal static int FrameCount;
+
+        /// <summary>
+        /// Game seconds since the start (or since EngineLoop.Reset).
+        /// </summary>
+        public static float time { get; internal set; }
+
+        public static float deltaTime { get; internal set; }
+
+        public static float timeSinceLevelLoad { get; internal set; }
+    }
+}
