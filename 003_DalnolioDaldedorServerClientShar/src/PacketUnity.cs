@@ -5,6 +5,7 @@ using Dalnolio.Daldedor.ServerClientShared.Definations;
 using Dalnolio.Daldedor.ServerClientShared.Entities;
 using Dalnolio.Daldedor.ServerClientShared.Entities.Entity;
 using Dalnolio.Utilities;
+using LogEventTypes = Dalnolio.Daldedor.ServerClientShared.Definations.LogEventTypes;
 
 namespace Dalnolio.Daldedor.ServerClientShared.Net
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using Dalnolio.Daldedor.ServerClientShared.Definations;
 using Dalnolio.Daldedor.ServerClientShared.Entities;
+using LogEventTypes = Dalnolio.Daldedor.ServerClientShared.Definations.LogEventTypes;
 
 namespace Dalnolio.Daldedor.ServerClientShared.Core
 {
@@ -26,11 +27,11 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
             useItem = false;
             if (!playerOperator.CanCreateGenerateRoom())
             {
-                return GameErrorCode.CanNotCreateGenerateRoom;
+                return GameErrorCode.YouHaveEnterOrCreateGenerateRoom;
             }
             // The player must be allowed to create a room before the daldedor checks run, so a
-            // player that cannot create gets CanNotCreateGenerateRoom even when the daldedor would
-            // also fail.
+            // player that cannot create gets YouHaveEnterOrCreateGenerateRoom even when the
+            // daldedor would also fail.
             return CanAddDaldedor(daldedorOperator, playerOperator, itemInventory, out buyGenerateCount, out useRealMoney, out useItem, serverNow);
         }
 
@@ -49,33 +50,33 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
             if (playerOperator.IsInFight(daldedorOperator.DaldedorEntity.Id))
                 return GameErrorCode.DaldedorIsInFight;
             if (daldedorOperator.IsVariant())
-                return GameErrorCode.DaldedorIsVariant;
+                return GameErrorCode.VariantCannotGenerate;
             if (daldedorOperator.IsLockByGenerate(serverNow))
-                return GameErrorCode.DaldedorIsLockByGenerate;
+                return GameErrorCode.DaldedorIsLocked;
             if (!daldedorOperator.HasEnoughGenerateCount())
             {
                 // If the purchase is refused, that code is returned and buyGenerateCount stays
                 // false, so no later step charges the player.
                 GameErrorCode code = daldedorOperator.CanBuyGenerateCount(playerOperator, out useRealMoney);
-                if (code != GameErrorCode.Success)
+                if (code != GameErrorCode.Ok)
                     return code;
                 buyGenerateCount = true;
             }
             // The level check comes after the buy check, so a daldedor that can neither buy a count
             // nor reach the level reports the buy error.
             GameErrorCode resultCode = daldedorOperator.RearchGenerateLevel();
-            if (resultCode != GameErrorCode.Success)
+            if (resultCode != GameErrorCode.Ok)
                 return resultCode;
             if (daldedorOperator.NeedEquipment())
             {
                 resultCode = HaveEnoughtMaleEquipment(itemInventory);
-                if (resultCode != GameErrorCode.Success)
+                if (resultCode != GameErrorCode.Ok)
                     return resultCode;
                 // This only marks that one male item will be consumed. Nothing is taken from the
                 // inventory until ResumeResourceForGenerateRoom or UseMaleEquipment runs.
                 userItem = true;
             }
-            return GameErrorCode.Success;
+            return GameErrorCode.Ok;
         }
 
         public GameErrorCode CanRealCreateGenerateRoom(PlayerOperator playerOperator, DaldedorOperator daldedorOperator, IItemInventoryEntity itemInventory, out Boolean userItem, DateTime serverNow)
@@ -84,7 +85,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
                 throw new InvalidOperationException("Cannot use shared entities in Client.");
             userItem = false;
             if (!playerOperator.CanCreateGenerateRoom())
-                return GameErrorCode.CanNotCreateGenerateRoom;
+                return GameErrorCode.YouHaveEnterOrCreateGenerateRoom;
             return VerifyCreateDaldedor(daldedorOperator, itemInventory, out userItem, serverNow);
         }
 
@@ -98,21 +99,21 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
                 throw new InvalidOperationException("Cannot use shared entities in Client.");
             userItem = false;
             if (daldedorOperator.IsVariant())
-                return GameErrorCode.DaldedorIsVariant;
+                return GameErrorCode.VariantCannotGenerate;
             if (daldedorOperator.IsLockByGenerate(serverNow))
-                return GameErrorCode.DaldedorIsLockByGenerate;
+                return GameErrorCode.DaldedorIsLocked;
             if (!daldedorOperator.HasEnoughGenerateCount())
             {
-                return GameErrorCode.GenGenerateRoomCount_Not_Enough;
+                return GameErrorCode.GenerateCountNotEnough;
             }
             if (daldedorOperator.NeedEquipment())
             {
                 GameErrorCode resultCode = HaveEnoughtMaleEquipment(itemInventory);
-                if (resultCode != GameErrorCode.Success)
+                if (resultCode != GameErrorCode.Ok)
                     return resultCode;
                 userItem = true;
             }
-            return GameErrorCode.Success;
+            return GameErrorCode.Ok;
         }
 
         public void UseMaleEquipment(IItemInventoryEntity itemInventory)
@@ -121,7 +122,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
                 throw new InvalidOperationException("Cannot use shared entities in Client.");
             // Exactly one item is consumed. CancelDaldedor and CancelRoom give one back for each
             // male daldedor, so the two sides must stay at one.
-            itemInventory.ConsumeItem(CoreSetting.MaleGenerateItem, 1, LogEventTypes.ItemChangeReason.GenerateRoom_Create);
+            itemInventory.ConsumeItem(CoreSetting.MaleGenerateItem, 1, LogEventTypes.ItemChangeReason.Generate);
         }
 
         public void ChangeDaldedorAndPlayerWhenRealCreateSuccess(IPlayerEntity player, IDaldedorEntity daldedor, UInt64 roomId)
@@ -149,14 +150,14 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
             userItem = false;
             if(!generateRoomEntity.IsDifferentSex(daldedorOperator.IsMale()))
             {
-                return GameErrorCode.GenGenerateRoom_Has_Same_Sex_Daldedor;
+                return GameErrorCode.TheSexIsSame;
             }
             if (!generateRoomEntity.HasEmptyPosition())
-                return GameErrorCode.GenGenerateRoom_Position_Is_Full;
+                return GameErrorCode.TheRoomIsFull;
             if (playerOperator.HasEnterOrCreateRoom())
             {
                 if (!generateRoomEntity.IsCreator(playerOperator.GetPlayerId()))
-                    return GameErrorCode.CanNotCreateGenerateRoom;
+                    return GameErrorCode.NotRoomCreator;
             }
 
             return CanAddDaldedor(daldedorOperator, playerOperator, itemInventory, out buyGenerateCount, out useRealMoney, out userItem, serverNow);
@@ -209,7 +210,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
             // them pay when they were added.
             if (daldedorEntity.IsMale)
             {
-                itemInventoryEntity.AddItem(CoreSetting.MaleGenerateItem, 1, LogEventTypes.ItemChangeReason.GenerateRoom_Cancle_Daldedor);
+                itemInventoryEntity.AddItem(CoreSetting.MaleGenerateItem, 1, LogEventTypes.ItemChangeReason.CancelGenerate);
             }
         }
 
@@ -234,7 +235,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
                 daldedorEntity.IsLock = false;
                 if (daldedorEntity.IsMale)
                 {
-                    itemInventoryEntity.AddItem(CoreSetting.MaleGenerateItem, 1, LogEventTypes.ItemChangeReason.GenerateRoom_Cancle_By_Generator);
+                    itemInventoryEntity.AddItem(CoreSetting.MaleGenerateItem, 1, LogEventTypes.ItemChangeReason.CancelRoom);
                 } 
             }
             player.ClearDaldedors();

@@ -15,7 +15,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
         public static GameErrorCode CheckGuildNameArgs(string guildName)
         {
             if (string.IsNullOrEmpty(guildName))
-                return GameErrorCode.GuildNameMissing;
+                return GameErrorCode.GuildNameIsEmpty;
 
             // Length comes from StringUnity, not string.Length, so the limits of 4 to 12 apply to
             // that measure. The regex separately allows 2 to 12 characters, and both must pass.
@@ -30,9 +30,9 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
             // Only CJK ideographs U+4E00 to U+9FA5, ASCII letters and digits are allowed, so
             // spaces and punctuation are rejected.
             if (!GuildNameRegex.IsMatch(guildName))
-                return GameErrorCode.GuildNameHasForbbidChar;
+                return GameErrorCode.GuildNameNotAvailable;
 
-            return GameErrorCode.Success;
+            return GameErrorCode.Ok;
         }
     }
 }

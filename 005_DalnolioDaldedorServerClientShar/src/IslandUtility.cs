@@ -95,14 +95,14 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
             
             if (model.ActionPoint >= ActioinUpperLimited)
             {
-                return GameErrorCode.CanNotBuyActionBecauseActionSufficient;
+                return GameErrorCode.IslandActionIsFull;
             }
             else if (template.IslandAction <= model.VipBuyActionPointCount)
             {
-                return GameErrorCode.CanNotBuyActionBecauseNoVipStatus;
+                return GameErrorCode.VipIslandActionCountNotEnough;
             }
 
-            return GameErrorCode.Success;
+            return GameErrorCode.Ok;
         }
 
         public static void AddAction(IIslandMap model, Byte recoveryCount)
@@ -122,9 +122,9 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
             if (CanUseAction(model, now))
             {
                 DecreaseAction(model,now);
-                return GameErrorCode.Success;
+                return GameErrorCode.Ok;
             }
-            return GameErrorCode.ActionPointNotEnought;
+            return GameErrorCode.IslandActionNotEnough;
         }
 
         static void DecreaseAction(IIslandMap model, DateTime now)

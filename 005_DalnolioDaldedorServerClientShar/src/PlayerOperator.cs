@@ -61,7 +61,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
         {
             // A zero cost always passes, so callers can run this check even when nothing is
             // charged.
-            return _playerEntity.RealMoney >= realDelata ? GameErrorCode.Success : GameErrorCode.OperateWithoutEnoughMoney;
+            return _playerEntity.RealMoney >= realDelata ? GameErrorCode.Ok : GameErrorCode.RealMoneyIsNotEnough;
         }
 
         public void IncreaseRealMoney(uint realDelata, uint rawDelata, RealMoneyChangeReasons reason, string additionalData = "", string billId = "")
@@ -87,7 +87,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
         public GameErrorCode HaveEnoughGameMoney(ulong realDelata)
         {
             // A shortfall returns the level-up error code for every caller, skill costs included.
-            return _playerEntity.GameMoney >= realDelata ? GameErrorCode.Success : GameErrorCode.PlayerGameMoneyNotEnoughForLevelUp;
+            return _playerEntity.GameMoney >= realDelata ? GameErrorCode.Ok : GameErrorCode.GameMoneyIsNotEnough;
         }
 
         public void IncreaseGameMoney(ulong realDelata, ulong rawDelata, GameMoneyChangeReasons reason, string additionalData = "")
@@ -263,9 +263,9 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
         {
             // daldedor bag cannot have more daldedors
             if (_playerEntity.FightDaldedors.Count >= GetSlotCountByLevel(_playerEntity.Level))
-                return GameErrorCode.DaldedorBagSlotNotEnoughForThis;
+                return GameErrorCode.LevelNotEnoughToOpenThisSlot;
 
-            return GameErrorCode.Success;
+            return GameErrorCode.Ok;
         }
 
         /// <summary>

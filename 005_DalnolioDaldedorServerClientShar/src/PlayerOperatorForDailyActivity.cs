@@ -12,7 +12,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
         public GameErrorCode CanQuickFight(VipTemplate vipTemplate, DateTime serverTimeToday)
         {
             if (_playerEntity.Level < CoreSetting.QuickFightLevelLimited)
-                return GameErrorCode.PlayerLevelNotEnoughForQuickFight;
+                return GameErrorCode.NotRearchQuickFightLevelLimited;
             // Only calendar days are compared. The first check on a new day resets the counter,
             // which means this "Can" check also writes to the entity.
             serverTimeToday = serverTimeToday.Date;
@@ -24,7 +24,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
 
             // The VIP tier sets the daily cap. Price grows with use, as shown in QuickFightMoney.
             if (_playerEntity.UseQuickFightCount >= vipTemplate.BuyFastFightCount)
-                return GameErrorCode.UseQuickFightCountTooMuch;
+                return GameErrorCode.RefreshFastFightCountNotEnought;
             return HaveEnoughRealMoney(QuickFightMoney());
         }
 
@@ -43,7 +43,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
             // Unlike CanFightWithStageBoss, this uses >=, so the highest stage reached cannot be
             // swept.
             if (num >= _playerEntity.MaxStageNum)
-                return GameErrorCode.StageNumOverPlayerLevelLimited;
+                return GameErrorCode.CanNotSweepTheStage;
 
             // 判断日期
             serverTimeToday = serverTimeToday.Date;
@@ -61,14 +61,14 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
 
             // 如果还有道具来支持，就不判断VIP
             if (_playerEntity.UnusedBuyFightWithStageBossCount > 0)
-                return GameErrorCode.Success;
+                return GameErrorCode.Ok;
 
             // 如果没有超过免费次，就不判断VIP
             if (_playerEntity.FightWithBossCount < CoreSetting.FreeFightWithBossCount)
-                return GameErrorCode.Success;
+                return GameErrorCode.Ok;
 
             if (hasBought >= vipTemplate.BuyFightWithBossCount)
-                return GameErrorCode.UseBuyFightWithBossCountTooMuch;
+                return GameErrorCode.VipCanBuyCountNotEnough;
 
             // Always true at this point, because free attempts already returned above. Each bought
             // attempt costs the fixed price.
@@ -82,9 +82,9 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
         {
             if (num > _playerEntity.MaxStageNum)
             {
-                return GameErrorCode.StageNumOverPlayerLevelLimited;
+                return GameErrorCode.TheStageIsLocked;
             }
-            return GameErrorCode.Success;
+            return GameErrorCode.Ok;
         }
 
         public int LeftRefreeCount(DateTime serverTimeToday)

@@ -12,19 +12,19 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
         {
             // Room for one item is needed, because the removed item goes back into the inventory.
             if (equipmentInventory.IsFull(1))
-                return GameErrorCode.EquipmentInventoryFull;
+                return GameErrorCode.PlayerEquipmentInventoryIsFull;
 
             if (!_playerEntity.ContainsPlayerEquipment(part))
-                return GameErrorCode.PlayerEquipmentPartNotExist;
+                return GameErrorCode.ThisPartDonotHaveEquiment;
 
-            return GameErrorCode.Success;
+            return GameErrorCode.Ok;
         }
 
         public void RemoveEquipment<T>(IPlayerEquipmentInventoryEntity<T> equipmentInventory, PlayerEquipmentPart part, T removeEquipment, out int detaFightPoint) where T : IPlayerEquipmentEntity
         {
             // 移除了装备
             _playerEntity.DeletePlayerEquipments(part);
-            equipmentInventory.AddEquipment(removeEquipment.Id, removeEquipment, PlayerEquipmentChangeReason.RemoveFromPlayer);
+            equipmentInventory.AddEquipment(removeEquipment.Id, removeEquipment, PlayerEquipmentChangeReason.RemoveEquipment);
             // The flag must be cleared before EquimentChangeAfter, which uses it to decide whether
             // to subtract the relic values.
             removeEquipment.IsEquipped = false;
@@ -45,11 +45,11 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
             if (!_playerEntity.ContainsPlayerEquipment(part))
             {
                 // The part must be empty, and the item's template part must match it.
-                return template.Part == part ? GameErrorCode.Success : GameErrorCode.PlayerEquipmentCannotDressInPart;
+                return template.Part == part ? GameErrorCode.Ok : GameErrorCode.PlayerEquipmentPartNotMatch;
             }
             else
             {
-                return GameErrorCode.PlayerEquipmentAlreadyDressed;
+                return GameErrorCode.HasEquipmentInThisPart;
             }
         }
 
@@ -67,7 +67,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
                 (int)playerEquipmentAttribute.Critical, (int)playerEquipmentAttribute.AvoidCritical, out detaFightPoint);
 
             // 移除装备
-            equipmentInventory.DeleteEquipment(playerEquipment.Id, PlayerEquipmentChangeReason.AddToPlayer);
+            equipmentInventory.DeleteEquipment(playerEquipment.Id, PlayerEquipmentChangeReason.AddEquipment);
 
             // 文物变化
             EquimentChangeAfter(playerEquipment);
@@ -81,16 +81,16 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
                 if (template.Part == part)
                 {
                     // Swapping in the item already worn at this part is rejected.
-                    return _playerEntity.GetPlayerEquiment(part) == playerEquipment.Id ? GameErrorCode.CannotChangeWithSamePlayerEquipment : GameErrorCode.Success;
+                    return _playerEntity.GetPlayerEquiment(part) == playerEquipment.Id ? GameErrorCode.SameEquipment : GameErrorCode.Ok;
                 }
                 else
                 {
-                    return GameErrorCode.PlayerEquipmentCannotDressInPart;
+                    return GameErrorCode.PlayerEquipmentPartNotMatch;
                 }
             }
             else
             {
-                return GameErrorCode.PlayerEquipmentPartNotExist;
+                return GameErrorCode.ThisPartDonotHaveEquiment;
             }
         }
 
@@ -98,9 +98,9 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
         {
             // The new item leaves the inventory before the old one returns, so a full inventory
             // still has room for the swap.
-            equipmentInventory.DeleteEquipment(newPlayerEquipment.Id, PlayerEquipmentChangeReason.ChangePlayerEquipment);
+            equipmentInventory.DeleteEquipment(newPlayerEquipment.Id, PlayerEquipmentChangeReason.ChangeEquipment);
             _playerEntity.AddOrUpdatePlayerEquipments(part, newPlayerEquipment);
-            equipmentInventory.AddEquipment(oldPlayerEquipment.Id, oldPlayerEquipment, PlayerEquipmentChangeReason.ChangePlayerEquipment);
+            equipmentInventory.AddEquipment(oldPlayerEquipment.Id, oldPlayerEquipment, PlayerEquipmentChangeReason.ChangeEquipment);
             oldPlayerEquipment.IsEquipped = false;
             newPlayerEquipment.IsEquipped = true;
 

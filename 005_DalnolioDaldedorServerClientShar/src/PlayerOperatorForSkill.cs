@@ -11,19 +11,19 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
             consumeGameMoney = 0;
             if (_playerEntity.PlayerSkills.ContainsKey(skillId))
             {
-                return GameErrorCode.AlreadyLearnSkill;
+                return GameErrorCode.PlayerHasLearnThisSkill;
             }
             else
             {
                 // A skill missing from the player template's limits cannot be learned at all.
                 if (!_playerTemplate.LevelLimitOfSkill.ContainsKey(skillId))
                 {
-                    return GameErrorCode.LearnSkillBeyondLimit;
+                    return GameErrorCode.PlayerCannotLearnThisSkill;
                 }
 
                 if (_playerTemplate.LevelLimitOfSkill[skillId] > _playerEntity.Level)
                 {
-                    return GameErrorCode.PlayerLevelNotEnough;
+                    return GameErrorCode.PlayerNotRearchTheLimiteLevelOfSkill;
                 }
 
                 // The indexer throws if the cost table lacks a skill that the limit table has.
@@ -47,30 +47,30 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
 
             if (!_playerEntity.PlayerSkills.ContainsKey(skillId))
             {
-                return GameErrorCode.NotLearnSkill;
+                return GameErrorCode.PlayerHasNotLearnThisSkill;
             }
             else
             {
                 if (!_playerTemplate.LevelLimitOfSkill.ContainsKey(skillId))
                 {
-                    return GameErrorCode.LearnSkillBeyondLimit;
+                    return GameErrorCode.PlayerCannotLearnThisSkill;
                 }
 
                 DaldedorSkillTemplate daldedorSkillTemplate = TemplateManager.FindTemplateFromCache<DaldedorSkillTemplate>(skillId);
                 if (daldedorSkillTemplate == null)
                 {
-                    return GameErrorCode.TemplateNotExist;
+                    return GameErrorCode.SkillNotFound;
                 }
 
                 byte skillLevel = _playerEntity.PlayerSkills[skillId];
                 // Skill level is capped by player level first, then by the skill's own MaxLevel.
                 if (skillLevel >= _playerEntity.Level)
                 {
-                    return GameErrorCode.MaxSkillLevel;
+                    return GameErrorCode.SkillLevelRearchPlayerLevel;
                 }
                 else if (skillLevel >= daldedorSkillTemplate.MaxLevel)
                 {
-                    return GameErrorCode.SkillLevelOverplayerLimited;
+                    return GameErrorCode.SkillLevelGetMax;
                 }
 
                 // The cost grows with the current level. For example, a parameter of 100 at level

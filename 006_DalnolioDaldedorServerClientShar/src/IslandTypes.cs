@@ -20,5 +20,6 @@ namespace Dalnolio.Daldedor.ServerClientShared.Definations
         Golden=4,     // 黄金岛
         Daldedor=5,  // 福利岛
         Jewel=6,    // 龙晶岛
+        GlobalIsland=7,
     } 
 }

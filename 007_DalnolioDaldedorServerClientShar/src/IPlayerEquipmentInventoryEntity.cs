@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Dalnolio.Daldedor.ServerClientShared.Definations;
+using LogEventTypes = Dalnolio.Daldedor.ServerClientShared.Definations.LogEventTypes;
 
 namespace Dalnolio.Daldedor.ServerClientShared.Entities
 {

@@ -206,8 +206,8 @@ namespace Dalnolio.Daldedor.ServerClientShared.Templates
 		/// </summary>
 		public uint GetPowerByLevel(byte level)
 		{
-			// Defence skills do not scale with level.
-			if (Type == DaldedorSkillTypes.Defence)
+			// Defence skills, the status moves, do not scale with level.
+			if (Type == DaldedorSkillTypes.StatusMove)
 			{
 				return Power;
 			}
@@ -226,9 +226,9 @@ namespace Dalnolio.Daldedor.ServerClientShared.Templates
 		/// </summary>
 		public SkillAttributeChange GetSelfChangeForSelfAllBuff(byte level)
 		{
-			if ((TargetType == DaldedorTargetTypes.OurAll) || (TargetType == DaldedorTargetTypes.Our))
+			if ((TargetType == DaldedorTargetTypes.SelfAllBuff) || (TargetType == DaldedorTargetTypes.SelfBuff))
 			{
-				// Only the Our and OurAll target types get level-scaled self attributes; all
+				// Only the SelfBuff and SelfAllBuff target types get level-scaled self attributes; all
 				// others get the unscaled values.
 				return SelfAttributes.GetEffectByLevel(level, LevelUpIncreasement);
 			}
@@ -241,7 +241,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Templates
 		/// </summary>
 		public float GetSelfHpChangeForSelfSkill(byte level) 
 		{
-			if ((TargetType == DaldedorTargetTypes.MyAll) || (TargetType == DaldedorTargetTypes.My) || (TargetType == DaldedorTargetTypes.Throat))
+			if ((TargetType == DaldedorTargetTypes.SelfAll) || (TargetType == DaldedorTargetTypes.Self) || (TargetType == DaldedorTargetTypes.SelfSingle))
 			{
 				// Same linear scaling as power; e.g. SelfHpChange 0.1, increment 0.05, level 3
 				// gives 0.2.

@@ -34,8 +34,8 @@ namespace Dalnolio.Daldedor.ServerClientShared.Templates
                     _randomAttributeDictionary.Add(FightAttributeTypes.Attack, (UInt16)RandomAttributes.Attack);
                     _randomAttributeDictionary.Add(FightAttributeTypes.Defense, (UInt16)RandomAttributes.Defense);
                     _randomAttributeDictionary.Add(FightAttributeTypes.Hp, (UInt16)RandomAttributes.Hp);
-                    _randomAttributeDictionary.Add(FightAttributeTypes.SpecialAttack, (UInt16)RandomAttributes.SpAtk);
-                    _randomAttributeDictionary.Add(FightAttributeTypes.SpecialDefense, (UInt16)RandomAttributes.SpDef);
+                    _randomAttributeDictionary.Add(FightAttributeTypes.SpAtk, (UInt16)RandomAttributes.SpAtk);
+                    _randomAttributeDictionary.Add(FightAttributeTypes.SpDef, (UInt16)RandomAttributes.SpDef);
                     _randomAttributeDictionary.Add(FightAttributeTypes.Speed, (UInt16)RandomAttributes.Speed);
                 }
                 return _randomAttributeDictionary;

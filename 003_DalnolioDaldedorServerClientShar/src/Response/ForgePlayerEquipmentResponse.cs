@@ -1,7 +1,6 @@
 namespace Dalnolio.Daldedor.ServerClientShared.Net.Response
 {
     using ServerClientShared.Entities.Entity;
-    using ServerClientShared.Entities.Template;
 
     /// <summary>
     /// Extends the forge template reply. The base fields come first on the wire, then the fusion

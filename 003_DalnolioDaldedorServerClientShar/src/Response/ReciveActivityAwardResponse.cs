@@ -6,6 +6,7 @@ using System.Linq;
 
 namespace Dalnolio.Daldedor.ServerClientShared.Net.Response
 {
+    [ResponseBodyFor(CommandCodes.CGetActivityAward)]
     public class ReciveActivityAwardResponse : ResponseBodyBase
     {
         public ReciveActivityAwardResponse() 

@@ -64,6 +64,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Definations.LogEventTypes
         IslandBeAttack,
         IslandRealGiveUp,
         IslandRealCollection,
-        CorrectWarAwards
+        CorrectWarAwards,
+        WhenLoadGame
     }
 }

@@ -28,10 +28,10 @@ namespace Dalnolio.Daldedor.ServerClientShared.Entities.Entity
             // duplicate id still makes Dictionary.Add throw.
             if (!(Daldedors.Count < DaldedorBagCellCount))
             {
-                return GameErrorCode.DaldedorCapacityOver;
+                return GameErrorCode.DaldedorBagIsFull;
             }
             Daldedors.Add(id, daldedor);
-            return GameErrorCode.Success;
+            return GameErrorCode.Ok;
         }
 
         public bool DeleteDaldedor(Guid daldedorId)

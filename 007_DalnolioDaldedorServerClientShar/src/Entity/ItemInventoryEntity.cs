@@ -7,6 +7,7 @@ using Dalnolio.Daldedor.ServerClientShared.Protode.Enums;
 using Dalnolio.Daldedor.ServerClientShared.Definations;
 using Dalnolio.Daldedor.ServerClientShared.Protode.NetMessages;
 using Dalnolio.Daldedor.ServerClientShared.Utility;
+using LogEventTypes = Dalnolio.Daldedor.ServerClientShared.Definations.LogEventTypes;
 
 
 namespace Dalnolio.Daldedor.ServerClientShared.Entities.Entity
@@ -75,7 +76,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Entities.Entity
             
             if (!this.Items.ContainsKey(templateId))
             {
-                return GameErrorCode.ItemNotFound;
+                return GameErrorCode.ItemNotExist;
             }
 
             if (this.Items[templateId].Count < count)
@@ -91,13 +92,13 @@ namespace Dalnolio.Daldedor.ServerClientShared.Entities.Entity
                 this.Items.Remove(templateId);
             }
 
-            return GameErrorCode.Success;
+            return GameErrorCode.Ok;
         }
 
         public GameErrorCode HasEnoughItem(string templateId, int count)
         {
             // An unknown template reports ItemNotEnough here, unlike ConsumeItem, which reports
-            // ItemNotFound.
+            // ItemNotExist.
             if (!this.Items.ContainsKey(templateId))
             {
                 return GameErrorCode.ItemNotEnough;
@@ -108,7 +109,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Entities.Entity
                 return GameErrorCode.ItemNotEnough;
             }
 
-            return GameErrorCode.Success;
+            return GameErrorCode.Ok;
         }
 
         public int GetItemCount(string templateId)

@@ -142,11 +142,11 @@ namespace Dalnolio.Daldedor.ServerClientShared.Entities.Entity
         public GameErrorCode Drill(byte position)
         {
             if(!JewelList.ContainsKey(position))
-                return GameErrorCode.PlayerEquipmentPositionNotExisted;
+                return GameErrorCode.JewelPositionError;
             if(JewelList[position].IsOpened)
-                return GameErrorCode.PlayerEquipmentPostionOpened;
+                return GameErrorCode.JewelPositionIsOpened;
             JewelList[position].IsOpened = true;
-            return GameErrorCode.Success;
+            return GameErrorCode.Ok;
         }
 
         /// <summary>
@@ -156,25 +156,25 @@ namespace Dalnolio.Daldedor.ServerClientShared.Entities.Entity
         public GameErrorCode InlayJewel(byte position, string jewelId)
         {
             if(!JewelList.ContainsKey(position))
-                return GameErrorCode.PlayerEquipmentPositionNotExisted;
+                return GameErrorCode.JewelPositionError;
             if(!JewelList[position].IsOpened)
-                return GameErrorCode.PlayerEquipmentPositionNotOpened;
+                return GameErrorCode.JewelPositionNotOpened;
             if (!string.IsNullOrEmpty(JewelList[position].JewelItemId))
-                return GameErrorCode.PlayerEquipmentPostionInlayed;
+                return GameErrorCode.JewelPositionIsInlaid;
             JewelList[position].JewelItemId = jewelId;
-            return GameErrorCode.Success;
+            return GameErrorCode.Ok;
         }
 
         public GameErrorCode DigoutJewel(byte position)
         {
             if(!JewelList.ContainsKey(position))
-                return GameErrorCode.PlayerEquipmentPositionNotExisted;
+                return GameErrorCode.JewelPositionError;
             if(string.IsNullOrEmpty(JewelList[position].JewelItemId))
-                return GameErrorCode.PlayerEquipmentJewelNotInlayJewel;
+                return GameErrorCode.JewelPositionIsNotInlaid;
             // The empty string marks a free socket, which matches the IsNullOrEmpty tests in
             // InlayJewel and in this method.
             JewelList[position].JewelItemId = "";
-            return GameErrorCode.Success;
+            return GameErrorCode.Ok;
         }
 
         public static PlayerEquipmentEntity CreateForNet()

@@ -27,11 +27,11 @@ namespace Dalnolio.Daldedor.ServerClientShared.Entities.Entity
             // With a count of 1, adding fails once Count equals EquipmentBagCellCount: 50 items in
             // 50 cells is full. The reason argument is not read here.
             if(IsFull(1))
-                return GameErrorCode.PlayerBagCapacityFull;
+                return GameErrorCode.PlayerEquipmentBagIsFull;
             // Capacity is checked first, so a duplicate equipmentId in a bag with room makes
             // Dictionary.Add throw instead of returning an error code.
             Equipments.Add(equipmentId, equipment);
-            return GameErrorCode.Success;
+            return GameErrorCode.Ok;
         }
 
         public GameErrorCode DeleteEquipment(Guid equipmentId, PlayerEquipmentChangeReason reason)
@@ -39,7 +39,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Entities.Entity
             if(!Equipments.ContainsKey(equipmentId))
                 return GameErrorCode.PlayerEquipmentNotFound;
             Equipments.Remove(equipmentId);
-            return GameErrorCode.Success;    
+            return GameErrorCode.Ok;    
         }
 
         public ushort EquipmentBagCellCount { get; set; }

@@ -1,0 +1,30 @@
+using System;
+using Dalnolio.Daldedor.ServerClientShared.Definations;
+
+namespace Dalnolio.Daldedor.ServerClientShared.Net.Request
+{
+    /// <summary>
+    /// One Guid: a player, a war event or a history entry.
+    /// </summary>
+    [RequestBodyFor(CommandCodes.CSelectPlayer)]
+    [RequestBodyFor(CommandCodes.CAskGuildForHelp, CommandCodes.CAskForceForHelp)]
+    [RequestBodyFor(CommandCodes.CGetRevengeIslandInfo)]
+    public class SimpleGuidRequest : PacketBodyBase
+    {
+        public SimpleGuidRequest()
+        {
+        }
+
+        public Guid Id { get; set; }
+
+        protected override void UnpackBody(IByteStreamSerializer reader)
+        {
+            this.Id = reader.ReadGuid();
+        }
+
+        protected override void PackBody(IByteStreamSerializer writer)
+        {
+            writer.Write(this.Id);
+        }
+    }
+}
