@@ -1,5 +1,5 @@
 using System;
-using Dalnolio.Daldedor.ClientLibrary.Core.Events.EventSenders;
+using static Dalnolio.Daldedor.ClientLibrary.Core.Events.EventSenders;
 using Dalnolio.Daldedor.ServerClientShared.Entities;
 using Dalnolio.Daldedor.ServerClientShared.Entities.Entity;
 

@@ -3,6 +3,7 @@ using Dalnolio.Daldedor.ClientLibrary.Core.Extensions;
 using Dalnolio.Daldedor.ClientLibrary.Core.Managers;
 using Dalnolio.Daldedor.ServerClientShared.Definations;
 using Dalnolio.Daldedor.ServerClientShared.Entities;
+using Entity = Dalnolio.Daldedor.ServerClientShared.Entities.Entity;
 
 namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Dalnolio.Daldedor.ClientLibrary.Core.Events.EventSenders;
+using static Dalnolio.Daldedor.ClientLibrary.Core.Events.EventSenders;
 using Dalnolio.Daldedor.ClientLibrary.Core.Managers;
 using Dalnolio.Daldedor.ServerClientShared.Definations;
 using Dalnolio.Daldedor.ServerClientShared.Entities;
@@ -35,7 +35,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
             // added or raised then.
             if (Daldedors.Count < DaldedorBagCellCount == false)
             {
-                return GameErrorCode.StoreFull;
+                return GameErrorCode.DaldedorBagIsFull;
             }
 
             // Dictionary.Add throws on a duplicate id, so a repeated id fails after the capacity
@@ -55,7 +55,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
             }
             UIEventHolder.OnAddNewDaldedorFinished();
             LogicEventHolder.OnDaldedorInventroyChanged();
-            return GameErrorCode.Success;
+            return GameErrorCode.Ok;
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using Dalnolio.Daldedor.ServerClientShared.Entities;
+using Entity = Dalnolio.Daldedor.ServerClientShared.Entities.Entity;
 
 namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
 {

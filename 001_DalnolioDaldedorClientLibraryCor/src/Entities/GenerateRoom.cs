@@ -2,9 +2,10 @@ using System.Collections.Generic;
 using System;
 using Dalnolio.Daldedor.ClientLibrary.Core.DebugTools;
 using Dalnolio.Daldedor.ClientLibrary.Core.Extensions;
-using Dalnolio.Daldedor.ServerClientShared.Core.OperatorBase;
+using static Dalnolio.Daldedor.ServerClientShared.Core.OperatorBase;
 using Dalnolio.Daldedor.ServerClientShared.Definations;
 using Dalnolio.Daldedor.ServerClientShared.Entities;
+using Entity = Dalnolio.Daldedor.ServerClientShared.Entities.Entity;
 
 namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
 {

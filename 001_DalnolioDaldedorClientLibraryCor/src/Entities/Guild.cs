@@ -1,6 +1,7 @@
 using System;
 using Dalnolio.Daldedor.ServerClientShared.Definations;
 using Dalnolio.Daldedor.ServerClientShared.Entities;
+using Entity = Dalnolio.Daldedor.ServerClientShared.Entities.Entity;
 
 namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
 {

@@ -1,8 +1,9 @@
 using Dalnolio.Daldedor.ClientLibrary.Core.DebugTools;
-using Dalnolio.Daldedor.ClientLibrary.Core.Events.EventSenders;
+using static Dalnolio.Daldedor.ClientLibrary.Core.Events.EventSenders;
 using Dalnolio.Daldedor.ServerClientShared.Definations;
 using Dalnolio.Daldedor.ServerClientShared.Definations.LogEventTypes;
 using Dalnolio.Daldedor.ServerClientShared.Entities;
+using Entity = Dalnolio.Daldedor.ServerClientShared.Entities.Entity;
 
 namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
 {
@@ -53,7 +54,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
             GameErrorCode rsp = ((IItemInventoryEntity)_sharedInventoryEntity).ConsumeItem(templateId, count,reason);
             DebugLog.LogDebug("Inventory Consumed {0} {1}",templateId,count);
 
-            if (rsp == GameErrorCode.Success)
+            if (rsp == GameErrorCode.Ok)
                 LogicEventHolder.OnItemInventoryChanged();
 
             return rsp;

@@ -1,8 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Dalnolio.Daldedor.ClientLibrary.Core.Events.EventSenders;
+using static Dalnolio.Daldedor.ClientLibrary.Core.Events.EventSenders;
 using Dalnolio.Daldedor.ServerClientShared.Definations;
 using Dalnolio.Daldedor.ServerClientShared.Entities;
+using Entity = Dalnolio.Daldedor.ServerClientShared.Entities.Entity;
 
 namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
 {

@@ -19,742 +19,742 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated {
         public static string GetErrorString(GameErrorCode err) {
             switch ((GameErrorCode)err) {
                 // global--
-                case GameErrorCode.GE_UnspecifiedError:
-                    // Rule kept throughout the switch: the key is the enum member name without its
-                    // "GE_" prefix. When adding a code, keep that pattern and add the same key to
+                case GameErrorCode.UnspecifiedError:
+                    // Rule kept throughout the switch: the key is the enum member name. When
+                    // adding a code, keep that pattern and add the same key to
                     // the localization table, otherwise the player sees whatever I10N returns for
                     // a missing key.
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("UnspecifiedError");
-                case GameErrorCode.GE_ArgumentInvalid:
+                case GameErrorCode.ArgumentInvalid:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ArgumentInvalid");
-                case GameErrorCode.GE_RequestTimedOut:
+                case GameErrorCode.RequestTimedOut:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("RequestTimedOut");
-                case GameErrorCode.GE_NetworkError:
+                case GameErrorCode.NetworkError:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NetworkError");
-                case GameErrorCode.GE_ServerUnderMaintaince:
+                case GameErrorCode.ServerUnderMaintaince:
                     // Lookup keys must match the localization table character for character. Keep
                     // this spelling as it stands, and the same goes for the other keys below.
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ServerUnderMaintaince");
-                case GameErrorCode.GE_GeneralLoginError:
+                case GameErrorCode.GeneralLoginError:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("GeneralLoginError");
-                case GameErrorCode.GE_InvalidSession:
+                case GameErrorCode.InvalidSession:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("InvalidSession");
-                case GameErrorCode.GE_LoginCredentialNotMatch:
+                case GameErrorCode.LoginCredentialNotMatch:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("LoginCredentialNotMatch");
-                case GameErrorCode.GE_DeviceIdNeeded:
+                case GameErrorCode.DeviceIdNeeded:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("DeviceIdNeeded");
-                case GameErrorCode.GE_DeviceAlreadyBinded:
+                case GameErrorCode.DeviceAlreadyBinded:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("DeviceAlreadyBinded");
-                case GameErrorCode.GE_LoginApiVerifyFailed:
+                case GameErrorCode.LoginApiVerifyFailed:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("LoginApiVerifyFailed");
-                case GameErrorCode.GE_EmailNotAvailable:
+                case GameErrorCode.EmailNotAvailable:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("EmailNotAvailable");
-                case GameErrorCode.GE_PlayerNameNotAvailable:
+                case GameErrorCode.PlayerNameNotAvailable:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerNameNotAvailable");
-                case GameErrorCode.GE_AlreadyRegistered:
+                case GameErrorCode.AlreadyRegistered:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("AlreadyRegistered");
-                case GameErrorCode.GE_UserNameNotAvailable:
+                case GameErrorCode.UserNameNotAvailable:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("UserNameNotAvailable");
-                case GameErrorCode.GE_UserIsBanned:
+                case GameErrorCode.UserIsBanned:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("UserIsBanned");
-                case GameErrorCode.GE_NoMorePlayerCreationAllowed:
+                case GameErrorCode.NoMorePlayerCreationAllowed:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NoMorePlayerCreationAllowed");
-                case GameErrorCode.GE_UserIdInvalid:
+                case GameErrorCode.UserIdInvalid:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("UserIdInvalid");
-                case GameErrorCode.GE_PlayerNameHasBadWord:
+                case GameErrorCode.PlayerNameHasBadWord:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerNameHasBadWord");
-                case GameErrorCode.GE_PlayerNameHasExist:
+                case GameErrorCode.PlayerNameHasExist:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerNameHasExist");
-                case GameErrorCode.GE_PlayerNameTooShort:
+                case GameErrorCode.PlayerNameTooShort:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerNameTooShort");
-                case GameErrorCode.GE_PlayerNameTooLong:
+                case GameErrorCode.PlayerNameTooLong:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerNameTooLong");
-                case GameErrorCode.GE_PlayerNameInvalidChar:
+                case GameErrorCode.PlayerNameInvalidChar:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerNameInvalidChar");
-                case GameErrorCode.GE_UserNameHasExist:
+                case GameErrorCode.UserNameHasExist:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("UserNameHasExist");
-                case GameErrorCode.GE_UserNameTooShort:
+                case GameErrorCode.UserNameTooShort:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("UserNameTooShort");
-                case GameErrorCode.GE_UserNameTooLong:
+                case GameErrorCode.UserNameTooLong:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("UserNameTooLong");
-                case GameErrorCode.GE_TitleHasBadWord:
+                case GameErrorCode.TitleHasBadWord:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("TitleHasBadWord");
-                case GameErrorCode.GE_PlayerTitleTooLong:
+                case GameErrorCode.PlayerTitleTooLong:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerTitleTooLong");
-                case GameErrorCode.GE_InvalidOperation:
+                case GameErrorCode.InvalidOperation:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("InvalidOperation");
-                case GameErrorCode.GE_RealMoneyIsNotEnough:
+                case GameErrorCode.RealMoneyIsNotEnough:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("RealMoneyIsNotEnough");
-                case GameErrorCode.GE_RealMoneyExceed:
+                case GameErrorCode.RealMoneyExceed:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("RealMoneyExceed");
-                case GameErrorCode.GE_GameMoneyIsNotEnough:
+                case GameErrorCode.GameMoneyIsNotEnough:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("GameMoneyIsNotEnough");
-                case GameErrorCode.GE_GameMoneyExceed:
+                case GameErrorCode.GameMoneyExceed:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("GameMoneyExceed");
-                case GameErrorCode.GE_PlayerNotFound:
+                case GameErrorCode.PlayerNotFound:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerNotFound");
-                case GameErrorCode.GE_UserNotFound:
+                case GameErrorCode.UserNotFound:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("UserNotFound");
-                case GameErrorCode.GE_GameMasterNotFount:
+                case GameErrorCode.GameMasterNotFount:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("GameMasterNotFount");
-                case GameErrorCode.GE_NotReachedTheLevelCondition:
+                case GameErrorCode.NotReachedTheLevelCondition:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotReachedTheLevelCondition");
-                case GameErrorCode.GE_NotReachedTheVipLevelCondition:
+                case GameErrorCode.NotReachedTheVipLevelCondition:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotReachedTheVipLevelCondition");
 
                 //social--
-                case GameErrorCode.GE_TooMuchCharacters:
+                case GameErrorCode.TooMuchCharacters:
                     // Social codes: chat, blacklist, mail attachments and friend requests. The
                     // same key naming rule applies.
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("TooMuchCharacters");
-                case GameErrorCode.GE_SendTooFrequent:
+                case GameErrorCode.SendTooFrequent:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("SendTooFrequent");
-                case GameErrorCode.GE_ReciverNotOnline:
+                case GameErrorCode.ReciverNotOnline:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ReciverNotOnline");
-                case GameErrorCode.GE_BalcklistContainPlayer:
+                case GameErrorCode.BalcklistContainPlayer:
                     // The key repeats the enum member's spelling exactly, and the table entry must
                     // use the same spelling.
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("BalcklistContainPlayer");
-                case GameErrorCode.GE_HasReachedMaxBlacklistCount:
+                case GameErrorCode.HasReachedMaxBlacklistCount:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("HasReachedMaxBlacklistCount");
-                case GameErrorCode.GE_CantSendEmptyMessage:
+                case GameErrorCode.CantSendEmptyMessage:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("CantSendEmptyMessage");
-                case GameErrorCode.GE_AttachmentNotFound:
+                case GameErrorCode.AttachmentNotFound:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("AttachmentNotFound");
-                case GameErrorCode.GE_MailHasGetAttachment:
+                case GameErrorCode.MailHasGetAttachment:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("MailHasGetAttachment");
-                case GameErrorCode.GE_MailNotFound:
+                case GameErrorCode.MailNotFound:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("MailNotFound");
-                case GameErrorCode.GE_ApplyFriendIdError:
+                case GameErrorCode.ApplyFriendIdError:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ApplyFriendIdError");
-                case GameErrorCode.GE_HasAppliedThisFriend:
+                case GameErrorCode.HasAppliedThisFriend:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("HasAppliedThisFriend");
-                case GameErrorCode.GE_HasBeenFriend:
+                case GameErrorCode.HasBeenFriend:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("HasBeenFriend");
-                case GameErrorCode.GE_HasReachedMaxRecommendCount:
+                case GameErrorCode.HasReachedMaxRecommendCount:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("HasReachedMaxRecommendCount");
-                case GameErrorCode.GE_HasReachedMaxApplyCount:
+                case GameErrorCode.HasReachedMaxApplyCount:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("HasReachedMaxApplyCount");
-                case GameErrorCode.GE_HasCancelApply:
+                case GameErrorCode.HasCancelApply:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("HasCancelApply");
-                case GameErrorCode.GE_HasInBlacklist:
+                case GameErrorCode.HasInBlacklist:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("HasInBlacklist");
 
                 //Steal--
-                case GameErrorCode.GE_TreeHasRipe:
+                case GameErrorCode.TreeHasRipe:
                     // These codes are grouped under the "Steal" heading, though they cover both
                     // watering and stealing from friends' trees.
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("TreeHasRipe");
-                case GameErrorCode.GE_HasReachMaxWaterCount:
+                case GameErrorCode.HasReachMaxWaterCount:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("HasReachMaxWaterCount");
-                case GameErrorCode.GE_IsWateredByPlayer:
+                case GameErrorCode.IsWateredByPlayer:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("IsWateredByPlayer");
-                case GameErrorCode.GE_TreeHasNotRipe:
+                case GameErrorCode.TreeHasNotRipe:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("TreeHasNotRipe");
-                case GameErrorCode.GE_IsWateredFriend:
+                case GameErrorCode.IsWateredFriend:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("IsWateredFriend");
-                case GameErrorCode.GE_HasReachMaxStealCount:
+                case GameErrorCode.HasReachMaxStealCount:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("HasReachMaxStealCount");
-                case GameErrorCode.GE_IsStoleFriend:
+                case GameErrorCode.IsStoleFriend:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("IsStoleFriend");
-                case GameErrorCode.GE_CantStealSelf:
+                case GameErrorCode.CantStealSelf:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("CantStealSelf");
-                case GameErrorCode.GE_HasReachedMaxBeappliedCount:
+                case GameErrorCode.HasReachedMaxBeappliedCount:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("HasReachedMaxBeappliedCount");
 
                 //Daldedor--
-                case GameErrorCode.GE_DaldedorLevelGetCurrentMax:
+                case GameErrorCode.DaldedorLevelGetCurrentMax:
                     // Monster growth codes: level, experience, skill slots, evolution and locking.
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("DaldedorLevelGetCurrentMax");
-                case GameErrorCode.GE_DaldedorExpericeGetCurrentMax:
+                case GameErrorCode.DaldedorExpericeGetCurrentMax:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("DaldedorExpericeGetCurrentMax");
-                case GameErrorCode.GE_DaldedorNotFound:
+                case GameErrorCode.DaldedorNotFound:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("DaldedorNotFound");
-                case GameErrorCode.GE_SlotPositionInvalid:
+                case GameErrorCode.SlotPositionInvalid:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("SlotPositionInvalid");
-                case GameErrorCode.GE_AllEffortAttributeGetMax:
+                case GameErrorCode.AllEffortAttributeGetMax:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("AllEffortAttributeGetMax");
-                case GameErrorCode.GE_PlayerDonnotHasThisDaldedor:
+                case GameErrorCode.PlayerDonnotHasThisDaldedor:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerDonnotHasThisDaldedor");
-                case GameErrorCode.GE_LevelNotEnoughToOpenThisSlot:
+                case GameErrorCode.LevelNotEnoughToOpenThisSlot:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("LevelNotEnoughToOpenThisSlot");
-                case GameErrorCode.GE_ThisSlotHaveContainSkill:
+                case GameErrorCode.ThisSlotHaveContainSkill:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ThisSlotHaveContainSkill");
-                case GameErrorCode.GE_EvovleCountNotEnough:
+                case GameErrorCode.EvovleCountNotEnough:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("EvovleCountNotEnough");
-                case GameErrorCode.GE_DaldedorNotReachEvolveLevel:
+                case GameErrorCode.DaldedorNotReachEvolveLevel:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("DaldedorNotReachEvolveLevel");
-                case GameErrorCode.GE_NotHasCosumeItem:
+                case GameErrorCode.NotHasCosumeItem:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotHasCosumeItem");
-                case GameErrorCode.GE_NotExpPotion:
+                case GameErrorCode.NotExpPotion:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotExpPotion");
-                case GameErrorCode.GE_ThisTypeSkillHasLearn:
+                case GameErrorCode.ThisTypeSkillHasLearn:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ThisTypeSkillHasLearn");
-                case GameErrorCode.GE_IsNotSkillBook:
+                case GameErrorCode.IsNotSkillBook:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("IsNotSkillBook");
-                case GameErrorCode.GE_SkillTypeNotEqual:
+                case GameErrorCode.SkillTypeNotEqual:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("SkillTypeNotEqual");
-                case GameErrorCode.GE_SkillHasReachMax:
+                case GameErrorCode.SkillHasReachMax:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("SkillHasReachMax");
-                case GameErrorCode.GE_DaldedorIsLocked:
+                case GameErrorCode.DaldedorIsLocked:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("DaldedorIsLocked");
-                case GameErrorCode.GE_ThisSlotNotContainSkill:
+                case GameErrorCode.ThisSlotNotContainSkill:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ThisSlotNotContainSkill");
-                case GameErrorCode.GE_DaldedorCountIsWrong:
+                case GameErrorCode.DaldedorCountIsWrong:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("DaldedorCountIsWrong");
-                case GameErrorCode.GE_DaldedorCountIsLocked:
+                case GameErrorCode.DaldedorCountIsLocked:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("DaldedorCountIsLocked");
-                case GameErrorCode.GE_DaldedorNotNeedLearnEquipment:
+                case GameErrorCode.DaldedorNotNeedLearnEquipment:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("DaldedorNotNeedLearnEquipment");
-                case GameErrorCode.GE_DaldedorHasGetEnoughLearnEquipment:
+                case GameErrorCode.DaldedorHasGetEnoughLearnEquipment:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("DaldedorHasGetEnoughLearnEquipment");
 
                 //---Generate Daldedor
-                case GameErrorCode.GE_NoGenerateCountCanBuy:
+                case GameErrorCode.NoGenerateCountCanBuy:
                     // Codes for the shared generate-room flow: rooms, berries and generate counts.
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NoGenerateCountCanBuy");
-                case GameErrorCode.GE_NotReachTheLimitedCount:
+                case GameErrorCode.NotReachTheLimitedCount:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotReachTheLimitedCount");
-                case GameErrorCode.GE_VariantCannotGenerate:
+                case GameErrorCode.VariantCannotGenerate:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("VariantCannotGenerate");
-                case GameErrorCode.GE_YouHaveEnterOrCreateGenerateRoom:
+                case GameErrorCode.YouHaveEnterOrCreateGenerateRoom:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("YouHaveEnterOrCreateGenerateRoom");
-                case GameErrorCode.GE_HasReachMaxExpandCount:
+                case GameErrorCode.HasReachMaxExpandCount:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("HasReachMaxExpandCount");
-                case GameErrorCode.GE_DaldedorNotEquipThisBerry:
+                case GameErrorCode.DaldedorNotEquipThisBerry:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("DaldedorNotEquipThisBerry");
-                case GameErrorCode.GE_DaldedorHasEquipedBerry:
+                case GameErrorCode.DaldedorHasEquipedBerry:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("DaldedorHasEquipedBerry");
-                case GameErrorCode.GE_YouHaveAddDaldedorInGenerateRoom:
+                case GameErrorCode.YouHaveAddDaldedorInGenerateRoom:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("YouHaveAddDaldedorInGenerateRoom");
-                case GameErrorCode.GE_TheRoomIsFull:
+                case GameErrorCode.TheRoomIsFull:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("TheRoomIsFull");
-                case GameErrorCode.GE_DefenseSlotFull:
+                case GameErrorCode.DefenseSlotFull:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("DefenseSlotFull");
-                case GameErrorCode.GE_LoadStatusFailed:
+                case GameErrorCode.LoadStatusFailed:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("LoadStatusFailed");
-                case GameErrorCode.GE_CreateDaldedorNotFound:
+                case GameErrorCode.CreateDaldedorNotFound:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("CreateDaldedorNotFound");
-                case GameErrorCode.GE_CreatePlayerNotFound:
+                case GameErrorCode.CreatePlayerNotFound:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("CreatePlayerNotFound");
-                case GameErrorCode.GE_GenerateCountNotEnough:
+                case GameErrorCode.GenerateCountNotEnough:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("GenerateCountNotEnough");
-                case GameErrorCode.GE_PlayerNotHasThisDaldedor:
+                case GameErrorCode.PlayerNotHasThisDaldedor:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerNotHasThisDaldedor");
-                case GameErrorCode.GE_GenerateRoomTitleNotAllownEmpty:
+                case GameErrorCode.GenerateRoomTitleNotAllownEmpty:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("GenerateRoomTitleNotAllownEmpty");
-                case GameErrorCode.GE_TheSexIsSame:
+                case GameErrorCode.TheSexIsSame:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("TheSexIsSame");
-                case GameErrorCode.GE_RoomNotFound:
+                case GameErrorCode.RoomNotFound:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("RoomNotFound");
-                case GameErrorCode.GE_YouHaveAddThisDaldedorInGenerateRoom:
+                case GameErrorCode.YouHaveAddThisDaldedorInGenerateRoom:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("YouHaveAddThisDaldedorInGenerateRoom");
-                case GameErrorCode.GE_YouNotHaveAddThisDaldedorInGenerateRoom:
+                case GameErrorCode.YouNotHaveAddThisDaldedorInGenerateRoom:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("YouNotHaveAddThisDaldedorInGenerateRoom");
-                case GameErrorCode.GE_YouNotHaveAddDaldedorInGenerateRoom:
+                case GameErrorCode.YouNotHaveAddDaldedorInGenerateRoom:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("YouNotHaveAddDaldedorInGenerateRoom");
-                case GameErrorCode.GE_NotRoomCreator:
+                case GameErrorCode.NotRoomCreator:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotRoomCreator");
-                case GameErrorCode.GE_NotRoomAttendent:
+                case GameErrorCode.NotRoomAttendent:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotRoomAttendent");
-                case GameErrorCode.GE_FightCountReachedMax:
+                case GameErrorCode.FightCountReachedMax:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("FightCountReachedMax");
-                case GameErrorCode.GE_NotReachTheGenerateLevel:
+                case GameErrorCode.NotReachTheGenerateLevel:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotReachTheGenerateLevel");
 
                 //Daldedor Bag--
-                case GameErrorCode.GE_DaldedorBagIsFull:
+                case GameErrorCode.DaldedorBagIsFull:
                     // Bag and inventory codes, plus the evolve and wonder-trade consumption
                     // checks.
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("DaldedorBagIsFull");
-                case GameErrorCode.GE_DaldedorInventoryNotFound:
+                case GameErrorCode.DaldedorInventoryNotFound:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("DaldedorInventoryNotFound");
-                case GameErrorCode.GE_YouDonnotHaveOwnRoom:
+                case GameErrorCode.YouDonnotHaveOwnRoom:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("YouDonnotHaveOwnRoom");
-                case GameErrorCode.GE_GalleryModelNotFound:
+                case GameErrorCode.GalleryModelNotFound:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("GalleryModelNotFound");
-                case GameErrorCode.GE_NotRearchRefreshEffortLimited:
+                case GameErrorCode.NotRearchRefreshEffortLimited:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotRearchRefreshEffortLimited");
-                case GameErrorCode.GE_NotRearchEvolveLimitedLevel:
+                case GameErrorCode.NotRearchEvolveLimitedLevel:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotRearchEvolveLimitedLevel");
-                case GameErrorCode.GE_DaldedorIsInFight:
+                case GameErrorCode.DaldedorIsInFight:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("DaldedorIsInFight");
-                case GameErrorCode.GE_BerryCountIsWrong:
+                case GameErrorCode.BerryCountIsWrong:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("BerryCountIsWrong");
-                case GameErrorCode.GE_DaldedorCountIsForbiddenWonder:
+                case GameErrorCode.DaldedorCountIsForbiddenWonder:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("DaldedorCountIsForbiddenWonder");
-                case GameErrorCode.GE_EvovleConsumeDaldedorCountNotMatch:
+                case GameErrorCode.EvovleConsumeDaldedorCountNotMatch:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("EvovleConsumeDaldedorCountNotMatch");
-                case GameErrorCode.GE_EvovleConsumeDaldedorRarityNotMatch:
+                case GameErrorCode.EvovleConsumeDaldedorRarityNotMatch:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("EvovleConsumeDaldedorRarityNotMatch");
-                case GameErrorCode.GE_WonderTradeConsumeDaldedorRarityNotMatch:
+                case GameErrorCode.WonderTradeConsumeDaldedorRarityNotMatch:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("WonderTradeConsumeDaldedorRarityNotMatch");
 
                 //Item--
-                case GameErrorCode.GE_ItemNotExist:
+                case GameErrorCode.ItemNotExist:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ItemNotExist");
-                case GameErrorCode.GE_ItemNotEnough:
+                case GameErrorCode.ItemNotEnough:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ItemNotEnough");
-                case GameErrorCode.GE_ItemCannotIncreaseFightTime:
+                case GameErrorCode.ItemCannotIncreaseFightTime:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ItemCannotIncreaseFightTime");
-                case GameErrorCode.GE_ItemInventoryNotFound:
+                case GameErrorCode.ItemInventoryNotFound:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ItemInventoryNotFound");
 
                 //Fight
-                case GameErrorCode.GE_CantFightWithSelf:
+                case GameErrorCode.CantFightWithSelf:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("CantFightWithSelf");
-                case GameErrorCode.GE_NotReachedTheRankCondition:
+                case GameErrorCode.NotReachedTheRankCondition:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotReachedTheRankCondition");
-                case GameErrorCode.GE_FightWithBossCountNotEnought:
+                case GameErrorCode.FightWithBossCountNotEnought:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("FightWithBossCountNotEnought");
 
                 //ArenaRankings
-                case GameErrorCode.GE_PlayerArenaNotFound:
+                case GameErrorCode.PlayerArenaNotFound:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerArenaNotFound");
-                case GameErrorCode.GE_ArenaRankIsSettling:
+                case GameErrorCode.ArenaRankIsSettling:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ArenaRankIsSettling");
-                case GameErrorCode.GE_NoArenaRank:
+                case GameErrorCode.NoArenaRank:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NoArenaRank");
-                case GameErrorCode.GE_NoAward:
+                case GameErrorCode.NoAward:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NoAward");
-                case GameErrorCode.GE_AwardHasReceived:
+                case GameErrorCode.AwardHasReceived:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("AwardHasReceived");
 
                 // Shop
-                case GameErrorCode.GE_CanAutoRefreshShopItems:
+                case GameErrorCode.CanAutoRefreshShopItems:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("CanAutoRefreshShopItems");
-                case GameErrorCode.GE_ShopNotFound:
+                case GameErrorCode.ShopNotFound:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ShopNotFound");
-                case GameErrorCode.GE_ShopItemNotFound:
+                case GameErrorCode.ShopItemNotFound:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ShopItemNotFound");
-                case GameErrorCode.GE_ShopHasRefreshed:
+                case GameErrorCode.ShopHasRefreshed:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ShopHasRefreshed");
-                case GameErrorCode.GE_HonorNotEnough:
+                case GameErrorCode.HonorNotEnough:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("HonorNotEnough");
-                case GameErrorCode.GE_ItemIsNotSalable:
+                case GameErrorCode.ItemIsNotSalable:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ItemIsNotSalable");
-                case GameErrorCode.GE_BuyGameMoneyCountReachedMax:
+                case GameErrorCode.BuyGameMoneyCountReachedMax:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("BuyGameMoneyCountReachedMax");
-                case GameErrorCode.GE_ShopItemHasBeenSold:
+                case GameErrorCode.ShopItemHasBeenSold:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ShopItemHasBeenSold");
 
                 // DestinyTower
-                case GameErrorCode.GE_DestinyTowerLayerError:
-                    // Tower and stage codes. GE_InvalidParameter gets its own key, separate from
+                case GameErrorCode.DestinyTowerLayerError:
+                    // Tower and stage codes. InvalidParameter gets its own key, separate from
                     // ArgumentInvalid and RequestArgumentError, so each one can be worded
                     // differently.
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("DestinyTowerLayerError");
-                case GameErrorCode.GE_DestinyTowerNotCoolDown:
+                case GameErrorCode.DestinyTowerNotCoolDown:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("DestinyTowerNotCoolDown");
-                case GameErrorCode.GE_HasReachedMaxLayer:
+                case GameErrorCode.HasReachedMaxLayer:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("HasReachedMaxLayer");
-                case GameErrorCode.GE_NotReachedTheLayerCondition:
+                case GameErrorCode.NotReachedTheLayerCondition:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotReachedTheLayerCondition");
-                case GameErrorCode.GE_TheStageIsLocked:
+                case GameErrorCode.TheStageIsLocked:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("TheStageIsLocked");
-                case GameErrorCode.GE_NotGetTheReFreshTime:
+                case GameErrorCode.NotGetTheReFreshTime:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotGetTheReFreshTime");
-                case GameErrorCode.GE_RefreshFastFightCountNotEnought:
+                case GameErrorCode.RefreshFastFightCountNotEnought:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("RefreshFastFightCountNotEnought");
-                case GameErrorCode.GE_NoNewFight:
+                case GameErrorCode.NoNewFight:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NoNewFight");
-                case GameErrorCode.GE_CanNotSweepTheStage:
+                case GameErrorCode.CanNotSweepTheStage:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("CanNotSweepTheStage");
-                case GameErrorCode.GE_VipCanBuyCountNotEnough:
+                case GameErrorCode.VipCanBuyCountNotEnough:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("VipCanBuyCountNotEnough");
-                case GameErrorCode.GE_NoFristStageAward:
+                case GameErrorCode.NoFristStageAward:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NoFristStageAward");
-                case GameErrorCode.GE_NotRearchQuickFightLevelLimited:
+                case GameErrorCode.NotRearchQuickFightLevelLimited:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotRearchQuickFightLevelLimited");
-                case GameErrorCode.GE_NotReachTheLevelOfStage:
+                case GameErrorCode.NotReachTheLevelOfStage:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotReachTheLevelOfStage");
-                case GameErrorCode.GE_InvalidParameter:
+                case GameErrorCode.InvalidParameter:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("InvalidParameter");
                     
                 //CDKey--
-                case GameErrorCode.GE_CdKeyCanNotUsedInThisServer:
+                case GameErrorCode.CdKeyCanNotUsedInThisServer:
                     // CD-key redemption codes. Some later key codes sit under the Activity
                     // heading, so both groups need checking when editing key text.
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("CdKeyCanNotUsedInThisServer");
-                case GameErrorCode.GE_CdKeyHasBeenUsed:
+                case GameErrorCode.CdKeyHasBeenUsed:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("CdKeyHasBeenUsed");
-                case GameErrorCode.GE_CdKeyOutOfTime:
+                case GameErrorCode.CdKeyOutOfTime:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("CdKeyOutOfTime");
-                case GameErrorCode.GE_CdKeyServerNotOk:
+                case GameErrorCode.CdKeyServerNotOk:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("CdKeyServerNotOk");
-                case GameErrorCode.GE_NotHasAwardItemTemplate:
+                case GameErrorCode.NotHasAwardItemTemplate:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotHasAwardItemTemplate");
-                case GameErrorCode.GE_NotHasAwardDaldedorTemplate:
+                case GameErrorCode.NotHasAwardDaldedorTemplate:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotHasAwardDaldedorTemplate");
-                case GameErrorCode.GE_NotHasAwardEquipmentTemplate:
+                case GameErrorCode.NotHasAwardEquipmentTemplate:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotHasAwardEquipmentTemplate");
-                case GameErrorCode.GE_WrongCdKey:
+                case GameErrorCode.WrongCdKey:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("WrongCdKey");
-                case GameErrorCode.GE_NotYetInForce:
+                case GameErrorCode.NotYetInForce:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotYetInForce");
-                case GameErrorCode.GE_ServerError:
+                case GameErrorCode.ServerError:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ServerError");
-                case GameErrorCode.GE_HasGet:
+                case GameErrorCode.HasGet:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("HasGet");
 
                 // Activity
-                case GameErrorCode.GE_YouHasGetAnotherCdKeyWhichCannotExistByThisOne:
+                case GameErrorCode.YouHasGetAnotherCdKeyWhichCannotExistByThisOne:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("YouHasGetAnotherCdKeyWhichCannotExistByThisOne");
-                case GameErrorCode.GE_CdKeyChannelWrong:
+                case GameErrorCode.CdKeyChannelWrong:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("CdKeyChannelWrong");
-                case GameErrorCode.GE_CdKeyError:
+                case GameErrorCode.CdKeyError:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("CdKeyError");
-                case GameErrorCode.GE_CantReciveLoginActivityAward:
+                case GameErrorCode.CantReciveLoginActivityAward:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("CantReciveLoginActivityAward");
-                case GameErrorCode.GE_LoginActivityAwardHasReceived:
+                case GameErrorCode.LoginActivityAwardHasReceived:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("LoginActivityAwardHasReceived");
-                case GameErrorCode.GE_ActivityNotFound:
+                case GameErrorCode.ActivityNotFound:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ActivityNotFound");
-                case GameErrorCode.GE_RequestArgumentError:
+                case GameErrorCode.RequestArgumentError:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("RequestArgumentError");
-                case GameErrorCode.GE_HasRecivedLoginActivityAward:
+                case GameErrorCode.HasRecivedLoginActivityAward:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("HasRecivedLoginActivityAward");
-                case GameErrorCode.GE_NotRecharged:
+                case GameErrorCode.NotRecharged:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotRecharged");
-                case GameErrorCode.GE_ActivityAwardHasReceived:
+                case GameErrorCode.ActivityAwardHasReceived:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ActivityAwardHasReceived");
-                case GameErrorCode.GE_ActivityNotActivated:
+                case GameErrorCode.ActivityNotActivated:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ActivityNotActivated");
-                case GameErrorCode.GE_ActivityHasStopped:
+                case GameErrorCode.ActivityHasStopped:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ActivityHasStopped");
-                case GameErrorCode.GE_RechargeAmountNotEnough:
+                case GameErrorCode.RechargeAmountNotEnough:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("RechargeAmountNotEnough");
-                case GameErrorCode.GE_ContinuousRechargeCountNotEnough:
+                case GameErrorCode.ContinuousRechargeCountNotEnough:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ContinuousRechargeCountNotEnough");
-                case GameErrorCode.GE_NotReachTheFightPointLimit:
+                case GameErrorCode.NotReachTheFightPointLimit:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotReachTheFightPointLimit");
-                case GameErrorCode.GE_NotReachActivityAwardTime:
+                case GameErrorCode.NotReachActivityAwardTime:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotReachActivityAwardTime");
-                case GameErrorCode.GE_NoMoreActivity:
+                case GameErrorCode.NoMoreActivity:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NoMoreActivity");
-                case GameErrorCode.GE_NotRecivePreActivityAward:
+                case GameErrorCode.NotRecivePreActivityAward:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotRecivePreActivityAward");
-                case GameErrorCode.GE_NotReachRechargeAmount:
+                case GameErrorCode.NotReachRechargeAmount:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotReachRechargeAmount");
 
                 //picture
-                case GameErrorCode.GE_PictureTooLarge:
+                case GameErrorCode.PictureTooLarge:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PictureTooLarge");
-                case GameErrorCode.GE_InvalidPicture:
+                case GameErrorCode.InvalidPicture:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("InvalidPicture");
 
                 //Equipment
-                case GameErrorCode.GE_HasEquipmentInThisPart:
+                case GameErrorCode.HasEquipmentInThisPart:
                     // Equipment, relic and jewel-socket codes. This is the largest group, and each
                     // code still maps to a single key.
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("HasEquipmentInThisPart");
-                case GameErrorCode.GE_ThisPartDonotHaveEquiment:
+                case GameErrorCode.ThisPartDonotHaveEquiment:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ThisPartDonotHaveEquiment");
-                case GameErrorCode.GE_PartNotFixed:
+                case GameErrorCode.PartNotFixed:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PartNotFixed");
-                case GameErrorCode.GE_OldPlayerEquipmentNotFound:
+                case GameErrorCode.OldPlayerEquipmentNotFound:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("OldPlayerEquipmentNotFound");
-                case GameErrorCode.GE_FusionPointNotEnough:
+                case GameErrorCode.FusionPointNotEnough:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("FusionPointNotEnough");
-                case GameErrorCode.GE_PlayerEquipmentInventoryNotFound:
+                case GameErrorCode.PlayerEquipmentInventoryNotFound:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerEquipmentInventoryNotFound");
-                case GameErrorCode.GE_PlayerEquipmentNotFound:
+                case GameErrorCode.PlayerEquipmentNotFound:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerEquipmentNotFound");
-                case GameErrorCode.GE_PlayerEquipmentInventoryIsFull:
+                case GameErrorCode.PlayerEquipmentInventoryIsFull:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerEquipmentInventoryIsFull");
-                case GameErrorCode.GE_PlayerEquipmentHasReachedMaxLevel:
+                case GameErrorCode.PlayerEquipmentHasReachedMaxLevel:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerEquipmentHasReachedMaxLevel");
-                case GameErrorCode.GE_PlayerEquipmentEnhanceLogicError:
+                case GameErrorCode.PlayerEquipmentEnhanceLogicError:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerEquipmentEnhanceLogicError");
-                case GameErrorCode.GE_PlayerEquipmentHasEquipped:
+                case GameErrorCode.PlayerEquipmentHasEquipped:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerEquipmentHasEquipped");
-                case GameErrorCode.GE_PlayerEquipmentCantFusion:
+                case GameErrorCode.PlayerEquipmentCantFusion:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerEquipmentCantFusion");
-                case GameErrorCode.GE_CantSwallowEquipment:
+                case GameErrorCode.CantSwallowEquipment:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("CantSwallowEquipment");
-                case GameErrorCode.GE_RelicHasReachedMaxLevel:
+                case GameErrorCode.RelicHasReachedMaxLevel:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("RelicHasReachedMaxLevel");
-                case GameErrorCode.GE_PlayerEquipmentPartNotMatch:
+                case GameErrorCode.PlayerEquipmentPartNotMatch:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerEquipmentPartNotMatch");
-                case GameErrorCode.GE_PlayerEquipmentIsNotRelic:
+                case GameErrorCode.PlayerEquipmentIsNotRelic:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerEquipmentIsNotRelic");
-                case GameErrorCode.GE_ToPlayerEquipmentIsRelic:
+                case GameErrorCode.ToPlayerEquipmentIsRelic:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ToPlayerEquipmentIsRelic");
-                case GameErrorCode.GE_JewelPositionError:
+                case GameErrorCode.JewelPositionError:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("JewelPositionError");
-                case GameErrorCode.GE_JewelPositionNotOpened:
+                case GameErrorCode.JewelPositionNotOpened:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("JewelPositionNotOpened");
-                case GameErrorCode.GE_JewelPositionIsInlaid:
+                case GameErrorCode.JewelPositionIsInlaid:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("JewelPositionIsInlaid");
-                case GameErrorCode.GE_JewelPositionIsNotInlaid:
+                case GameErrorCode.JewelPositionIsNotInlaid:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("JewelPositionIsNotInlaid");
-                case GameErrorCode.GE_PlayerEquipmentHasDrilled:
+                case GameErrorCode.PlayerEquipmentHasDrilled:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerEquipmentHasDrilled");
-                case GameErrorCode.GE_PlayerEquipmentIsEquipped:
+                case GameErrorCode.PlayerEquipmentIsEquipped:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerEquipmentIsEquipped");
-                case GameErrorCode.GE_PlayerEquipmentIsNotBelongToPlayer:
+                case GameErrorCode.PlayerEquipmentIsNotBelongToPlayer:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerEquipmentIsNotBelongToPlayer");
-                case GameErrorCode.GE_PlayerEquipmentHasNotExist:
+                case GameErrorCode.PlayerEquipmentHasNotExist:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerEquipmentHasNotExist");
-                case GameErrorCode.GE_JewelCantDisassemble:
+                case GameErrorCode.JewelCantDisassemble:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("JewelCantDisassemble");
-                case GameErrorCode.GE_JewelPositionIsOpened:
+                case GameErrorCode.JewelPositionIsOpened:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("JewelPositionIsOpened");
-                case GameErrorCode.GE_SameTypeJewelHasInlaid:
+                case GameErrorCode.SameTypeJewelHasInlaid:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("SameTypeJewelHasInlaid");
-                case GameErrorCode.GE_NothingToDigout:
+                case GameErrorCode.NothingToDigout:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NothingToDigout");
-                case GameErrorCode.GE_PlayerEquipmentBagIsFull:
+                case GameErrorCode.PlayerEquipmentBagIsFull:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerEquipmentBagIsFull");
-                case GameErrorCode.GE_JewelHasReachedMaxLevel:
+                case GameErrorCode.JewelHasReachedMaxLevel:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("JewelHasReachedMaxLevel");
-                case GameErrorCode.GE_CantLockAllAttributes:
+                case GameErrorCode.CantLockAllAttributes:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("CantLockAllAttributes");
-                case GameErrorCode.GE_PlayerEquipmentIsExist:
+                case GameErrorCode.PlayerEquipmentIsExist:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerEquipmentIsExist");
-                case GameErrorCode.GE_SameEquipment:
+                case GameErrorCode.SameEquipment:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("SameEquipment");
-                case GameErrorCode.GE_PlayerEquipmentIsNotEquipped:
+                case GameErrorCode.PlayerEquipmentIsNotEquipped:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerEquipmentIsNotEquipped");
-                case GameErrorCode.GE_NoPlayerEquipmentWillBeChanged:
+                case GameErrorCode.NoPlayerEquipmentWillBeChanged:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NoPlayerEquipmentWillBeChanged");
 
                 //Relic
-                case GameErrorCode.GE_SkillLevelGetMax:
+                case GameErrorCode.SkillLevelGetMax:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("SkillLevelGetMax");
-                case GameErrorCode.GE_PlayerHasLearnThisSkill:
+                case GameErrorCode.PlayerHasLearnThisSkill:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerHasLearnThisSkill");
-                case GameErrorCode.GE_PlayerCannotLearnThisSkill:
+                case GameErrorCode.PlayerCannotLearnThisSkill:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerCannotLearnThisSkill");
-                case GameErrorCode.GE_PlayerNotRearchTheLimiteLevelOfSkill:
+                case GameErrorCode.PlayerNotRearchTheLimiteLevelOfSkill:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerNotRearchTheLimiteLevelOfSkill");
-                case GameErrorCode.GE_SkillNotFound:
+                case GameErrorCode.SkillNotFound:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("SkillNotFound");
-                case GameErrorCode.GE_PlayerHasNotLearnThisSkill:
+                case GameErrorCode.PlayerHasNotLearnThisSkill:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerHasNotLearnThisSkill");
-                case GameErrorCode.GE_SkillLevelRearchPlayerLevel:
+                case GameErrorCode.SkillLevelRearchPlayerLevel:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("SkillLevelRearchPlayerLevel");
 
                 //guild--
-                case GameErrorCode.GE_NotReachTheLevelLimiteOfGuild:
+                case GameErrorCode.NotReachTheLevelLimiteOfGuild:
                     // Guild codes. Name-validation failures such as too long, too short, empty,
                     // bad word and taken each have their own key, so the player is told which rule
                     // failed.
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotReachTheLevelLimiteOfGuild");
-                case GameErrorCode.GE_GuildNotFound:
+                case GameErrorCode.GuildNotFound:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("GuildNotFound");
-                case GameErrorCode.GE_PlayerAlreadyHaveGuild:
+                case GameErrorCode.PlayerAlreadyHaveGuild:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerAlreadyHaveGuild");
-                case GameErrorCode.GE_TheGuildNameHasBeenUsed:
+                case GameErrorCode.TheGuildNameHasBeenUsed:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("TheGuildNameHasBeenUsed");
-                case GameErrorCode.GE_GuildNameTooLong:
+                case GameErrorCode.GuildNameTooLong:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("GuildNameTooLong");
-                case GameErrorCode.GE_GuildNameTooShort:
+                case GameErrorCode.GuildNameTooShort:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("GuildNameTooShort");
-                case GameErrorCode.GE_GuildNameNotAvailable:
+                case GameErrorCode.GuildNameNotAvailable:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("GuildNameNotAvailable");
-                case GameErrorCode.GE_GuildNameIsEmpty:
+                case GameErrorCode.GuildNameIsEmpty:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("GuildNameIsEmpty");
-                case GameErrorCode.GE_PlayerNotHaveGuild:
+                case GameErrorCode.PlayerNotHaveGuild:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerNotHaveGuild");
-                case GameErrorCode.GE_PlayerNotHasRight:
+                case GameErrorCode.PlayerNotHasRight:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerNotHasRight");
-                case GameErrorCode.GE_GuildNameHasBadWord:
+                case GameErrorCode.GuildNameHasBadWord:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("GuildNameHasBadWord");
-                case GameErrorCode.GE_GuildTitleHasBadWord:
+                case GameErrorCode.GuildTitleHasBadWord:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("GuildTitleHasBadWord");
-                case GameErrorCode.GE_GuildMemberIsFull:
+                case GameErrorCode.GuildMemberIsFull:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("GuildMemberIsFull");
-                case GameErrorCode.GE_NewMaterNotGuildMember:
+                case GameErrorCode.NewMaterNotGuildMember:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NewMaterNotGuildMember");
-                case GameErrorCode.GE_NotGuildMember:
+                case GameErrorCode.NotGuildMember:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotGuildMember");
-                case GameErrorCode.GE_InvalidTitleChange:
+                case GameErrorCode.InvalidTitleChange:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("InvalidTitleChange");
-                case GameErrorCode.GE_ViceCountIsFull:
+                case GameErrorCode.ViceCountIsFull:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ViceCountIsFull");
-                case GameErrorCode.GE_PlayerHasGuildCheckIn:
+                case GameErrorCode.PlayerHasGuildCheckIn:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerHasGuildCheckIn");
-                case GameErrorCode.GE_GuildShopNotFound:
+                case GameErrorCode.GuildShopNotFound:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("GuildShopNotFound");
-                case GameErrorCode.GE_GuildContributionNotEnough:
+                case GameErrorCode.GuildContributionNotEnough:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("GuildContributionNotEnough");
-                case GameErrorCode.GE_PlayerNoLeftDonationCountToday:
+                case GameErrorCode.PlayerNoLeftDonationCountToday:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerNoLeftDonationCountToday");
-                case GameErrorCode.GE_PresidentCannotLeave:
+                case GameErrorCode.PresidentCannotLeave:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PresidentCannotLeave");
-                case GameErrorCode.GE_NotReachTheFightPointLimiteOfGuild:
+                case GameErrorCode.NotReachTheFightPointLimiteOfGuild:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotReachTheFightPointLimiteOfGuild");
 
 
                 //competition--
-                case GameErrorCode.GE_NotLogicServer:
+                case GameErrorCode.NotLogicServer:
                     // Competition codes.
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotLogicServer");
-                case GameErrorCode.GE_InCalculatingOrStartingTime:
+                case GameErrorCode.InCalculatingOrStartingTime:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("InCalculatingOrStartingTime");
-                case GameErrorCode.GE_PlayerNotInGroupCompetition:
+                case GameErrorCode.PlayerNotInGroupCompetition:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerNotInGroupCompetition");
-                case GameErrorCode.GE_NotGetTheTurnTime:
+                case GameErrorCode.NotGetTheTurnTime:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotGetTheTurnTime");
-                case GameErrorCode.GE_NoNeedToBuyInvicible:
+                case GameErrorCode.NoNeedToBuyInvicible:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NoNeedToBuyInvicible");
-                case GameErrorCode.GE_DeadPlayerCannotBuyInvicible:
+                case GameErrorCode.DeadPlayerCannotBuyInvicible:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("DeadPlayerCannotBuyInvicible");
-                case GameErrorCode.GE_CompetitionWillEnd:
+                case GameErrorCode.CompetitionWillEnd:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("CompetitionWillEnd");
-                case GameErrorCode.GE_EnemyNotFoundOrNotInSameTeam:
+                case GameErrorCode.EnemyNotFoundOrNotInSameTeam:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("EnemyNotFoundOrNotInSameTeam");
-                case GameErrorCode.GE_CompetitionGroupNotFound:
+                case GameErrorCode.CompetitionGroupNotFound:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("CompetitionGroupNotFound");
-                case GameErrorCode.GE_PlayerHasEnoughPoint:
+                case GameErrorCode.PlayerHasEnoughPoint:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerHasEnoughPoint");
-                case GameErrorCode.GE_EnemyNotFound:
+                case GameErrorCode.EnemyNotFound:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("EnemyNotFound");
-                case GameErrorCode.GE_YouDonnotHaveHatred:
+                case GameErrorCode.YouDonnotHaveHatred:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("YouDonnotHaveHatred");
-                case GameErrorCode.GE_EnemyNotHavePoint:
+                case GameErrorCode.EnemyNotHavePoint:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("EnemyNotHavePoint");
-                case GameErrorCode.GE_YouDonotHaveMonsterToFight:
+                case GameErrorCode.YouDonotHaveMonsterToFight:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("YouDonotHaveMonsterToFight");
 
                 //order--
-                case GameErrorCode.GE_OrderIdNotFound:
+                case GameErrorCode.OrderIdNotFound:
                     // Codes grouped under "order". Besides payment orders, this group also holds
                     // force and war-zone codes, which share the heading but not a common topic.
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("OrderIdNotFound");
-                case GameErrorCode.GE_OrderPayFailure:
+                case GameErrorCode.OrderPayFailure:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("OrderPayFailure");
-                case GameErrorCode.GE_OrderHasExchanged:
+                case GameErrorCode.OrderHasExchanged:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("OrderHasExchanged");
-                case GameErrorCode.GE_VipBoxHasUsed:
+                case GameErrorCode.VipBoxHasUsed:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("VipBoxHasUsed");
-                case GameErrorCode.GE_OrderTypeIsWrong:
+                case GameErrorCode.OrderTypeIsWrong:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("OrderTypeIsWrong");
-                case GameErrorCode.GE_OrderIdHasExist:
+                case GameErrorCode.OrderIdHasExist:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("OrderIdHasExist");
-                case GameErrorCode.GE_NotHaveSecretKey:
+                case GameErrorCode.NotHaveSecretKey:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotHaveSecretKey");
-                case GameErrorCode.GE_ArmyDistributionFightPointError:
+                case GameErrorCode.ArmyDistributionFightPointError:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ArmyDistributionFightPointError");
-                case GameErrorCode.GE_ForceTypeError:
+                case GameErrorCode.ForceTypeError:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ForceTypeError");
-                case GameErrorCode.GE_ForceIsForbidden:
+                case GameErrorCode.ForceIsForbidden:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ForceIsForbidden");
-                case GameErrorCode.GE_PlayerHasJoinForce:
+                case GameErrorCode.PlayerHasJoinForce:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerHasJoinForce");
-                case GameErrorCode.GE_WarZoneIdIsError:
+                case GameErrorCode.WarZoneIdIsError:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("WarZoneIdIsError");
 
                 //island--
-                case GameErrorCode.GE_NotGetTheAwardTime:
+                case GameErrorCode.NotGetTheAwardTime:
                     // Island codes for private and global islands, occupation, collection and map
                     // unlocking.
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotGetTheAwardTime");
-                case GameErrorCode.GE_NotHaveTreasure:
+                case GameErrorCode.NotHaveTreasure:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotHaveTreasure");
-                case GameErrorCode.GE_NotHaveMaster:
+                case GameErrorCode.NotHaveMaster:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotHaveMaster");
-                case GameErrorCode.GE_PrivateIslandNotFound:
+                case GameErrorCode.PrivateIslandNotFound:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PrivateIslandNotFound");
-                case GameErrorCode.GE_ThePrivateIslandIsYourself:
+                case GameErrorCode.ThePrivateIslandIsYourself:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ThePrivateIslandIsYourself");
-                case GameErrorCode.GE_IslandActionIsFull:
+                case GameErrorCode.IslandActionIsFull:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("IslandActionIsFull");
-                case GameErrorCode.GE_VipIslandActionCountNotEnough:
+                case GameErrorCode.VipIslandActionCountNotEnough:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("VipIslandActionCountNotEnough");
-                case GameErrorCode.GE_IslandActionNotEnough:
+                case GameErrorCode.IslandActionNotEnough:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("IslandActionNotEnough");
-                case GameErrorCode.GE_GlobalIslandNotExist:
+                case GameErrorCode.GlobalIslandNotExist:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("GlobalIslandNotExist");
-                case GameErrorCode.GE_DaldedorIsUsedOnGlobalIsland:
+                case GameErrorCode.DaldedorIsUsedOnGlobalIsland:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("DaldedorIsUsedOnGlobalIsland");
-                case GameErrorCode.GE_IsAttackByOthers:
+                case GameErrorCode.IsAttackByOthers:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("IsAttackByOthers");
-                case GameErrorCode.GE_GlobalIslandIsNotOccupiedByPlayer:
+                case GameErrorCode.GlobalIslandIsNotOccupiedByPlayer:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("GlobalIslandIsNotOccupiedByPlayer");
-                case GameErrorCode.GE_IslandTypeNotRight:
+                case GameErrorCode.IslandTypeNotRight:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("IslandTypeNotRight");
-                case GameErrorCode.GE_ThisGlobalIslandIsNotYours:
+                case GameErrorCode.ThisGlobalIslandIsNotYours:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ThisGlobalIslandIsNotYours");
-                case GameErrorCode.GE_IsYourselfGlobalIsland:
+                case GameErrorCode.IsYourselfGlobalIsland:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("IsYourselfGlobalIsland");
-                case GameErrorCode.GE_GetTheMaxOccupyCount:
+                case GameErrorCode.GetTheMaxOccupyCount:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("GetTheMaxOccupyCount");
-                case GameErrorCode.GE_GetTheMaxUnlockId:
+                case GameErrorCode.GetTheMaxUnlockId:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("GetTheMaxUnlockId");
-                case GameErrorCode.GE_NotGetTheUnlockIslandPlayerLevel:
+                case GameErrorCode.NotGetTheUnlockIslandPlayerLevel:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotGetTheUnlockIslandPlayerLevel");
-                case GameErrorCode.GE_NotGetTheCollectionTime:
+                case GameErrorCode.NotGetTheCollectionTime:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotGetTheCollectionTime");
-                case GameErrorCode.GE_NothingToCollection:
+                case GameErrorCode.NothingToCollection:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NothingToCollection");
-                case GameErrorCode.GE_DaldedorHasOccupyIsland:
+                case GameErrorCode.DaldedorHasOccupyIsland:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("DaldedorHasOccupyIsland");
-                case GameErrorCode.GE_NoGlobalIslandChange:
+                case GameErrorCode.NoGlobalIslandChange:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NoGlobalIslandChange");
-                case GameErrorCode.GE_HistoryNotFound:
+                case GameErrorCode.HistoryNotFound:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("HistoryNotFound");
-                case GameErrorCode.GE_NoRobOrAttackPlayerId:
+                case GameErrorCode.NoRobOrAttackPlayerId:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NoRobOrAttackPlayerId");
-                case GameErrorCode.GE_IslandMapNotFound:
+                case GameErrorCode.IslandMapNotFound:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("IslandMapNotFound");
-                case GameErrorCode.GE_EnemyDontOccupyIsland:
+                case GameErrorCode.EnemyDontOccupyIsland:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("EnemyDontOccupyIsland");
-                case GameErrorCode.GE_NoSelectIslandDaldedor:
+                case GameErrorCode.NoSelectIslandDaldedor:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NoSelectIslandDaldedor");
-                case GameErrorCode.GE_NotReachTheLevelLimiteOfOpenIslandMap:
+                case GameErrorCode.NotReachTheLevelLimiteOfOpenIslandMap:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotReachTheLevelLimiteOfOpenIslandMap");
-                case GameErrorCode.GE_YouCannotSeeThisIsland:
+                case GameErrorCode.YouCannotSeeThisIsland:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("YouCannotSeeThisIsland");
-                case GameErrorCode.GE_NotOpen:
+                case GameErrorCode.NotOpen:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("NotOpen");
 
                 //war--
-                case GameErrorCode.GE_ZoneIsNotFighting:
+                case GameErrorCode.ZoneIsNotFighting:
                     // War codes for zones, voting and war monsters.
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ZoneIsNotFighting");
-                case GameErrorCode.GE_PlayerNotJoinForce:
+                case GameErrorCode.PlayerNotJoinForce:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerNotJoinForce");
-                case GameErrorCode.GE_VoteCountNotEnough:
+                case GameErrorCode.VoteCountNotEnough:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("VoteCountNotEnough");
-                case GameErrorCode.GE_CantAttackSelfZone:
+                case GameErrorCode.CantAttackSelfZone:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("CantAttackSelfZone");
-                case GameErrorCode.GE_CantDefenceEnemyZone:
+                case GameErrorCode.CantDefenceEnemyZone:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("CantDefenceEnemyZone");
-                case GameErrorCode.GE_ZoneIsNotBorder:
+                case GameErrorCode.ZoneIsNotBorder:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ZoneIsNotBorder");
-                case GameErrorCode.GE_WarIsNotFighting:
+                case GameErrorCode.WarIsNotFighting:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("WarIsNotFighting");
-                case GameErrorCode.GE_WarZoneIsNotFighting:
+                case GameErrorCode.WarZoneIsNotFighting:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("WarZoneIsNotFighting");
-                case GameErrorCode.GE_WarMonsterIsNotFound:
+                case GameErrorCode.WarMonsterIsNotFound:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("WarMonsterIsNotFound");
-                case GameErrorCode.GE_PlayerCantAttackThisMonster:
+                case GameErrorCode.PlayerCantAttackThisMonster:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("PlayerCantAttackThisMonster");
-                case GameErrorCode.GE_WarMonsterIsDead:
+                case GameErrorCode.WarMonsterIsDead:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("WarMonsterIsDead");
-                case GameErrorCode.GE_WarMonsterIsDisappeared:
+                case GameErrorCode.WarMonsterIsDisappeared:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("WarMonsterIsDisappeared");
-                case GameErrorCode.GE_CantAskHelpForThisMonster:
+                case GameErrorCode.CantAskHelpForThisMonster:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("CantAskHelpForThisMonster");
-                case GameErrorCode.GE_AskForHelpCountNotEnough:
+                case GameErrorCode.AskForHelpCountNotEnough:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("AskForHelpCountNotEnough");
-                case GameErrorCode.GE_AttackEnemyCountIsFull:
+                case GameErrorCode.AttackEnemyCountIsFull:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("AttackEnemyCountIsFull");
-                case GameErrorCode.GE_AttackMonsterCountIsFull:
+                case GameErrorCode.AttackMonsterCountIsFull:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("AttackMonsterCountIsFull");
-                case GameErrorCode.GE_FightWithWarMonsterCountNotEnough:
+                case GameErrorCode.FightWithWarMonsterCountNotEnough:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("FightWithWarMonsterCountNotEnough");
-                case GameErrorCode.GE_FightWithWarEnemyCountNotEnough:
+                case GameErrorCode.FightWithWarEnemyCountNotEnough:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("FightWithWarEnemyCountNotEnough");
-                case GameErrorCode.GE_VoteIsFinished:
+                case GameErrorCode.VoteIsFinished:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("VoteIsFinished");
-                case GameErrorCode.GE_HasVotedThisZone:
+                case GameErrorCode.HasVotedThisZone:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("HasVotedThisZone");
-                case GameErrorCode.GE_ForceTypeNotMatch:
+                case GameErrorCode.ForceTypeNotMatch:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("ForceTypeNotMatch");
-                case GameErrorCode.GE_WarFightIsCalculating:
+                case GameErrorCode.WarFightIsCalculating:
                     return SingletonMonoBehaviourBase<I10N>.Instance.GetI10NString("WarFightIsCalculating");
                 // Fallback for any code without a case, including values the enum does not define.
                 // This keeps the method total, so new server codes still show something. The

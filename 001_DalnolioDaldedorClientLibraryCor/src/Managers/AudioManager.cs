@@ -76,11 +76,9 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Managers
         public void MountListenerTo(Transform position, Vector3 offset, Vector3 eulerAngles)
         {
             _audioListenerObject.transform.parent = position;
-            // This world rotation is overwritten two lines below when the local rotation is
-            // zeroed, so the final rotation always equals the parent's rotation.
             _audioListenerObject.transform.eulerAngles = eulerAngles;
             _audioListenerObject.transform.localPosition = offset;
-            _audioListenerObject.transform.localEulerAngles = Vector3.zero;
+            _audioListenerObject.transform.localEulerAngles = eulerAngles;
         }
 
         public void MountListenerToMainCamera()

@@ -42,13 +42,13 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
             var request = new EmptyRequest();
             // Waiting on the nested coroutine makes the error-code read below run only after the
             // request and its callback have completed.
-            yield return StartCoroutine(CoSendRequest<GetSelectForceInfoResponse>(CommandCodes.CountryWarGetSelectForceInfo, request, GetSelectForceInfoCallback));
+            yield return StartCoroutine(CoSendRequest<GetSelectForceInfoResponse>(CommandCodes.CGetSelectForceInfo, request, GetSelectForceInfoCallback));
 
             // The coroutine yields the stored error code for this command after the send finishes,
             // so a caller running it through StartCoroutine can read the outcome from Current.
             // This lookup assumes CoSendRequest has recorded an entry for the command by then; if
             // there is no entry, the dictionary indexer throws instead of yielding.
-            yield return LastGameErrorCodeByCommand[CommandCodes.CountryWarGetSelectForceInfo];
+            yield return LastGameErrorCodeByCommand[CommandCodes.CGetSelectForceInfo];
         }
         void GetSelectForceInfoCallback(NetworkRequestStatus status, IPacketHeader header, GetSelectForceInfoResponse response)
         {
@@ -57,7 +57,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
             // yielded by the coroutine.
             if (status != NetworkRequestStatus.Ok)
                 return;
-            if (response.Result != GameErrorCode.Succeed)
+            if (response.Result != GameErrorCode.Ok)
                 return;
 
             // Handing the reply to the shared war logic happens only on success, so its state is
@@ -71,15 +71,15 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
             // The chosen side goes to the server as a ForceType. The client applies the change
             // only after the server confirms it in SelectForceCallback.
             request.SelectedForce = forceType;
-            yield return StartCoroutine(CoSendRequest<ErrorCodeResponse>(CommandCodes.CountryWarSelectForce, request, SelectForceCallback));
+            yield return StartCoroutine(CoSendRequest<ErrorCodeResponse>(CommandCodes.CSelectForce, request, SelectForceCallback));
 
-            yield return LastGameErrorCodeByCommand[CommandCodes.CountryWarSelectForce];
+            yield return LastGameErrorCodeByCommand[CommandCodes.CSelectForce];
         }
         void SelectForceCallback(NetworkRequestStatus status, IPacketHeader header, ErrorCodeResponse response)
         {
             if (status != NetworkRequestStatus.Ok)
                 return;
-            if (response.Result != GameErrorCode.Succeed)
+            if (response.Result != GameErrorCode.Ok)
                 return;
 
             GameManager.Instance.CountryWarLogic.SelectForceCallback(response);
@@ -88,15 +88,15 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
         internal IEnumerator CoGetWarInfo()
         {
             var request = new EmptyRequest();
-            yield return StartCoroutine(CoSendRequest<GetWarInfoResponse>(CommandCodes.CountryWarGetWarInfo, request, GetWarInfoCallback));
+            yield return StartCoroutine(CoSendRequest<GetWarInfoResponse>(CommandCodes.CGetWarInfo, request, GetWarInfoCallback));
 
-            yield return LastGameErrorCodeByCommand[CommandCodes.CountryWarGetWarInfo];
+            yield return LastGameErrorCodeByCommand[CommandCodes.CGetWarInfo];
         }
         void GetWarInfoCallback(NetworkRequestStatus status, IPacketHeader header, GetWarInfoResponse response)
         {
             if (status != NetworkRequestStatus.Ok)
                 return;
-            if (response.Result != GameErrorCode.Succeed)
+            if (response.Result != GameErrorCode.Ok)
                 return;
 
             GameManager.Instance.CountryWarLogic.GetWarInfoCallback(response);
@@ -108,15 +108,15 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
             // The zone serial number travels in the generic SerialNumber field of
             // SimpleInt32Request.
             request.SerialNumber = serialNumber;
-            yield return StartCoroutine(CoSendRequest<GetWarZoneInfoResponse>(CommandCodes.CountryWarGetZoneInfo, request, GetWarZoneInfoCallback));
+            yield return StartCoroutine(CoSendRequest<GetWarZoneInfoResponse>(CommandCodes.CGetWarZoneInfo, request, GetWarZoneInfoCallback));
 
-            yield return LastGameErrorCodeByCommand[CommandCodes.CountryWarGetZoneInfo];
+            yield return LastGameErrorCodeByCommand[CommandCodes.CGetWarZoneInfo];
         }
         void GetWarZoneInfoCallback(NetworkRequestStatus status, IPacketHeader header, GetWarZoneInfoResponse response)
         {
             if (status != NetworkRequestStatus.Ok)
                 return;
-            if (response.Result != GameErrorCode.Succeed)
+            if (response.Result != GameErrorCode.Ok)
                 return;
 
             GameManager.Instance.CountryWarLogic.GetWarZoneInfoCallback(response);
@@ -126,17 +126,17 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
         {
             var request = new VoteRequest();
             // Only the zone id is sent. The vote is applied locally only after the server returns
-            // Succeed.
+            // Ok.
             request.ZoneId = zoneId;
-            yield return StartCoroutine(CoSendRequest<ErrorCodeResponse>(CommandCodes.CountryWarVote, request, VoteCallback));
+            yield return StartCoroutine(CoSendRequest<ErrorCodeResponse>(CommandCodes.CVote, request, VoteCallback));
 
-            yield return LastGameErrorCodeByCommand[CommandCodes.CountryWarVote];
+            yield return LastGameErrorCodeByCommand[CommandCodes.CVote];
         }
         void VoteCallback(NetworkRequestStatus status, IPacketHeader header, ErrorCodeResponse response)
         {
             if (status != NetworkRequestStatus.Ok)
                 return;
-            if (response.Result != GameErrorCode.Succeed)
+            if (response.Result != GameErrorCode.Ok)
                 return;
 
             GameManager.Instance.CountryWarLogic.VoteCallback(response);
@@ -146,15 +146,15 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
         {
             // This sends an EmptyRequest, so the zoneId parameter does not reach the server here.
             var request = new EmptyRequest();
-            yield return StartCoroutine(CoSendRequest<RefreshEnemyResponse>(CommandCodes.CountryWarRefreshEnemy, request, RefreshEnemyCallback));
+            yield return StartCoroutine(CoSendRequest<RefreshEnemyResponse>(CommandCodes.CRefreshEnemy, request, RefreshEnemyCallback));
 
-            yield return LastGameErrorCodeByCommand[CommandCodes.CountryWarRefreshEnemy];
+            yield return LastGameErrorCodeByCommand[CommandCodes.CRefreshEnemy];
         }
         void RefreshEnemyCallback(NetworkRequestStatus status, IPacketHeader header, RefreshEnemyResponse response)
         {
             if (status != NetworkRequestStatus.Ok)
                 return;
-            if (response.Result != GameErrorCode.Succeed)
+            if (response.Result != GameErrorCode.Ok)
                 return;
 
             GameManager.Instance.CountryWarLogic.RefreshEnemyCallback(response);
@@ -168,15 +168,15 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
             request.EnemyId = enemyId;
             request.ZoneId = zoneId;
             yield return
-                StartCoroutine(CoSendRequest<AttackWarEnemyResponse>(CommandCodes.CountryWarAttackEnemy, request, AttackEnemyCallback));
+                StartCoroutine(CoSendRequest<AttackWarEnemyResponse>(CommandCodes.CAttackEnemy, request, AttackEnemyCallback));
 
-            yield return LastGameErrorCodeByCommand[CommandCodes.CountryWarAttackEnemy];
+            yield return LastGameErrorCodeByCommand[CommandCodes.CAttackEnemy];
         }
         void AttackEnemyCallback(NetworkRequestStatus status, IPacketHeader header, AttackWarEnemyResponse response)
         {
             if (status != NetworkRequestStatus.Ok)
                 return;
-            if (response.Result != GameErrorCode.Succeed)
+            if (response.Result != GameErrorCode.Ok)
                 return;
 
             GameManager.Instance.CountryWarLogic.AttackEnemyCallback(response);
@@ -190,15 +190,15 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
             // rule to it.
             request.IsBruteForceAttack = isBruteForceAttack;
             yield return
-                StartCoroutine(CoSendRequest<AttackWarMonsterResponse>(CommandCodes.CountryWarAttackMonster, request, AttackMonsterCallback));
+                StartCoroutine(CoSendRequest<AttackWarMonsterResponse>(CommandCodes.CAttackMonster, request, AttackMonsterCallback));
 
-            yield return LastGameErrorCodeByCommand[CommandCodes.CountryWarAttackMonster];
+            yield return LastGameErrorCodeByCommand[CommandCodes.CAttackMonster];
         }
         void AttackMonsterCallback(NetworkRequestStatus status, IPacketHeader header, AttackWarMonsterResponse response)
         {
             if (status != NetworkRequestStatus.Ok)
                 return;
-            if (response.Result != GameErrorCode.Succeed)
+            if (response.Result != GameErrorCode.Ok)
                 return;
 
             GameManager.Instance.CountryWarLogic.AttackMonsterCallback(response);
@@ -210,15 +210,15 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
             // The Guid is carried in SimpleGuidRequest.Id. The same request shape is used for
             // asking either the guild or the side for help; only the command code differs.
             request.Id = guid;
-            yield return StartCoroutine(CoSendRequest<ErrorCodeResponse>(CommandCodes.CountryWarAskGuildForHelp, request, AskGuildForHelpCallback));
+            yield return StartCoroutine(CoSendRequest<ErrorCodeResponse>(CommandCodes.CAskGuildForHelp, request, AskGuildForHelpCallback));
 
-            yield return LastGameErrorCodeByCommand[CommandCodes.CountryWarAskGuildForHelp];
+            yield return LastGameErrorCodeByCommand[CommandCodes.CAskGuildForHelp];
         }
         void AskGuildForHelpCallback(NetworkRequestStatus status, IPacketHeader header, ErrorCodeResponse response)
         {
             if (status != NetworkRequestStatus.Ok)
                 return;
-            if (response.Result != GameErrorCode.Succeed)
+            if (response.Result != GameErrorCode.Ok)
                 return;
 
             GameManager.Instance.CountryWarLogic.AskGuildForHelpCallback(response);
@@ -229,15 +229,15 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
             var request = new SimpleGuidRequest();
             // Same request shape as the guild help call, but sent under CountryWarAskForceForHelp.
             request.Id = guid;
-            yield return StartCoroutine(CoSendRequest<ErrorCodeResponse>(CommandCodes.CountryWarAskForceForHelp, request, AskForceForHelpCallback));
+            yield return StartCoroutine(CoSendRequest<ErrorCodeResponse>(CommandCodes.CAskForceForHelp, request, AskForceForHelpCallback));
 
-            yield return LastGameErrorCodeByCommand[CommandCodes.CountryWarAskForceForHelp];
+            yield return LastGameErrorCodeByCommand[CommandCodes.CAskForceForHelp];
         }
         void AskForceForHelpCallback(NetworkRequestStatus status, IPacketHeader header, ErrorCodeResponse response)
         {
             if (status != NetworkRequestStatus.Ok)
                 return;
-            if (response.Result != GameErrorCode.Succeed)
+            if (response.Result != GameErrorCode.Ok)
                 return;
 
             GameManager.Instance.CountryWarLogic.AskForceForHelpCallback(response);
@@ -246,15 +246,15 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
         internal IEnumerator CoGetWarHistory()
         {
             var request = new EmptyRequest();
-            yield return StartCoroutine(CoSendRequest<GetWarHistoryResponse>(CommandCodes.CountryWarGetWarHistory, request, GetWarHistoryCallback));
+            yield return StartCoroutine(CoSendRequest<GetWarHistoryResponse>(CommandCodes.CGetWarHistory, request, GetWarHistoryCallback));
 
-            yield return LastGameErrorCodeByCommand[CommandCodes.CountryWarGetWarHistory];
+            yield return LastGameErrorCodeByCommand[CommandCodes.CGetWarHistory];
         }
         void GetWarHistoryCallback(NetworkRequestStatus status, IPacketHeader header, GetWarHistoryResponse response)
         {
             if (status != NetworkRequestStatus.Ok)
                 return;
-            if (response.Result != GameErrorCode.Succeed)
+            if (response.Result != GameErrorCode.Ok)
                 return;
 
             GameManager.Instance.CountryWarLogic.GetWarHistoryCallback(response);
@@ -265,15 +265,15 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
             var request = new EmptyRequest();
             // The purchase carries no parameters. Any count or price change comes only from the
             // server's reply handled in BuyAttackEnemyCountCallback.
-            yield return StartCoroutine(CoSendRequest<ErrorCodeResponse>(CommandCodes.CountryWarBuyAttackEnemyCount, request, BuyAttackEnemyCountCallback));
+            yield return StartCoroutine(CoSendRequest<ErrorCodeResponse>(CommandCodes.CBuyAttackEnemyCount, request, BuyAttackEnemyCountCallback));
 
-            yield return LastGameErrorCodeByCommand[CommandCodes.CountryWarBuyAttackEnemyCount];
+            yield return LastGameErrorCodeByCommand[CommandCodes.CBuyAttackEnemyCount];
         }
         void BuyAttackEnemyCountCallback(NetworkRequestStatus status, IPacketHeader header, ErrorCodeResponse response)
         {
             if (status != NetworkRequestStatus.Ok)
                 return;
-            if (response.Result != GameErrorCode.Succeed)
+            if (response.Result != GameErrorCode.Ok)
                 return;
 
             GameManager.Instance.CountryWarLogic.BuyAttackEnemyCountCallback(response);
@@ -284,15 +284,15 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
             var request = new EmptyRequest();
             // Same as the enemy-attack purchase, but for monster attacks under its own command
             // code.
-            yield return StartCoroutine(CoSendRequest<ErrorCodeResponse>(CommandCodes.CountryWarBuyAttackMonsterCount, request, BuyAttackMonsterCountCallback));
+            yield return StartCoroutine(CoSendRequest<ErrorCodeResponse>(CommandCodes.CBuyAttackMonsterCount, request, BuyAttackMonsterCountCallback));
 
-            yield return LastGameErrorCodeByCommand[CommandCodes.CountryWarBuyAttackMonsterCount];
+            yield return LastGameErrorCodeByCommand[CommandCodes.CBuyAttackMonsterCount];
         }
         void BuyAttackMonsterCountCallback(NetworkRequestStatus status, IPacketHeader header, ErrorCodeResponse response)
         {
             if (status != NetworkRequestStatus.Ok)
                 return;
-            if (response.Result != GameErrorCode.Succeed)
+            if (response.Result != GameErrorCode.Ok)
                 return;
 
             GameManager.Instance.CountryWarLogic.BuyAttackMonsterCountCallback(response);
@@ -304,15 +304,15 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
             // The zone id reuses SerialNumber, the same field CoGetWarZoneInfo fills with a serial
             // number.
             request.SerialNumber = zoneId;
-            yield return StartCoroutine(CoSendRequest<GetWarMonsterListResponse>(CommandCodes.CountryWarGetMonsterList, request, GetWarMonsterListCallback));
+            yield return StartCoroutine(CoSendRequest<GetWarMonsterListResponse>(CommandCodes.CGetWarMonsterList, request, GetWarMonsterListCallback));
 
-            yield return LastGameErrorCodeByCommand[CommandCodes.CountryWarGetMonsterList];
+            yield return LastGameErrorCodeByCommand[CommandCodes.CGetWarMonsterList];
         }
         void GetWarMonsterListCallback(NetworkRequestStatus status, IPacketHeader header, GetWarMonsterListResponse response)
         {
             if (status != NetworkRequestStatus.Ok)
                 return;
-            if (response.Result != GameErrorCode.Succeed)
+            if (response.Result != GameErrorCode.Ok)
                 return;
 
             GameManager.Instance.CountryWarLogic.GetWarMonsterListCallback(response);
@@ -324,15 +324,15 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
             // The zone ranking and the overall ranking both expect GetWarRankingListResponse. They
             // are told apart only by their command codes and their callbacks.
             request.SerialNumber = zoneId;
-            yield return StartCoroutine(CoSendRequest<GetWarRankingListResponse>(CommandCodes.CountryWarGetZoneRankingList, request, GetWarZoneRankingListCallback));
+            yield return StartCoroutine(CoSendRequest<GetWarRankingListResponse>(CommandCodes.CGetWarZoneRankingList, request, GetWarZoneRankingListCallback));
 
-            yield return LastGameErrorCodeByCommand[CommandCodes.CountryWarGetZoneRankingList];
+            yield return LastGameErrorCodeByCommand[CommandCodes.CGetWarZoneRankingList];
         }
         void GetWarZoneRankingListCallback(NetworkRequestStatus status, IPacketHeader header, GetWarRankingListResponse response)
         {
             if (status != NetworkRequestStatus.Ok)
                 return;
-            if (response.Result != GameErrorCode.Succeed)
+            if (response.Result != GameErrorCode.Ok)
                 return;
 
             GameManager.Instance.CountryWarLogic.GetWarZoneRankingListCallback(response);
@@ -345,15 +345,15 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
             // ranking.
             request.SerialNumber = zoneId;
             yield return
-                StartCoroutine(CoSendRequest<GetWarGuildRankingListResponse>(CommandCodes.CountryWarGetZoneGuildRankingList, request, GetWarZoneGuildRankingListCallback));
+                StartCoroutine(CoSendRequest<GetWarGuildRankingListResponse>(CommandCodes.CGetWarZoneGuildRankingList, request, GetWarZoneGuildRankingListCallback));
 
-            yield return LastGameErrorCodeByCommand[CommandCodes.CountryWarGetZoneGuildRankingList];
+            yield return LastGameErrorCodeByCommand[CommandCodes.CGetWarZoneGuildRankingList];
         }
         void GetWarZoneGuildRankingListCallback(NetworkRequestStatus status, IPacketHeader header, GetWarGuildRankingListResponse response)
         {
             if (status != NetworkRequestStatus.Ok)
                 return;
-            if (response.Result != GameErrorCode.Succeed)
+            if (response.Result != GameErrorCode.Ok)
                 return;
 
             GameManager.Instance.CountryWarLogic.GetWarZoneGuildRankingListCallback(response);
@@ -363,15 +363,15 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
         {
             var request = new EmptyRequest();
             // The overall ranking sends no zone, unlike CoGetWarZoneRankingList.
-            yield return StartCoroutine(CoSendRequest<GetWarRankingListResponse>(CommandCodes.CountryWarGetRankingList, request, GetWarRankingListCallback));
+            yield return StartCoroutine(CoSendRequest<GetWarRankingListResponse>(CommandCodes.CGetWarRankingList, request, GetWarRankingListCallback));
 
-            yield return LastGameErrorCodeByCommand[CommandCodes.CountryWarGetRankingList];
+            yield return LastGameErrorCodeByCommand[CommandCodes.CGetWarRankingList];
         }
         void GetWarRankingListCallback(NetworkRequestStatus status, IPacketHeader header, GetWarRankingListResponse response)
         {
             if (status != NetworkRequestStatus.Ok)
                 return;
-            if (response.Result != GameErrorCode.Succeed)
+            if (response.Result != GameErrorCode.Ok)
                 return;
 
             GameManager.Instance.CountryWarLogic.GetWarRankingListCallback(response);
@@ -380,15 +380,15 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
         internal IEnumerator CoGetWarGuildRankingList()
         {
             var request = new EmptyRequest();
-            yield return StartCoroutine(CoSendRequest<GetWarGuildRankingListResponse>(CommandCodes.CountryWarGetGuildRankingList, request, GetWarGuildRankingListCallback));
+            yield return StartCoroutine(CoSendRequest<GetWarGuildRankingListResponse>(CommandCodes.CGetWarGuildRankingList, request, GetWarGuildRankingListCallback));
 
-            yield return LastGameErrorCodeByCommand[CommandCodes.CountryWarGetGuildRankingList];
+            yield return LastGameErrorCodeByCommand[CommandCodes.CGetWarGuildRankingList];
         }
         void GetWarGuildRankingListCallback(NetworkRequestStatus status, IPacketHeader header, GetWarGuildRankingListResponse response)
         {
             if (status != NetworkRequestStatus.Ok)
                 return;
-            if (response.Result != GameErrorCode.Succeed)
+            if (response.Result != GameErrorCode.Ok)
                 return;
 
             GameManager.Instance.CountryWarLogic.GetWarGuildRankingListCallback(response);

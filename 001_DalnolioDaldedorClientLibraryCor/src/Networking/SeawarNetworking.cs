@@ -40,11 +40,11 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
 
         internal IEnumerator CoGetSeawarData()
         {
-            yield return StartCoroutine(CoSendRequest<GetIslandMapResponse>(CommandCodes.GET_ISLAND_MAP_DATA, new EmptyRequest(), GetSeawarDataCallback));
+            yield return StartCoroutine(CoSendRequest<GetIslandMapResponse>(CommandCodes.CGetIslandMap, new EmptyRequest(), GetSeawarDataCallback));
             // This is read only after the send coroutine has finished, so it holds the error code
             // of this command's latest request. Another request sent earlier with the same command
             // could also have left a value here.
-            yield return LastGameErrorCodeByCommand[CommandCodes.GET_ISLAND_MAP_DATA];
+            yield return LastGameErrorCodeByCommand[CommandCodes.CGetIslandMap];
         }
         private void GetSeawarDataCallback(NetworkRequestStatus status, IPacketHeader header, GetIslandMapResponse response)
         {
@@ -62,12 +62,12 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
             // differs.
             var requestBody = new FightWithGlobalRequest { MapNumber = mapId, DaldedorIds = daldedorIds };
             CommandCodes commandCode;
-            // rob true sends ATTACK_GLOBAL_ISLAND and rob false sends OCCUPY_GLOBAL_ISLAND. Both
+            // rob true sends CRobGlobalIsland and rob false sends CAttackGlobalIsland. Both
             // replies go to the same callback.
             if (rob)
-                commandCode = CommandCodes.ATTACK_GLOBAL_ISLAND;
+                commandCode = CommandCodes.CRobGlobalIsland;
             else
-                commandCode = CommandCodes.OCCUPY_GLOBAL_ISLAND;
+                commandCode = CommandCodes.CAttackGlobalIsland;
 
             yield return StartCoroutine(CoSendRequest<FightInGlobalIslandResponse>(commandCode, requestBody, RobAndAttackCallback));
             // commandCode is used as the key so the error code read back matches the command
@@ -92,8 +92,8 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
         internal IEnumerator CoAttackSmallIsland(byte value)
         {
             var request = new SimpleByteRequest { Value = value };
-            yield return StartCoroutine(CoSendRequest<ReseizePrivateIslandResponse>(CommandCodes.OCCUPY_IN_PRIVATE_ISLAND, request, AttackSmallIslandCallback));
-            yield return LastGameErrorCodeByCommand[CommandCodes.OCCUPY_IN_PRIVATE_ISLAND];
+            yield return StartCoroutine(CoSendRequest<ReseizePrivateIslandResponse>(CommandCodes.CReseizePrivateIsland, request, AttackSmallIslandCallback));
+            yield return LastGameErrorCodeByCommand[CommandCodes.CReseizePrivateIsland];
         }
 
         private void AttackSmallIslandCallback(NetworkRequestStatus status, IPacketHeader header, ReseizePrivateIslandResponse response)
@@ -111,8 +111,8 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
         internal IEnumerator CoGiveUpIsland(byte value)
         {
             var request = new SimpleByteRequest { Value = value };
-            yield return StartCoroutine(CoSendRequest<GiveUpGlobalIslandResponse>(CommandCodes.GIVE_UP_UNION_ISLAND, request, GiveUpIslandCallback));
-            yield return LastGameErrorCodeByCommand[CommandCodes.GIVE_UP_UNION_ISLAND];
+            yield return StartCoroutine(CoSendRequest<GiveUpGlobalIslandResponse>(CommandCodes.CGiveUpGlobalIsland, request, GiveUpIslandCallback));
+            yield return LastGameErrorCodeByCommand[CommandCodes.CGiveUpGlobalIsland];
         }
 
         private void GiveUpIslandCallback(NetworkRequestStatus status, IPacketHeader header, GiveUpGlobalIslandResponse response)
@@ -126,8 +126,8 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
         internal IEnumerator CoCollectionIsland(byte value)
         {
             var request = new SimpleByteRequest { Value = value };
-            yield return StartCoroutine(CoSendRequest<CollectionGlobalIslandResponse>(CommandCodes.COLLECTION_UNION_ISLAND, request, CollectionIslandCallback));
-            yield return LastGameErrorCodeByCommand[CommandCodes.COLLECTION_UNION_ISLAND];
+            yield return StartCoroutine(CoSendRequest<CollectionGlobalIslandResponse>(CommandCodes.CCollectionGlobalIsland, request, CollectionIslandCallback));
+            yield return LastGameErrorCodeByCommand[CommandCodes.CCollectionGlobalIsland];
         }
 
         private void CollectionIslandCallback(NetworkRequestStatus status, IPacketHeader header, CollectionGlobalIslandResponse response)
@@ -141,8 +141,8 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
 
         internal IEnumerator CoUnlockArea()
         {
-            yield return StartCoroutine(CoSendRequest<UnlockIslandMapResponse>(CommandCodes.UNLOCK_ISLAND_MAP, new EmptyRequest(), UnlockAreaCallback));
-            yield return LastGameErrorCodeByCommand[CommandCodes.UNLOCK_ISLAND_MAP];
+            yield return StartCoroutine(CoSendRequest<UnlockIslandMapResponse>(CommandCodes.CUnlockIslandMap, new EmptyRequest(), UnlockAreaCallback));
+            yield return LastGameErrorCodeByCommand[CommandCodes.CUnlockIslandMap];
         }
 
         private void UnlockAreaCallback(NetworkRequestStatus status, IPacketHeader header, UnlockIslandMapResponse response)
@@ -159,8 +159,8 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
         /// </summary>
         internal IEnumerator CoDigTreasure()
         {
-            yield return StartCoroutine(CoSendRequest<ErrorCodeResponse>(CommandCodes.DIG_ISLAND, new EmptyRequest(), DigTreasureCallback));
-            yield return LastGameErrorCodeByCommand[CommandCodes.DIG_ISLAND];
+            yield return StartCoroutine(CoSendRequest<ErrorCodeResponse>(CommandCodes.CDigTreasure, new EmptyRequest(), DigTreasureCallback));
+            yield return LastGameErrorCodeByCommand[CommandCodes.CDigTreasure];
         }
         private void DigTreasureCallback(NetworkRequestStatus status, IPacketHeader header, ErrorCodeResponse response)
         {
@@ -174,8 +174,8 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
         }
         internal IEnumerator CoGetAwardFromTreasure()
         {
-            yield return StartCoroutine(CoSendRequest<GetAwardFromIslandTreasureResponse>(CommandCodes.GET_AWARD_FROM_ISLAND_TREASURE, new EmptyRequest(), GetAwardFromTreasureCallback));
-            yield return LastGameErrorCodeByCommand[CommandCodes.GET_AWARD_FROM_ISLAND_TREASURE];
+            yield return StartCoroutine(CoSendRequest<GetAwardFromIslandTreasureResponse>(CommandCodes.CGetAwardFromIslandTreasure, new EmptyRequest(), GetAwardFromTreasureCallback));
+            yield return LastGameErrorCodeByCommand[CommandCodes.CGetAwardFromIslandTreasure];
         }
 
         private void GetAwardFromTreasureCallback(NetworkRequestStatus status, IPacketHeader header, GetAwardFromIslandTreasureResponse response)
@@ -189,8 +189,8 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
 
         internal IEnumerator CoGetMasterInfo()
         {
-            yield return StartCoroutine(CoSendRequest<RefreshMasterResponse>(CommandCodes.REFRESH_MASTER_INFO, new EmptyRequest(), GetMasterInfoCallback));
-            yield return LastGameErrorCodeByCommand[CommandCodes.REFRESH_MASTER_INFO];
+            yield return StartCoroutine(CoSendRequest<RefreshMasterResponse>(CommandCodes.CRefreshMaster, new EmptyRequest(), GetMasterInfoCallback));
+            yield return LastGameErrorCodeByCommand[CommandCodes.CRefreshMaster];
         }
 
         private void GetMasterInfoCallback(NetworkRequestStatus status, IPacketHeader header, RefreshMasterResponse response)
@@ -204,8 +204,8 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
 
         internal IEnumerator CoFightWithMaster()
         {
-            yield return StartCoroutine(CoSendRequest<FightWithMasterResponse>(CommandCodes.FIGHT_WITH_MASTER, new EmptyRequest(), FightWithMasterCallback));
-            yield return LastGameErrorCodeByCommand[CommandCodes.FIGHT_WITH_MASTER];
+            yield return StartCoroutine(CoSendRequest<FightWithMasterResponse>(CommandCodes.CFightWithMaster, new EmptyRequest(), FightWithMasterCallback));
+            yield return LastGameErrorCodeByCommand[CommandCodes.CFightWithMaster];
         }
 
         private void FightWithMasterCallback(NetworkRequestStatus status, IPacketHeader header, FightWithMasterResponse response)
@@ -222,8 +222,8 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
         /// </summary>
         internal IEnumerator CoCollectPrivateIsland()
         {
-            yield return StartCoroutine(CoSendRequest<SimpleUInt32Response>(CommandCodes.COLLETION_IN_PRIVATE_ISLAND, new EmptyRequest(), CollectPrivateIslandCallback));
-            yield return LastGameErrorCodeByCommand[CommandCodes.COLLETION_IN_PRIVATE_ISLAND];
+            yield return StartCoroutine(CoSendRequest<SimpleUInt32Response>(CommandCodes.CCollectPrivateIsland, new EmptyRequest(), CollectPrivateIslandCallback));
+            yield return LastGameErrorCodeByCommand[CommandCodes.CCollectPrivateIsland];
         }
         private void CollectPrivateIslandCallback(NetworkRequestStatus status, IPacketHeader header, SimpleUInt32Response response)
         {
@@ -236,8 +236,8 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
 
         internal IEnumerator CoRefreshBigIsland()
         {
-            yield return StartCoroutine(CoSendRequest<GetGlobalIslandResponse>(CommandCodes.GET_GLOBAL_ISLAND_DATA, new EmptyRequest(), RefreshBigIslandCallback));
-            yield return LastGameErrorCodeByCommand[CommandCodes.GET_GLOBAL_ISLAND_DATA];
+            yield return StartCoroutine(CoSendRequest<GetGlobalIslandResponse>(CommandCodes.CRefreshGlobalIsland, new EmptyRequest(), RefreshBigIslandCallback));
+            yield return LastGameErrorCodeByCommand[CommandCodes.CRefreshGlobalIsland];
         }
 
         private void RefreshBigIslandCallback(NetworkRequestStatus status, IPacketHeader header, GetGlobalIslandResponse response)
@@ -253,8 +253,8 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
         /// </summary>
         internal IEnumerator CoBuyIslandAction()
         {
-            yield return StartCoroutine(CoSendRequest<BuyIslandActionResponse>(CommandCodes.BUY_ADDITIONAL_ISLAND_OPERATION, new EmptyRequest(), BuyIslandActionCallback));
-            yield return LastGameErrorCodeByCommand[CommandCodes.BUY_ADDITIONAL_ISLAND_OPERATION];
+            yield return StartCoroutine(CoSendRequest<BuyIslandActionResponse>(CommandCodes.CBuyIslandAction, new EmptyRequest(), BuyIslandActionCallback));
+            yield return LastGameErrorCodeByCommand[CommandCodes.CBuyIslandAction];
         }
 
         private void BuyIslandActionCallback(NetworkRequestStatus status, IPacketHeader header, BuyIslandActionResponse response)
@@ -272,8 +272,8 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
         internal IEnumerator CoGetRevengeIslandInfo(Guid id)
         {
             var request = new SimpleGuidRequest { Id = id };
-            yield return StartCoroutine(CoSendRequest<GetRevengeIslandInfoResponse>(CommandCodes.GET_ATTACK_GLOBAL_ISLAND_PARAM, request, GetRevengeIslandInfoCallback));
-            yield return LastGameErrorCodeByCommand[CommandCodes.GET_ATTACK_GLOBAL_ISLAND_PARAM];
+            yield return StartCoroutine(CoSendRequest<GetRevengeIslandInfoResponse>(CommandCodes.CGetRevengeIslandInfo, request, GetRevengeIslandInfoCallback));
+            yield return LastGameErrorCodeByCommand[CommandCodes.CGetRevengeIslandInfo];
         }
 
         private void GetRevengeIslandInfoCallback(NetworkRequestStatus status, IPacketHeader header, GetRevengeIslandInfoResponse response)
@@ -291,8 +291,8 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
             // HistoryId ties the attack to a history entry, and IslandId names the target. The
             // Daldedor list is sent as given, with no empty or duplicate check here.
             var request = new RevengeIslandRequest { HistoryId = hid, IslandId = islandId, DaldedorIds = daldedorIds };
-            yield return StartCoroutine(CoSendRequest<FightInGlobalIslandResponse>(CommandCodes.ATTACK_GLOBAL_ISLAND_FROM_HISTORY, request, RevengeIslandCallback));
-            yield return LastGameErrorCodeByCommand[CommandCodes.ATTACK_GLOBAL_ISLAND_FROM_HISTORY];
+            yield return StartCoroutine(CoSendRequest<FightInGlobalIslandResponse>(CommandCodes.CRevengeIsland, request, RevengeIslandCallback));
+            yield return LastGameErrorCodeByCommand[CommandCodes.CRevengeIsland];
         }
 
         private void RevengeIslandCallback(NetworkRequestStatus status, IPacketHeader header, FightInGlobalIslandResponse response)
@@ -311,8 +311,8 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
         /// </summary>
         internal IEnumerator CoGetChangedIsland()
         {
-            yield return StartCoroutine(CoSendRequest<GetChangeGlobalIslandResponse>(CommandCodes.GET_CHANGE_ISLAND, new EmptyRequest(), GetChangedIslandCallback));
-            yield return LastGameErrorCodeByCommand[CommandCodes.GET_CHANGE_ISLAND];
+            yield return StartCoroutine(CoSendRequest<GetChangeGlobalIslandResponse>(CommandCodes.CGetChangeGlobalIsland, new EmptyRequest(), GetChangedIslandCallback));
+            yield return LastGameErrorCodeByCommand[CommandCodes.CGetChangeGlobalIsland];
         }
 
         private void GetChangedIslandCallback(NetworkRequestStatus status, IPacketHeader header, GetChangeGlobalIslandResponse response)

@@ -38,11 +38,11 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
             };
             // LoginCallback sets Client.CurrentUser only when the status is Ok. On any other
             // status the current user stays as it was.
-            yield return StartCoroutine(CoSendRequest<LoginResponse>(CommandCodes.Login, request, LoginCallback));
+            yield return StartCoroutine(CoSendRequest<LoginResponse>(CommandCodes.CLogin, request, LoginCallback));
 
             // Reads the code by indexing the dictionary. If the send did not record a code for
             // Login, this lookup throws.
-            yield return LastGameErrorCodeByCommand[CommandCodes.Login];
+            yield return LastGameErrorCodeByCommand[CommandCodes.CLogin];
         }
         
         public IEnumerator CoBind(string userName, string password)
@@ -50,11 +50,11 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
             var request = new BindUserNameRequest();
             request.UserName = userName;
             request.Password = password;
-            yield return StartCoroutine(CoSendRequest<ErrorCodeResponse>(CommandCodes.BindUserName, request, BindCallback));
+            yield return StartCoroutine(CoSendRequest<ErrorCodeResponse>(CommandCodes.CBindUserName, request, BindCallback));
 
             // Same rule as login: the code stored for BindUserName is yielded after the send
             // finishes.
-            yield return LastGameErrorCodeByCommand[CommandCodes.BindUserName];
+            yield return LastGameErrorCodeByCommand[CommandCodes.CBindUserName];
         }
 
         #region Callback
@@ -92,7 +92,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
             
             switch (command)
             {
-                case CommandCodes.Login:
+                case CommandCodes.CLogin:
                 {
                     // A new random Id and user name on every call, so two simulated logins never
                     // return the same user.
@@ -100,10 +100,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
                     userEntity.Id = Guid.NewGuid();
                     userEntity.UserName = Guid.NewGuid().ToString();
                     userEntity.HasUserNameBound = true;
-                    body = new LoginResponse { Result = GameErrorCode.Success, User = userEntity };
+                    body = new LoginResponse { Result = GameErrorCode.Ok, User = userEntity };
                     break;
                 }
-                case CommandCodes.BindUserName:
+                case CommandCodes.CBindUserName:
                 {
                     body = new ErrorCodeResponse();
                     break;

@@ -24,7 +24,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             AllDaldedorInfos = new List<ActionShowInfo>();
             Critical = false;
             SkillTempName = string.Empty;
-            TargetType = DaldedorTargetTypes.OneSelf;
+            TargetType = DaldedorTargetTypes.Self;
             IsWin = false;
             GameOver = false;
         }

@@ -10,6 +10,7 @@ using Dalnolio.Daldedor.ClientLibrary.Core.Extensions;
 using Dalnolio.Daldedor.ClientLibrary.Core.Managers;
 using Dalnolio.Daldedor.ServerClientShared.Core;
 using Dalnolio.Daldedor.ServerClientShared.Definations;
+using LogEventTypes = Dalnolio.Daldedor.ServerClientShared.Definations.LogEventTypes;
 using Dalnolio.Daldedor.ServerClientShared.Net.Response;
 using Dalnolio.Utilities;
 using Dalnolio.Daldedor.ServerClientShared.Entities.Entity;
@@ -192,10 +193,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             {
                 fightEndTime = currentServerTime.AddSeconds(OperatorBase.CoreSetting.VoteSeconds);
             }
-            // The returned time adds VoteSeconds on top of the already extended end, so it lies
-            // one extra voting period past the computed vote end. Example: vote started at 10:00
-            // with VoteSeconds 600 gives 10:20, not 10:10.
-            return fightEndTime.AddSeconds(OperatorBase.CoreSetting.VoteSeconds);
+            return fightEndTime;
         }
 
         public DateTime GetDistrictCalculateEndTime()
@@ -232,10 +230,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         /// <returns>是否成功</returns>
         public IEnumerator CoGetSelectForceInfo()
         {
-            var coroutine = StartCoroutine(Network.CountryWar.CoGetSelectForceInfo());
+            var coroutine = StartCoroutine<GameErrorCode>(Network.CountryWar.CoGetSelectForceInfo());
             yield return coroutine.ActualCoroutine;
 
-            if (coroutine.ReturnValue == GameErrorCode.Success)
+            if (coroutine.ReturnValue == GameErrorCode.Ok)
             {
             }
             else
@@ -255,10 +253,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         /// <returns>是否选择成功</returns>
         public IEnumerator CoSelectForce(ForceType forceType)
         {
-            var coroutine = StartCoroutine(Network.CountryWar.CoSelectForce(forceType));
+            var coroutine = StartCoroutine<GameErrorCode>(Network.CountryWar.CoSelectForce(forceType));
             yield return coroutine.ActualCoroutine;
 
-            if (coroutine.ReturnValue == GameErrorCode.Success)
+            if (coroutine.ReturnValue == GameErrorCode.Ok)
             {
                 IsOpenSelectForce = false;
             }
@@ -283,10 +281,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         /// <returns>赛事信息</returns>
         public IEnumerator CoGetWarInfo()
         {
-            var coroutine = StartCoroutine(Network.CountryWar.CoGetWarInfo());
+            var coroutine = StartCoroutine<GameErrorCode>(Network.CountryWar.CoGetWarInfo());
             yield return coroutine.ActualCoroutine;
 
-            if (coroutine.ReturnValue == GameErrorCode.Success)
+            if (coroutine.ReturnValue == GameErrorCode.Ok)
             {
             }
             else
@@ -327,7 +325,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                 // Fighting zone details are only applied in the fighting and calculating phases; a
                 // zone id missing from the map only raises a tip box and is skipped.
                 if (response.WarEntity.WarStateType == WarStateType.Fighting ||
-                    response.WarEntity.WarStateType == WarStateType.CalculatingFight)
+                    response.WarEntity.WarStateType == WarStateType.Calculating)
                 {
                     if ((response.WarEntity.FightingWarZones != null) && (response.WarEntity.FightingWarZones.Count > 0))
                     {
@@ -351,9 +349,9 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                 // neighbour.
                 if (response.WarEntity.WarStateType == WarStateType.Voting)
                 {
-                    var enmForceType = (AttackerType == ForceType.Blue)
-                        ? ForceType.Red
-                        : ForceType.Blue;
+                    var enmForceType = (AttackerType == ForceType.BlueArmy)
+                        ? ForceType.RedArmy
+                        : ForceType.BlueArmy;
 
                     // The indexer throws if the enemy force has no entry in WarZoneDictionary, and
                     // _warZoneTemplateDict throws if a zone id has no template.
@@ -431,10 +429,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         /// <returns>阵地详细信息</returns>
         public IEnumerator CoGetWarZoneInfo(int serialNumber)
         {
-            var coroutine = StartCoroutine(Network.CountryWar.CoGetWarZoneInfo(serialNumber));
+            var coroutine = StartCoroutine<GameErrorCode>(Network.CountryWar.CoGetWarZoneInfo(serialNumber));
             yield return coroutine.ActualCoroutine;
 
-            if (coroutine.ReturnValue == GameErrorCode.Success)
+            if (coroutine.ReturnValue == GameErrorCode.Ok)
             {
             }
             else
@@ -460,12 +458,12 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         /// <returns></returns>
         public IEnumerator CoVote(DistrictInfo districtInfo)
         {
-            var coroutine = StartCoroutine(Network.CountryWar.CoVote(districtInfo.DistrictId));
+            var coroutine = StartCoroutine<GameErrorCode>(Network.CountryWar.CoVote(districtInfo.DistrictId));
             yield return coroutine.ActualCoroutine;
 
             // The vote is recorded locally only after the server accepts it; the history list is
             // created on first use because it may arrive null.
-            if (coroutine.ReturnValue == GameErrorCode.Success)
+            if (coroutine.ReturnValue == GameErrorCode.Ok)
             {
                 districtInfo.EnmVoteState = DistrictInfo.VoteState.Voted;
                 if (MyWarriorInfo.VoteHistory == null)
@@ -531,10 +529,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         /// <returns>可用敌人列表</returns>
         public IEnumerator CoRefreshEnemy(int zoneId)
         {
-            var coroutine = StartCoroutine(Network.CountryWar.CoRefreshEnemy(zoneId));
+            var coroutine = StartCoroutine<GameErrorCode>(Network.CountryWar.CoRefreshEnemy(zoneId));
             yield return coroutine.ActualCoroutine;
 
-            if (coroutine.ReturnValue == GameErrorCode.Success)
+            if (coroutine.ReturnValue == GameErrorCode.Ok)
             {
             }
             else
@@ -567,10 +565,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             // overwrites them.
             _districtInfoAttackEnemy = districtInfo;
             _findMonsterAction = findMonsterAction;
-            var coroutine = StartCoroutine(Network.CountryWar.CoAttackEnemy(enemyId, _districtInfoAttackEnemy.DistrictId));
+            var coroutine = StartCoroutine<GameErrorCode>(Network.CountryWar.CoAttackEnemy(enemyId, _districtInfoAttackEnemy.DistrictId));
             yield return coroutine.ActualCoroutine;
 
-            if (coroutine.ReturnValue == GameErrorCode.Success)
+            if (coroutine.ReturnValue == GameErrorCode.Ok)
             {
                
             }
@@ -616,13 +614,13 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             // The battle count per district starts at 1 on the first attack there.
             if (MyWarriorInfo.FightAwardConditions.ContainsKey(_districtInfoAttackEnemy.DistrictId))
             {
-                MyWarriorInfo.FightAwardConditions[_districtInfoAttackEnemy.DistrictId][FightAwardConditionType.BattleCount]++;
+                MyWarriorInfo.FightAwardConditions[_districtInfoAttackEnemy.DistrictId][FightAwardConditionType.FightCount]++;
             }
             else
             {
                 var dicFightAwardConditions = new Dictionary<FightAwardConditionType, int>()
                 {
-                    {FightAwardConditionType.BattleCount , 1},
+                    {FightAwardConditionType.FightCount , 1},
                 };
 
                 MyWarriorInfo.FightAwardConditions.Add(_districtInfoAttackEnemy.DistrictId, dicFightAwardConditions);
@@ -631,13 +629,13 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
 
             // The reward is granted only when the count equals the template value exactly, so it
             // is given once and not on later attacks.
-            if (MyWarriorInfo.GetFightAwardConditionCount(_districtInfoAttackEnemy.DistrictId, FightAwardConditionType.BattleCount) ==
+            if (MyWarriorInfo.GetFightAwardConditionCount(_districtInfoAttackEnemy.DistrictId, FightAwardConditionType.FightCount) ==
                 _districtInfoAttackEnemy.DistrictTemplate.FightAwardConditionCount)
             {
                 var fightAward = new Item(0, _districtInfoAttackEnemy.DistrictTemplate.FightAwardItemId,
                     _districtInfoAttackEnemy.DistrictTemplate.FightAwardItemCount);
                 Client.CurrentPlayer.ItemInventory.AddItem(fightAward.TemplateId, fightAward.Count,
-                    LogEventTypes.ItemChangeReason.ItemChangeByUnknown);
+                    LogEventTypes.ItemChangeReason.None);
                 UIManager.Instance.ShowAttributeChangeTipBox(string.Format("获得 {0} ×{1}".@_(), fightAward.Template.Name, fightAward.Count),
                     UnityEngine.Color.green, 2f);
             }
@@ -695,16 +693,16 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             // attacks.
             _districtInfoAttackMonster = districtInfo;
             _warMonsterId = warMonsterId;
-            var coroutine = StartCoroutine(Network.CountryWar.CoAttackMonster(_warMonsterId, isBruteForceAttack));
+            var coroutine = StartCoroutine<GameErrorCode>(Network.CountryWar.CoAttackMonster(_warMonsterId, isBruteForceAttack));
             yield return coroutine.ActualCoroutine;
 
-            if (coroutine.ReturnValue == GameErrorCode.Success)
+            if (coroutine.ReturnValue == GameErrorCode.Ok)
             {
-                // A brute force attack costs three attempts, but the count is only reduced when it
-                // is above three, so with exactly three left nothing is deducted locally.
+                // A brute force attack costs three attempts, deducted when at least three are
+                // left.
                 if (isBruteForceAttack)
                 {
-                    if (MyWarriorInfo.RemainFightWithMonsterCount>3)
+                    if (MyWarriorInfo.RemainFightWithMonsterCount>=3)
                     {
                         MyWarriorInfo.RemainFightWithMonsterCount -= 3;
                     }
@@ -766,7 +764,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                 foreach (var item in response.Awards)
                 {
                     var gift = new Item(0, item.TemplateId, item.Count);
-                    Client.CurrentPlayer.ItemInventory.AddItem(gift.TemplateId, gift.Count, LogEventTypes.ItemChangeReason.ItemChangeByUnknown);
+                    Client.CurrentPlayer.ItemInventory.AddItem(gift.TemplateId, gift.Count, LogEventTypes.ItemChangeReason.None);
                     // Add throws if the same template id appears twice in the awards.
                     addItems.Add(gift.TemplateId, gift.Count);
                 }
@@ -792,10 +790,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         /// <returns></returns>
         public IEnumerator CoAskGuildForHelp(Guid guid)
         {
-            var coroutine = StartCoroutine(Network.CountryWar.CoAskGuildForHelp(guid));
+            var coroutine = StartCoroutine<GameErrorCode>(Network.CountryWar.CoAskGuildForHelp(guid));
             yield return coroutine.ActualCoroutine;
 
-            if (coroutine.ReturnValue == GameErrorCode.Success)
+            if (coroutine.ReturnValue == GameErrorCode.Ok)
             {
                 // GetMonser may return null if the list was refreshed or never loaded, which makes
                 // the flag assignment throw.
@@ -822,10 +820,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         /// <returns></returns>
         public IEnumerator CoAskForceForHelp(Guid guid)
         {
-            var coroutine = StartCoroutine(Network.CountryWar.CoAskForceForHelp(guid));
+            var coroutine = StartCoroutine<GameErrorCode>(Network.CountryWar.CoAskForceForHelp(guid));
             yield return coroutine.ActualCoroutine;
 
-            if (coroutine.ReturnValue == GameErrorCode.Success)
+            if (coroutine.ReturnValue == GameErrorCode.Ok)
             {
                 var warMonster = Game.CountryWarLogic.GetMonser(guid);
                 warMonster.HasAskForceForHelp = true;
@@ -852,10 +850,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         /// <returns>赛事历史</returns>
         public IEnumerator CoGetWarHistory()
         {
-            var coroutine = StartCoroutine(Network.CountryWar.CoGetWarHistory());
+            var coroutine = StartCoroutine<GameErrorCode>(Network.CountryWar.CoGetWarHistory());
             yield return coroutine.ActualCoroutine;
 
-            if (coroutine.ReturnValue == GameErrorCode.Success)
+            if (coroutine.ReturnValue == GameErrorCode.Ok)
             {
             }
             else
@@ -884,7 +882,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         {
             var playerOperator = new PlayerOperator(Client.CurrentPlayer);
             var cost = (ulong) OperatorBase.CoreSetting.BuyFightWithWarEnemyGameMoneyCost;
-            playerOperator.UseGameMoney(cost, cost, LogEventTypes.GameMoneyChangeReasons.FirstCharge);
+            playerOperator.UseGameMoney(cost, cost, LogEventTypes.GameMoneyChangeReasons.BuyAttackWarEnemyCount);
         }
 
         /// <summary>
@@ -892,10 +890,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         /// </summary>
         public IEnumerator CoBuyAttackEnemyCount()
         {
-            var coroutine = StartCoroutine(Network.CountryWar.CoBuyAttackEnemyCount());
+            var coroutine = StartCoroutine<GameErrorCode>(Network.CountryWar.CoBuyAttackEnemyCount());
             yield return coroutine.ActualCoroutine;
 
-            if (coroutine.ReturnValue == GameErrorCode.Success)
+            if (coroutine.ReturnValue == GameErrorCode.Ok)
             {
                 // Each successful purchase adds exactly one attempt.
                 MyWarriorInfo.RemainFightWithEnemyCount += 1;
@@ -920,7 +918,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         {
             var playerOperator = new PlayerOperator(Client.CurrentPlayer);
             var cost = (uint) OperatorBase.CoreSetting.BuyFightWithWarMonsterRealMoneyCost;
-            playerOperator.UseRealMoney(cost, cost, LogEventTypes.RealMoneyChangeReasons.BuyStaminaInGame, "", "");
+            playerOperator.UseRealMoney(cost, cost, LogEventTypes.RealMoneyChangeReasons.BuyAttackMonsterCount, "", "");
         }
 
         /// <summary>
@@ -928,10 +926,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         /// </summary>
         public IEnumerator CoBuyAttackMonsterCount()
         {
-            var coroutine = StartCoroutine(Network.CountryWar.CoBuyAttackMonsterCount());
+            var coroutine = StartCoroutine<GameErrorCode>(Network.CountryWar.CoBuyAttackMonsterCount());
             yield return coroutine.ActualCoroutine;
 
-            if (coroutine.ReturnValue == GameErrorCode.Success)
+            if (coroutine.ReturnValue == GameErrorCode.Ok)
             {
                 // Real money is taken locally only after the server confirms.
                 MyWarriorInfo.RemainFightWithMonsterCount += 1;
@@ -976,10 +974,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         /// <param name="districtInfo">区域</param>
         public IEnumerator CoGetWarMonsterList(DistrictInfo districtInfo)
         {
-            var coroutine = StartCoroutine(Network.CountryWar.CoGetWarMonsterList(districtInfo.DistrictId));
+            var coroutine = StartCoroutine<GameErrorCode>(Network.CountryWar.CoGetWarMonsterList(districtInfo.DistrictId));
             yield return coroutine.ActualCoroutine;
 
-            if (coroutine.ReturnValue == GameErrorCode.Success)
+            if (coroutine.ReturnValue == GameErrorCode.Ok)
             {
             }
             else
@@ -1010,10 +1008,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         /// <param name="zonrId">阵地序列化ID</param>
         public IEnumerator CoGetWarZoneRankingList(int zonrId)
         {
-            var coroutine = StartCoroutine(Network.CountryWar.CoGetWarZoneRankingList(zonrId));
+            var coroutine = StartCoroutine<GameErrorCode>(Network.CountryWar.CoGetWarZoneRankingList(zonrId));
             yield return coroutine.ActualCoroutine;
 
-            if (coroutine.ReturnValue == GameErrorCode.Success)
+            if (coroutine.ReturnValue == GameErrorCode.Ok)
             {
 
             }
@@ -1058,10 +1056,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         /// <param name="zonrId">阵地序列</param>
         public IEnumerator CoGetWarZoneGuildRankingList(int zonrId)
         {
-            var coroutine = StartCoroutine(Network.CountryWar.CoGetWarZoneGuildRankingList(zonrId));
+            var coroutine = StartCoroutine<GameErrorCode>(Network.CountryWar.CoGetWarZoneGuildRankingList(zonrId));
             yield return coroutine.ActualCoroutine;
 
-            if (coroutine.ReturnValue == GameErrorCode.Success)
+            if (coroutine.ReturnValue == GameErrorCode.Ok)
             {
 
             }
@@ -1109,10 +1107,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         /// </summary>
         public IEnumerator CoGetWarRankingList()
         {
-            var coroutine = StartCoroutine(Network.CountryWar.CoGetWarRankingList());
+            var coroutine = StartCoroutine<GameErrorCode>(Network.CountryWar.CoGetWarRankingList());
             yield return coroutine.ActualCoroutine;
 
-            if (coroutine.ReturnValue == GameErrorCode.Success)
+            if (coroutine.ReturnValue == GameErrorCode.Ok)
             {
 
             }
@@ -1134,10 +1132,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         /// </summary>
         public IEnumerator CoGetWarGuildRankingList()
         {
-            var coroutine = StartCoroutine(Network.CountryWar.CoGetWarGuildRankingList());
+            var coroutine = StartCoroutine<GameErrorCode>(Network.CountryWar.CoGetWarGuildRankingList());
             yield return coroutine.ActualCoroutine;
 
-            if (coroutine.ReturnValue == GameErrorCode.Success)
+            if (coroutine.ReturnValue == GameErrorCode.Ok)
             {
 
             }
@@ -1179,7 +1177,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             return null;
         }
         /// <summary>
-        /// Same rank lookup as above, with the title chosen by force. Unknown or Monster forces get
+        /// Same rank lookup as above, with the title chosen by force. None or Monster forces get
         /// the unknown label, and no match gives an empty string.
         /// </summary>
         public string GetWarMilitaryRankTitle(int warPoint, ForceType dataForceType)
@@ -1197,9 +1195,9 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                     {
                         switch (dataForceType)
                         {
-                            case ForceType.Red:
+                            case ForceType.RedArmy:
                                 return template.RedArmyTitle;
-                            case ForceType.Blue:
+                            case ForceType.BlueArmy:
                                 return template.BlueArmyTitle;
                             default:
                                 return "未知".@_();
@@ -1424,11 +1422,11 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             {
                 case WarBuffType.None:
                     return "";
-                case WarBuffType.Harm:
+                case WarBuffType.IncreaseDamage:
                     return "伤害".@_();
-                case WarBuffType.Property:
+                case WarBuffType.IncreaseAttributeValue:
                     return "属性".@_();
-                case WarBuffType.WarPoint:
+                case WarBuffType.IncreasePoint:
                     return "胜利点数".@_();
                 default:
                     throw new ArgumentOutOfRangeException("warBuffType");
@@ -1436,24 +1434,24 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         }
 
         /// <summary>
-        /// Only Red and Blue have an enemy; Unknown and Monster return Unknown.
+        /// Only Red and Blue have an enemy; None and Monster return None.
         /// </summary>
         public ForceType GetEnemyForceType()
         {
             switch (MyWarriorInfo.ForceType)
             {
-                case ForceType.Unknown:
+                case ForceType.None:
                     break;
-                case ForceType.Red:
-                    return ForceType.Blue;
-                case ForceType.Blue:
-                    return ForceType.Red;
+                case ForceType.RedArmy:
+                    return ForceType.BlueArmy;
+                case ForceType.BlueArmy:
+                    return ForceType.RedArmy;
                 case ForceType.Monster:
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();
             }
-            return ForceType.Unknown;
+            return ForceType.None;
         }
 
         public string GetFightAwardConditionTypeStrByFightAwardConditionType(FightAwardConditionType data)
@@ -1461,7 +1459,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             string result;
             switch (data)
             {
-                case FightAwardConditionType.BattleCount:
+                case FightAwardConditionType.FightCount:
                     result = "战斗次数".@_();
                     break;
                 default:
@@ -1481,15 +1479,15 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                 case WarMonsterEventType.FindMonster:
                     strWarMonsterEventType = "发现".@_();
                     break;
-                case WarMonsterEventType.SeekGuildForHelp:
+                case WarMonsterEventType.AskGuildForHelp:
                     strWarMonsterEventType = "求援（战团）".@_();
                     break;
-                case WarMonsterEventType.SeekForceForHelp:
+                case WarMonsterEventType.AskForceForHelp:
                     strWarMonsterEventType = "求援（阵营）".@_();
                     break;
                 case WarMonsterEventType.AdjoinZoneAttack:
                 case WarMonsterEventType.HardFight:
-                case WarMonsterEventType.Fight:
+                case WarMonsterEventType.FightWithMonster:
                     break;
                 default:
                     throw new ArgumentOutOfRangeException("data");
@@ -1499,23 +1497,23 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         }
 
         /// <summary>
-        /// Unknown and Monster return an empty string; isColor false returns the bare force name.
+        /// None and Monster return an empty string; isColor false returns the bare force name.
         /// </summary>
         public string GetColorForceNameByForceType(ForceType forceType, bool isColor = true)
         {
             var sb = new StringBuilder();
             switch (forceType)
             {
-                case ForceType.Unknown:
+                case ForceType.None:
                     break;
-                case ForceType.Red:
+                case ForceType.RedArmy:
                     if (isColor) sb.Append("[");
                     if (isColor) sb.Append(Red16BitColor);
                     if (isColor) sb.Append("]");
                     sb.Append("火箭队".@_());
                     if (isColor) sb.Append("[-]");
                     break;
-                case ForceType.Blue:
+                case ForceType.BlueArmy:
                     if (isColor) sb.Append("[");
                     if (isColor) sb.Append(Blue16BitColor);
                     if (isColor) sb.Append("]");
@@ -1543,15 +1541,15 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             sb.Append("[");
             switch (forceType)
             {
-                case ForceType.Unknown:
+                case ForceType.None:
                     sb.Append("ff0000]未知".@_());
                     break;
-                case ForceType.Red:
+                case ForceType.RedArmy:
                     sb.Append(Red16BitColor);
                     sb.Append("]");
                     sb.Append(str);
                     break;
-                case ForceType.Blue:
+                case ForceType.BlueArmy:
                     sb.Append(Blue16BitColor);
                     sb.Append("]");
                     sb.Append(str);
@@ -1596,7 +1594,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             // do not.
             foreach (var eventInfo in warMonster.MonsterEvents)
             {
-                if (eventInfo.Trigger == ClientApplication.Instance.CurrentPlayer.Id && eventInfo.EventType == WarMonsterEventType.Fight)
+                if (eventInfo.Trigger == ClientApplication.Instance.CurrentPlayer.Id && eventInfo.EventType == WarMonsterEventType.FightWithMonster)
                 {
                     return true;
                 }

@@ -5,12 +5,13 @@ using System.Text;
 using Dalnolio.Daldedor.ClientLibrary.Core.Definations;
 using Dalnolio.Daldedor.ClientLibrary.Core.Definations.UIParameters;
 using Dalnolio.Daldedor.ClientLibrary.Core.Events.EventArgs;
-using Dalnolio.Daldedor.ClientLibrary.Core.Events.EventSenders;
+using static Dalnolio.Daldedor.ClientLibrary.Core.Events.EventSenders;
 using Dalnolio.Daldedor.ClientLibrary.Core.Extensions;
 using Dalnolio.Daldedor.ClientLibrary.Core.Managers;
 using Dalnolio.Daldedor.ClientLibrary.Core.Templates;
 using Dalnolio.Daldedor.ClientLibrary.Core.Utilities;
 using Dalnolio.Daldedor.ServerClientShared.Definations;
+using LogEventTypes = Dalnolio.Daldedor.ServerClientShared.Definations.LogEventTypes;
 using Dalnolio.Daldedor.ServerClientShared.Entities.Entity;
 using Dalnolio.Daldedor.ServerClientShared.Net.Response;
 using Dalnolio.Daldedor.ServerClientShared.Templates;
@@ -124,10 +125,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         private IEnumerator CoChangeStageRequest(byte _stageNum, Action<GameErrorCode> callback)
         {
             // Send request.
-            var c = StartCoroutine(Network.Fight.CoChangeStage(_stageNum));
+            var c = StartCoroutine<GameErrorCode>(Network.Fight.CoChangeStage(_stageNum));
             yield return c.ActualCoroutine;
 
-            if (c.ReturnValue == GameErrorCode.Success)
+            if (c.ReturnValue == GameErrorCode.Ok)
             {
                 Client.CurrentPlayer.CurrentStageNum = _stageNum;
             }
@@ -151,7 +152,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         public IEnumerator CoGetFightRecordRequest(Action<bool, GameErrorCode> callback)
         {
             // Send request.
-            var coroutine = StartCoroutine(Network.Fight.CoGetOnlineStageFightRecord());
+            var coroutine = StartCoroutine<GameErrorCode>(Network.Fight.CoGetOnlineStageFightRecord());
             yield return coroutine.ActualCoroutine;
 
             callback(true, coroutine.ReturnValue);
@@ -284,7 +285,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         /// <param name="err"></param>
         private void GetOnlineStageFightCallback(bool isHasRecord, GameErrorCode err)
         {
-            if (err != GameErrorCode.Success)
+            if (err != GameErrorCode.Ok)
             {
                 GameManager.Instance.UIManager.ShowTipBox(GameManager.Instance.GetGameErrorCodeString(err), 4);
             }
@@ -353,7 +354,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         {
             // An all-enemy entry carries one item per target in AllDaldedorInfos. Ids not in the
             // map, including Guid.Empty on text-only lines, are ignored.
-            if (info.FightShowInfo.TargetType == DaldedorTargetTypes.AllEnemyTeam)
+            if (info.FightShowInfo.TargetType == DaldedorTargetTypes.EnemyAll)
             {
                 foreach (var detailDaldedorinfo in info.FightShowInfo.AllDaldedorInfos)
                 {
@@ -446,7 +447,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         public IEnumerator CoGetStageStatus(Action<GameErrorCode> callback)
         {
             // Send request.
-            var coroutine = StartCoroutine(Network.Fight.CoGetStageStatus());
+            var coroutine = StartCoroutine<GameErrorCode>(Network.Fight.CoGetStageStatus());
             yield return coroutine.ActualCoroutine;
 
             callback(coroutine.ReturnValue);
@@ -487,7 +488,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         private IEnumerator CoFightWithStageBossRequest(byte _stageNum, Action<GameErrorCode> callback)
         {
             // Send request.
-            var c = StartCoroutine(Network.Fight.CoFightWithStageBoss(_stageNum));
+            var c = StartCoroutine<GameErrorCode>(Network.Fight.CoFightWithStageBoss(_stageNum));
             yield return c.ActualCoroutine;
 
             callback(c.ReturnValue);
@@ -588,7 +589,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         private IEnumerator CoSweepStageBossRequest(byte _stageNum, Action<PlayerChangesAfterFight, ulong, GameErrorCode> callback)
         {
             // Send request.
-            var c = StartCoroutine(Network.Fight.CoSweepStageBoss(_stageNum));
+            var c = StartCoroutine<GameErrorCode>(Network.Fight.CoSweepStageBoss(_stageNum));
             yield return c.ActualCoroutine;
 
             // These values are read after the request completes and are expected to have been
@@ -630,7 +631,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         private IEnumerator CoQuickFightInStage(Action<MutipleFightRecord, PlayerChangesAfterFight, GameErrorCode> callback)
         {
             // Send request.
-            var coroutine = StartCoroutine(Network.Fight.CoQuickFightInStage());
+            var coroutine = StartCoroutine<GameErrorCode>(Network.Fight.CoQuickFightInStage());
             yield return coroutine.ActualCoroutine;
             // Returns the fields set by SetQucikFightInStageData during the request; on failure
             // they hold earlier data.
@@ -647,7 +648,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             _playerChangesAfterFight = response.PlayerChangesAfterFight;
 
             //只有当成功几次的时候才增物品
-            Game.PlayerLogic.SharedPlayerOperator.UseRealMoney(response.UseRealMoney, response.UseRealMoney, LogEventTypes.RealMoneyChangeReasons.QuickFight);
+            Game.PlayerLogic.SharedPlayerOperator.UseRealMoney(response.UseRealMoney, response.UseRealMoney, LogEventTypes.RealMoneyChangeReasons.QuickFightInStage);
             Client.CurrentPlayer.RealMoney = response.RealMoney;
             Client.CurrentPlayer.UseQuickFightCount = response.UseQuickFightCount;
             Client.CurrentPlayer.LastUseQuickFightTime = response.LastUseQuickFightTime;
@@ -670,9 +671,9 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         public IEnumerator CoSetOnlineFightSellEquipment(byte value, Action<GameErrorCode> callback)
         {
             // Send request.
-            var coroutine = StartCoroutine(Network.Fight.CoSetOnlineFightSellEquipment(value));
+            var coroutine = StartCoroutine<GameErrorCode>(Network.Fight.CoSetOnlineFightSellEquipment(value));
             yield return coroutine.ActualCoroutine;
-            if (coroutine.ReturnValue == GameErrorCode.Success)
+            if (coroutine.ReturnValue == GameErrorCode.Ok)
             {
                 Client.CurrentPlayer.OnlineFightSellEquipmentSettings = value;
             }
@@ -890,7 +891,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             var actionInfoList = new List<ActionShowInfo>();
 
             var canExcueAction = cast.CastType;
-            if (canExcueAction.HasFlag(CastType.Rampage))
+            if (canExcueAction.HasFlag(CastType.Berserk))
             {
                 var actionInfo = new ActionShowInfo();
                 var text = string.Format("{0} 陷入狂暴状态,伤害增加".Localization(), GetDaldedorColorNameById(cast.CastId, record));
@@ -900,7 +901,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             // Burn and poison ticks from all victims are summed into one line. For example, a burn
             // of -12 and a poison of -8 show as 20 damage with ChangeValue -20. The last victim's
             // SelfHp is taken as the caster's resulting HP.
-            if (canExcueAction.HasFlag(CastType.ApplyStatusEffect) && cast.Victims.Count > 0)
+            if (canExcueAction.HasFlag(CastType.SelfEffectActive) && cast.Victims.Count > 0)
             {
                 //累加烧伤、中毒造成的伤害
                 var stateinfo = new StringBuilder();
@@ -936,13 +937,13 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                     actionInfoList.Add(LastActionInfo);
                 }
             }
-            else if (canExcueAction.HasFlag(CastType.RemoveStatusEffect))
+            else if (canExcueAction.HasFlag(CastType.Dead))
             {
                 StringBuilder str = new StringBuilder();
                 str = new StringBuilder(string.Format("因为 {0} 的死亡，".Localization(), GetDaldedorColorNameById(cast.CastId, record)));
                 foreach (var victim in cast.Victims)
                 {
-                    if (victim.ActionType.HasFlag(ActionType.RemoveEffect))
+                    if (victim.ActionType.HasFlag(ActionType.RemoveEnemyEffects))
                     {
                         str.Append(string.Format("移除 {0} 的 {1} 异常状态，".Localization(), GetDaldedorColorNameById(victim.TargetId, record), GenerateEffectString(victim).TrimEnd('、')));
                     }
@@ -951,7 +952,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                 actionInfo.Message = str.ToString().TrimEnd(',');
                 actionInfoList.Add(actionInfo);
             }
-            else if (canExcueAction.HasFlag(CastType.SkillReleaseFailed))
+            else if (canExcueAction.HasFlag(CastType.ReleaseSkill))
             {
                 var skillTemp = GetDaldedorSkillTempBySkillId(cast.SkillId);
                 if (canExcueAction.HasFlag(CastType.Paralysis))
@@ -961,7 +962,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                     actionInfo.Message = str;
                     actionInfoList.Add(actionInfo);
                 }
-                else if (canExcueAction.HasFlag(CastType.Fascination))
+                else if (canExcueAction.HasFlag(CastType.Infatuated))
                 {
                     var str = string.Format("{0} 由于着迷效果，无法释放{1}技能".Localization(), GetDaldedorColorNameById(cast.CastId, record), GetTextColorByType(skillTemp.Name, TextColorType.SkillName));
                     var actionInfo = new ActionShowInfo();
@@ -975,7 +976,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                     actionInfo.Message = str;
                     actionInfoList.Add(actionInfo);
                 }
-                else if (canExcueAction.HasFlag(CastType.Fear))
+                else if (canExcueAction.HasFlag(CastType.Afraid))
                 {
                     var str = string.Format("{0} 由于害怕效果，无法释放{1}技能".Localization(), GetDaldedorColorNameById(cast.CastId, record), GetTextColorByType(skillTemp.Name, TextColorType.SkillName));
                     var actionInfo = new ActionShowInfo();
@@ -1012,24 +1013,21 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                             foreach (var victim in cast.Victims)
                             {
                                 //加回复血量 或者死亡大招
-                                if (victim.ActionType.HasFlag(ActionType.HealHp))
+                                if (victim.ActionType.HasFlag(ActionType.SkillHpChange))
                                 {
-                                    // The amount and HP are taken from the first victim even while
-                                    // looping over every victim, so all healed lines repeat the
-                                    // first victim's figures.
-                                    string str = string.Format("{0} 对自己使用 {1},回复{2}点生命,".Localization(), GetDaldedorColorNameById(cast.CastId, record), GetTextColorByType(skilltemp.Name, TextColorType.SkillName), Math.Abs(cast.Victims[0].ChangeValue));
+                                    string str = string.Format("{0} 对自己使用 {1},回复{2}点生命,".Localization(), GetDaldedorColorNameById(cast.CastId, record), GetTextColorByType(skilltemp.Name, TextColorType.SkillName), Math.Abs(victim.ChangeValue));
                                     var actionInfo = new ActionShowInfo();
                                     actionInfo.Message = str;
-                                    actionInfo.ChangeValue = cast.Victims[0].ChangeValue;
-                                    actionInfo.TargetId = actionInfo.SelfId = cast.Victims[0].TargetId;
-                                    actionInfo.TargetHp = actionInfo.SelfHp = cast.Victims[0].TargetHp;
+                                    actionInfo.ChangeValue = victim.ChangeValue;
+                                    actionInfo.TargetId = actionInfo.SelfId = victim.TargetId;
+                                    actionInfo.TargetHp = actionInfo.SelfHp = victim.TargetHp;
                                     actionInfo.SkillTempName = skilltemp.Name;
                                     actionInfoList.Add(actionInfo);
                                 }
                                 else
                                 {
                                     //清异常状态
-                                    if (victim.ActionType.HasFlag(ActionType.CureFrozen))
+                                    if (victim.ActionType.HasFlag(ActionType.RemoveSelfFreeze))
                                     {
                                         string str = string.Format("{0} 施放 {1},解除自身冰冻,".Localization(), GetDaldedorColorNameById(cast.CastId, record), GetTextColorByType(skilltemp.Name, TextColorType.SkillName));
                                         var actionInfo = new ActionShowInfo();
@@ -1038,7 +1036,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                                         actionInfoList.Add(actionInfo);
                                     }
                                     //加Buff
-                                    if (victim.ActionType.HasFlag(ActionType.ApplySelfStatus))
+                                    if (victim.ActionType.HasFlag(ActionType.AddSelfBuff))
                                     {
                                         string str = string.Format("{0} 对自己使用 {1},使自己 {2},".Localization(), GetDaldedorColorNameById(cast.CastId, record), GetTextColorByType(skilltemp.Name, TextColorType.SkillName), skilltemp.SelfAttributes);
                                         var actionInfo = new ActionShowInfo();
@@ -1049,27 +1047,27 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                                 }
                             }
                         }
-                        else if (skilltemp.TargetType == DaldedorTargetTypes.Target)
+                        else if (skilltemp.TargetType == DaldedorTargetTypes.SelfSingle)
                         {
 
                             //效果 一人
                             foreach (var victim in cast.Victims)
                             {
-                                if (victim.ActionType.HasFlag(ActionType.HealHp))
+                                if (victim.ActionType.HasFlag(ActionType.SkillHpChange))
                                 {
-                                    string str = string.Format("{0} 对 {1} 使用 {2},回复{3}点生命,".Localization(), GetDaldedorColorNameById(cast.CastId, record), GetDaldedorColorNameById(victim.TargetId, record), GetTextColorByType(skilltemp.Name, TextColorType.SkillName), Math.Abs(cast.Victims[0].ChangeValue));
+                                    string str = string.Format("{0} 对 {1} 使用 {2},回复{3}点生命,".Localization(), GetDaldedorColorNameById(cast.CastId, record), GetDaldedorColorNameById(victim.TargetId, record), GetTextColorByType(skilltemp.Name, TextColorType.SkillName), Math.Abs(victim.ChangeValue));
                                     var actionInfo = new ActionShowInfo();
                                     actionInfo.Message = str;
-                                    actionInfo.ChangeValue = cast.Victims[0].ChangeValue;
-                                    actionInfo.SelfHp = cast.Victims[0].SelfHp;
-                                    actionInfo.TargetId = actionInfo.SelfId = cast.Victims[0].TargetId;
-                                    actionInfo.TargetHp = cast.Victims[0].TargetHp;
+                                    actionInfo.ChangeValue = victim.ChangeValue;
+                                    actionInfo.SelfHp = victim.SelfHp;
+                                    actionInfo.TargetId = actionInfo.SelfId = victim.TargetId;
+                                    actionInfo.TargetHp = victim.TargetHp;
                                     actionInfo.SkillTempName = skilltemp.Name;
                                     actionInfoList.Add(actionInfo);
                                 }
                             }
                         }
-                        else if (skilltemp.TargetType == DaldedorTargetTypes.AllSelfTeam)
+                        else if (skilltemp.TargetType == DaldedorTargetTypes.SelfAll)
                         {
                             // SelfHpChange is a fraction shown as a percent. For example, 0.25 is
                             // displayed as 25.
@@ -1126,16 +1124,16 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                             // per-target hit grouping.
                             if (victinTempaory.TargetId == cast.CastId)//收到自伤
                             {
-                                if (victim.ActionType.HasFlag(ActionType.HealHp))
+                                if (victim.ActionType.HasFlag(ActionType.SkillHpChange))
                                 {
-                                    string str = string.Format("{0}因施放{1}生命降低{2},".Localization(), GetDaldedorColorNameById(cast.CastId, record), GetTextColorByType(skilltemp.Name, TextColorType.SkillName), Math.Abs(cast.Victims[0].ChangeValue));
+                                    string str = string.Format("{0}因施放{1}生命降低{2},".Localization(), GetDaldedorColorNameById(cast.CastId, record), GetTextColorByType(skilltemp.Name, TextColorType.SkillName), Math.Abs(victinTempaory.ChangeValue));
                                     if (victinTempaory.SelfHp == 0)
                                     {
                                         str += (string.Format("{0}倒下".Localization(), GetDaldedorColorNameById(cast.CastId, record))).Localization();
                                     }
                                     var actionInfo = new ActionShowInfo();
                                     actionInfo.Message = str;
-                                    actionInfo.ChangeValue = cast.Victims[0].ChangeValue;
+                                    actionInfo.ChangeValue = victinTempaory.ChangeValue;
                                     actionInfo.TargetId = actionInfo.SelfId = victinTempaory.TargetId;
                                     actionInfo.TargetHp = actionInfo.SelfHp = victinTempaory.TargetHp;
                                     actionInfo.SkillTempName = skilltemp.Name;
@@ -1145,20 +1143,20 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                                 {
                                     List<string> behindFouStr = new List<string>();
                                     StringBuilder reInfo = new StringBuilder();
-                                    if (victim.ActionType.HasFlag(ActionType.CureFrozen))
+                                    if (victim.ActionType.HasFlag(ActionType.RemoveSelfFreeze))
                                     {
                                         behindFouStr.Add("冰冻".Localization());
                                     }
-                                    if (victim.ActionType.HasFlag(ActionType.CureBurn))
+                                    if (victim.ActionType.HasFlag(ActionType.RemoveSelfBurn))
                                     {
                                         behindFouStr.Add("烧伤".Localization());
                                     }
-                                    if (victim.ActionType.HasFlag(ActionType.CurePoison))
+                                    if (victim.ActionType.HasFlag(ActionType.RemoveSelfPosion))
                                     {
                                         behindFouStr.Add("中毒".Localization());
                                     }
 
-                                    if (victim.ActionType.HasFlag(ActionType.ApplySelfStatus))
+                                    if (victim.ActionType.HasFlag(ActionType.AddSelfBuff))
                                     {
                                         if (behindFouStr.Count >0)
                                         {
@@ -1195,7 +1193,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                                     //之前也有说到受击者的Id不在该OneEnemyInfo中，需要重置
                                     oneE.Reset(cast.CastId, victinTempaory.TargetId);
                                 }
-                                if (victinTempaory.ActionType.HasFlag(ActionType.TakeDamage))
+                                if (victinTempaory.ActionType.HasFlag(ActionType.Hit))
                                 {
                                     if (oneE.HitCount == 0)
                                     {
@@ -1211,12 +1209,12 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                                     {
                                         oneE.Critical = true;
                                     }
-                                    if (victinTempaory.ActionType.HasFlag(ActionType.DrainHp))
+                                    if (victinTempaory.ActionType.HasFlag(ActionType.SelfDrain))
                                     {
                                         oneE.Drain = true;
                                         oneE.DrainValue += Math.Abs(victinTempaory.DrainHp);
                                     }
-                                    if (victinTempaory.ActionType.HasFlag(ActionType.RecoilHp))
+                                    if (victinTempaory.ActionType.HasFlag(ActionType.SelfRecoil))
                                     {
                                         oneE.DamageSelf = true;
                                         oneE.DamageSelfValue += Math.Abs(victinTempaory.RecoilHp);
@@ -1250,7 +1248,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                                     // team-wide message negates it back. For example, targets
                                     // taking 75 and 40 give -115, shown as 115.
                                     AllTotalDamage += actionInfo.ChangeValue;
-                                    if (skilltemp.TargetType == DaldedorTargetTypes.AllEnemyTeam)
+                                    if (skilltemp.TargetType == DaldedorTargetTypes.EnemyAll)
                                     {
                                         damageStringInfo.Message = string.Format("{0} 使用 {1} 对敌方全体攻击,造成 {2} 点伤害".Localization(), GetDaldedorColorNameById(cast.CastId, record), GetTextColorByType(skilltemp.Name, TextColorType.SkillName), -AllTotalDamage);
                                         damageStringInfo.ChangeValue = -oneE.TotalDamge;
@@ -1260,7 +1258,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                                         damageStringInfo.TargetId = oneE.TargetId;
                                         damageStringInfo.SkillTempName = skilltemp.Name;
                                         damageStringInfo.Critical = oneE.Critical;
-                                        damageStringInfo.TargetType = DaldedorTargetTypes.AllEnemyTeam;
+                                        damageStringInfo.TargetType = DaldedorTargetTypes.EnemyAll;
                                         // For an all-enemy skill, every target's summary is added
                                         // to AllDaldedorInfos of one shared entry.
                                         // SyncFightDaldedorHp later walks that list to update each
@@ -1269,7 +1267,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                                     }
                                     else
                                     {
-                                        damageStringInfo.TargetType = DaldedorTargetTypes.Enemy;
+                                        damageStringInfo.TargetType = DaldedorTargetTypes.EnemySingle;
                                         // For a single-target skill, the shared entry is replaced
                                         // by this target's summary. The TargetType set on the line
                                         // above lands on the discarded object.
@@ -1279,10 +1277,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                                     {
                                         var deadInfo = new ActionShowInfo();
                                         var infoStr = string.Format("{0}倒下,".Localization(), GetDaldedorColorNameById(victinTempaory.TargetId, record));
-                                        if (skilltemp.TargetType == DaldedorTargetTypes.AllEnemyTeam)
+                                        if (skilltemp.TargetType == DaldedorTargetTypes.EnemyAll)
                                         {
                                             deadInfo.Message += infoStr;
-                                            deadInfo.TargetType = DaldedorTargetTypes.AllEnemyTeam;
+                                            deadInfo.TargetType = DaldedorTargetTypes.EnemyAll;
                                             deadStringInfo = deadInfo;
                                         }
                                         else
@@ -1295,10 +1293,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                                     {
                                         var deadInfo = new ActionShowInfo();
                                         var infoStr = string.Format("{0}倒下,".Localization(), GetDaldedorColorNameById(cast.CastId, record));
-                                        if (skilltemp.TargetType == DaldedorTargetTypes.AllEnemyTeam)
+                                        if (skilltemp.TargetType == DaldedorTargetTypes.EnemyAll)
                                         {
                                             deadInfo.Message += infoStr;
-                                            deadInfo.TargetType = DaldedorTargetTypes.AllEnemyTeam;
+                                            deadInfo.TargetType = DaldedorTargetTypes.EnemyAll;
                                         }
                                         else
                                         {
@@ -1330,7 +1328,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                 actionInfo.Message = text;
                 actionInfoList.Add(actionInfo);
             }
-            else if (canExcueAction.HasFlag(CastType.Sleeping))
+            else if (canExcueAction.HasFlag(CastType.Sleep))
             {
                 var text = string.Format("{0} 睡着了，无法行动,".Localization(), GetDaldedorColorNameById(cast.CastId, record));
                 var actionInfo = new ActionShowInfo();
@@ -1356,26 +1354,26 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         private string FristHitEnemyString(Victim victim, Record record, DaldedorSkillTemplate skillTemp)
         {
             StringBuilder _str = new StringBuilder();
-            if (victim.ActionType.HasFlag(ActionType.TargetAddBuffs))
+            if (victim.ActionType.HasFlag(ActionType.AddEnemyBuff))
             {
                 _str.AppendFormat("使 {0} {1},".Localization(), GetDaldedorColorNameById(victim.TargetId, record), skillTemp.TargetAttributes);
             }
-            if (victim.ActionType.HasFlag(ActionType.InflictStatusEffect))
+            if (victim.ActionType.HasFlag(ActionType.AddEnemyEffect))
             {
                 _str.AppendFormat("对 {0} 施加 {1} 状态,".Localization(), GetDaldedorColorNameById(victim.TargetId, record), GenerateEffectString(victim).TrimEnd('、'));
             }
             List<string> removeChar = new List<string>(2);
-            if (victim.ActionType.HasFlag(ActionType.TargetCureFrozen))
+            if (victim.ActionType.HasFlag(ActionType.RemoveEnemyFreeze))
             {
                 removeChar.Add("冰冻".Localization());
             }
-            if (victim.ActionType.HasFlag(ActionType.TargetCureBurn))
+            if (victim.ActionType.HasFlag(ActionType.RemoveEnemyBurn))
             {
                 removeChar.Add("烧伤".Localization());
             }
             if (removeChar.Count > 0)
             {
-                _str.AppendFormat("解除 {0} {1} 状态,".Localization(), String.Join("、", removeChar.ToArray()), GetDaldedorColorNameById(victim.TargetId, record));
+                _str.AppendFormat("解除 {0} {1} 状态,".Localization(), GetDaldedorColorNameById(victim.TargetId, record), String.Join("、", removeChar.ToArray()));
             }
             return _str.ToString();
         }
@@ -1396,7 +1394,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             {
                 str.AppendFormat("麻痹、".Localization());
             }
-            if (victim.ActionType.HasFlag(ActionType.Sleeping))
+            if (victim.ActionType.HasFlag(ActionType.Sleep))
             {
                 str.AppendFormat("睡眠、".Localization());
             }
@@ -1408,7 +1406,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             {
                 str.AppendFormat("冰冻、".Localization());
             }
-            if (victim.ActionType.HasFlag(ActionType.Fascination))
+            if (victim.ActionType.HasFlag(ActionType.Infatuated))
             {
                 str.AppendFormat("着迷、".Localization());
             }
@@ -1416,7 +1414,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             {
                 str.AppendFormat("中毒、".Localization());
             }
-            if (victim.ActionType.HasFlag(ActionType.Fear))
+            if (victim.ActionType.HasFlag(ActionType.Afraid))
             {
                 str.AppendFormat("害怕、".Localization());
             }
@@ -1437,10 +1435,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                 case DaldedorAttributes.Grass:
                     text = "草".Localization();
                     break;
-                case DaldedorAttributes.Electric:
+                case DaldedorAttributes.Light:
                     text = "电".Localization();
                     break;
-                case DaldedorAttributes.Evil:
+                case DaldedorAttributes.Darkness:
                     text = "恶".Localization();
                     break;
                 case DaldedorAttributes.None:
@@ -1457,10 +1455,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         public IEnumerator CoGetFristFightWithBossAward(Action<GameErrorCode, ulong, ulong, List<string>> callback)
         {
             // Send request.
-            var coroutine = StartCoroutine(Network.Fight.CoGetFristFightWithBossAward());
+            var coroutine = StartCoroutine<GameErrorCode>(Network.Fight.CoGetFristFightWithBossAward());
             yield return coroutine.ActualCoroutine;
             // Process received messages.
-            if (coroutine.ReturnValue == GameErrorCode.Success)
+            if (coroutine.ReturnValue == GameErrorCode.Ok)
                 callback(coroutine.ReturnValue, _fristBossAwardRealMoney, _fristBossAwardGameMoney, _fristBossAwardDaldedors);
             else
                 callback(coroutine.ReturnValue, 0, 0, null);
@@ -1486,7 +1484,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                 }
             }
             Client.CurrentPlayer.GameMoney = response.GameMoney;
-            Game.PlayerLogic.SharedPlayerOperator.IncreaseRealMoney(response.AddRealMoney, response.AddRealMoney, LogEventTypes.RealMoneyChangeReasons.FirstDefeatMingJiaoBoss);
+            Game.PlayerLogic.SharedPlayerOperator.IncreaseRealMoney(response.AddRealMoney, response.AddRealMoney, LogEventTypes.RealMoneyChangeReasons.FristFightWithBossAward);
             Client.CurrentPlayer.RealMoney = response.RealMoney;
             _fristBossAwardRealMoney = response.AddRealMoney;
             _fristBossAwardGameMoney = response.AddGameMoney;

@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 using UnityEngine;
 using Dalnolio.Daldedor.ClientLibrary.Core.Definations;
 using Dalnolio.Daldedor.ClientLibrary.Core.Entities;
-using Dalnolio.Daldedor.ClientLibrary.Core.Events.EventSenders;
+using Dalnolio.Daldedor.ClientLibrary.Core.Events;
 using Dalnolio.Daldedor.ClientLibrary.Core.Extensions;
 using Dalnolio.Daldedor.ClientLibrary.Core.Managers;
 using Dalnolio.Daldedor.ClientLibrary.Core.Utilities;
@@ -130,7 +130,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             if (Client.CurrentPlayer.Level != level)
                 EventSenders.LogicEventHolder.OnPlayerLevelChanged();
             EventSenders.LogicEventHolder.OnPlayerExpChanged();
-            return GameErrorCode.Success;
+            return GameErrorCode.Ok;
 
         }
 
@@ -146,7 +146,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             ProcessGameErrorCode(cor.ReturnValue);
             // On success the state moves to MainMenu and the callback is not called. Callers hear
             // back only on failure.
-            if (cor.ReturnValue == GameErrorCode.Success)
+            if (cor.ReturnValue == GameErrorCode.Ok)
             {
                 Client.SetApplicationState(ApplicationState.MainMenu);
             }
@@ -267,7 +267,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             // On failure the callback still runs, but with an empty list.
             var infoList = new List<KeyValuePairClass<GalleryTemplate, bool>>();
 
-            if (cor.ReturnValue == GameErrorCode.Success)
+            if (cor.ReturnValue == GameErrorCode.Ok)
             {
                 var list = TemplateManager.Instance.FindTemplateFromCache<GalleryTemplate>().ToList();
                 // Templates are ordered by SerialNumber ascending. Each one is paired with whether
@@ -291,7 +291,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             var cor = StartCoroutine<GameErrorCode>(Network.Player.CoGetPlayerList());
             yield return cor.ActualCoroutine;
             ProcessGameErrorCode(cor.ReturnValue);
-            if (cor.ReturnValue == GameErrorCode.Success)
+            if (cor.ReturnValue == GameErrorCode.Ok)
             {
                 // A null Players list counts as zero characters. This check must come first,
                 // because the branches below read Players.Players.Count.
@@ -341,7 +341,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             ProcessGameErrorCode(cor.ReturnValue);
             // As with creation, the callback runs only on failure. A success is seen as the change
             // to MainMenu.
-            if (cor.ReturnValue == GameErrorCode.Success)
+            if (cor.ReturnValue == GameErrorCode.Ok)
             {
                 Client.SetApplicationState(ApplicationState.MainMenu);
             }
@@ -377,7 +377,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             var cor = StartCoroutine<GameErrorCode>(Network.Player.CoSendTutorialSerialNumber(serialNum));
             yield return cor.ActualCoroutine;
             ProcessGameErrorCode(cor.ReturnValue);
-            if (cor.ReturnValue == GameErrorCode.Success)
+            if (cor.ReturnValue == GameErrorCode.Ok)
             {
                 // The tutorial flag is set locally only after the server accepts it, and the
                 // callback runs only on success.
@@ -394,7 +394,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             var cor = StartCoroutine<GameErrorCode>(Network.Player.CoSendFinishWelcome());
             yield return cor.ActualCoroutine;
             ProcessGameErrorCode(cor.ReturnValue);
-            if (cor.ReturnValue == GameErrorCode.Success)
+            if (cor.ReturnValue == GameErrorCode.Ok)
             {
                 // The callback is skipped on failure, so a caller waiting on it gets no signal in
                 // that case.
@@ -439,7 +439,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             var cor = StartCoroutine<GameErrorCode>(Network.Player.CoSaveAvatarPlayerInfo(defaultIconId, isDefault));
             yield return cor.ActualCoroutine;
             ProcessGameErrorCode(cor.ReturnValue);
-            if (cor.ReturnValue == GameErrorCode.Success)
+            if (cor.ReturnValue == GameErrorCode.Ok)
             {
                 ClientApplication.Instance.CurrentPlayer.AvatarIconId = newIconId;
                 // The time passed here is the one recorded by UpLoadAvatarIconResponse, not by
@@ -466,19 +466,19 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             //月卡
             foreach (var x in list)
             {
-                if (x.Kind == OrderType.MonthCard)
+                if (x.Kind == OrderType.Monthly)
                     rechargeList.Add(x);
             }
             //活动福利
             foreach (var x in list)
             {
-                if (x.Kind == OrderType.WeekCard)
+                if (x.Kind == OrderType.Weekly)
                     rechargeList.Add(x);
             }
             //钻石
             foreach (var x in list)
             {
-                if (x.Kind == OrderType.Diamond)
+                if (x.Kind == OrderType.Fixed)
                     rechargeList.Add(x);
             }
             return rechargeList;

@@ -34,7 +34,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         {
             return
                 GameManager.Instance.PlayerLogic.SharedPlayerOperator.CanLevelUpPlayerSkill(templateId,
-                    ref ConsumeGameMoney);
+                    out ConsumeGameMoney);
         }
 
         private void LevelUpPlayerSkill()
@@ -61,7 +61,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         {
             var rst = StartCoroutine<GameErrorCode>(Network.PlayerSkill.CoLevelUpPlayerSkill(templateId, reachLevel));
             yield return rst.ActualCoroutine;
-            if (rst.ReturnValue == GameErrorCode.Success)
+            if (rst.ReturnValue == GameErrorCode.Ok)
             {
                 // Read after the server reply and before any local step, so it is the level the
                 // loop starts from.
@@ -89,7 +89,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         {
             return
                 GameManager.Instance.PlayerLogic.SharedPlayerOperator.CanLearnPlayerSkill(templateId,
-                    ref ConsumeGameMoney);
+                    out ConsumeGameMoney);
         }
 
         private void LearnPlayerSkill(string templateId)
@@ -109,7 +109,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         {
             var rst = StartCoroutine<GameErrorCode>(Network.PlayerSkill.CoLearnPlayerSkill(templateId));
             yield return rst.ActualCoroutine;
-            if (rst.ReturnValue == GameErrorCode.Success)
+            if (rst.ReturnValue == GameErrorCode.Ok)
             {
                 LearnPlayerSkill(templateId);
             }

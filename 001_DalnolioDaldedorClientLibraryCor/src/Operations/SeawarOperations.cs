@@ -3,7 +3,7 @@ using Dalnolio.Daldedor.ServerClientShared;
 using Dalnolio.Daldedor.ServerClientShared.Entities;
 using Dalnolio.Daldedor.ServerClientShared.Entities.Entity;
 using Dalnolio.Daldedor.ServerClientShared.Config;
-using Dalnolio.Daldedor.ServerClientShared.Core.OperatorBase;
+using static Dalnolio.Daldedor.ServerClientShared.Core.OperatorBase;
 using Dalnolio.Daldedor.ServerClientShared.Definations;
 using Dalnolio.Daldedor.ServerClientShared.Net;
 using Dalnolio.Daldedor.ServerClientShared.Net.Request;
@@ -20,7 +20,7 @@ using Dalnolio.Daldedor.ClientLibrary.Templates;
 using System.Collections.Generic;
 using System.Collections;
 using System.Linq;
-using Dalnolio.Daldedor.ClientLibrary.Core.Events.EventSenders;
+using static Dalnolio.Daldedor.ClientLibrary.Core.Events.EventSenders;
 using Dalnolio.Daldedor.ServerClientShared.Definations.LogEventTypes;
 using Dalnolio.Daldedor.ClientLibrary.Core.Models.DataModel;
 using Dalnolio.Daldedor.ClientLibrary.Core.Models.ListModel;
@@ -324,7 +324,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations {
             var _coroutineResult = StartCoroutine<GameErrorCode> (Network.SeaWar.CoGetSeawarData ());
             yield return _coroutineResult.ActualCoroutine;
 
-            if (_coroutineResult.ReturnValue == GameErrorCode.ErrorNoCode) {
+            if (_coroutineResult.ReturnValue == GameErrorCode.Ok) {
 
             }
             else {
@@ -414,7 +414,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations {
             var _coroutineResult = StartCoroutine<GameErrorCode> (Network.SeaWar.CoRefreshBigIsland ());
             yield return _coroutineResult.ActualCoroutine;
 
-            if (_coroutineResult.ReturnValue == GameErrorCode.ErrorNoCode) {
+            if (_coroutineResult.ReturnValue == GameErrorCode.Ok) {
 
             }
             else {
@@ -453,7 +453,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations {
 
             // The refresh cost is deducted locally with the server-reported amount, passed as both
             // arguments.
-            Game.PlayerLogic.SharedPlayerOperator.UseRealMoney(response.UseRealMoney, response.UseRealMoney, RealMoneyChangeReasons.RefreshBigIsland);
+            Game.PlayerLogic.SharedPlayerOperator.UseRealMoney(response.UseRealMoney, response.UseRealMoney, RealMoneyChangeReasons.RefreshGlobalIsland);
         }
 
         /// <summary>
@@ -539,11 +539,11 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations {
             var _coroutineResult = StartCoroutine<GameErrorCode> (Network.SeaWar.CoAttackSmallIsland (sn));
             yield return _coroutineResult.ActualCoroutine;
 
-            if (_coroutineResult.ReturnValue == GameErrorCode.ErrorNoCode) {
+            if (_coroutineResult.ReturnValue == GameErrorCode.Ok) {
                 
             }
             else {
-                DebugLog.LogDebug(string.Format("[Debug] CoGetSeawarData: {0}", _coroutineResult.ReturnValue));
+                DebugLog.LogDebug(string.Format("[Debug] CoAttackSmallIsland: {0}", _coroutineResult.ReturnValue));
             }
 
             yield return _coroutineResult.ReturnValue;
@@ -573,7 +573,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations {
             var _coroutineResult = StartCoroutine<GameErrorCode> (Network.SeaWar.CoGiveUpIsland (value));
             yield return _coroutineResult.ActualCoroutine;
 
-            if (_coroutineResult.ReturnValue == GameErrorCode.ErrorNoCode) {
+            if (_coroutineResult.ReturnValue == GameErrorCode.Ok) {
                 
             }
             else {
@@ -634,7 +634,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations {
             var _coroutineResult = StartCoroutine<GameErrorCode> (Network.SeaWar.CoCollectionIsland (value));
             yield return _coroutineResult.ActualCoroutine;
 
-            if (_coroutineResult.ReturnValue == GameErrorCode.ErrorNoCode) {
+            if (_coroutineResult.ReturnValue == GameErrorCode.Ok) {
                 
             }
             else {
@@ -687,7 +687,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations {
             var _coroutineResult = StartCoroutine<GameErrorCode> (Network.SeaWar.CoUnlockArea ());
             yield return _coroutineResult.ActualCoroutine;
 
-            if (_coroutineResult.ReturnValue == GameErrorCode.ErrorNoCode) {
+            if (_coroutineResult.ReturnValue == GameErrorCode.Ok) {
 
             }
             else {
@@ -753,7 +753,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations {
             var _coroutineResult = StartCoroutine<GameErrorCode> (Network.SeaWar.CoDigTreasure ());
             yield return _coroutineResult.ActualCoroutine;
 
-            if (_coroutineResult.ReturnValue == GameErrorCode.ErrorNoCode)
+            if (_coroutineResult.ReturnValue == GameErrorCode.Ok)
             {
                 
             }
@@ -778,7 +778,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations {
             var _coroutineResult = StartCoroutine<GameErrorCode> (Network.SeaWar.CoGetAwardFromTreasure ());
             yield return _coroutineResult.ActualCoroutine;
 
-            if (_coroutineResult.ReturnValue == GameErrorCode.ErrorNoCode) {
+            if (_coroutineResult.ReturnValue == GameErrorCode.Ok) {
 
             }
             else {
@@ -812,7 +812,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations {
                 _money = _money + response.AddGameMoney;
                 Client.CurrentPlayer.GameMoney = _money;
 
-                Game.PlayerLogic.SharedPlayerOperator.IncreaseRealMoney(response.AddRealMoney, response.AddRealMoney, RealMoneyChangeReasons.GetIsLandTreausre);
+                Game.PlayerLogic.SharedPlayerOperator.IncreaseRealMoney(response.AddRealMoney, response.AddRealMoney, RealMoneyChangeReasons.IslandTreasure);
 
                 Game.BackpackLogic.ProcessAutoFightTrophy(response.AddItems, new AddPlayerEquipments());
             } else {
@@ -824,7 +824,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations {
             var _coroutineResult = StartCoroutine<GameErrorCode> (Network.SeaWar.CoGetMasterInfo ());
             yield return _coroutineResult.ActualCoroutine;
 
-            if (_coroutineResult.ReturnValue == GameErrorCode.ErrorNoCode) {
+            if (_coroutineResult.ReturnValue == GameErrorCode.Ok) {
 
             }
             else {
@@ -845,7 +845,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations {
             var _coroutineResult = StartCoroutine<GameErrorCode> (Network.SeaWar.CoFightWithMaster ());
             yield return _coroutineResult.ActualCoroutine;
 
-            if (_coroutineResult.ReturnValue == GameErrorCode.ErrorNoCode) {
+            if (_coroutineResult.ReturnValue == GameErrorCode.Ok) {
 
             }
             else {
@@ -875,7 +875,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations {
             var _coroutineResult = StartCoroutine<GameErrorCode> (Network.SeaWar.CoCollectPrivateIsland ());
             yield return _coroutineResult.ActualCoroutine;
 
-            if (_coroutineResult.ReturnValue == GameErrorCode.ErrorNoCode) {
+            if (_coroutineResult.ReturnValue == GameErrorCode.Ok) {
 
             }
             else {
@@ -910,7 +910,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations {
             var _coroutineResult = StartCoroutine<GameErrorCode> (Network.SeaWar.CoBuyIslandAction ());
             yield return _coroutineResult.ActualCoroutine;
 
-            if (_coroutineResult.ReturnValue == GameErrorCode.ErrorNoCode) {
+            if (_coroutineResult.ReturnValue == GameErrorCode.Ok) {
 
             }
             else {
@@ -921,7 +921,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations {
         }
 
         internal void BuyIslandActionCallback (BuyIslandActionResponse response) {
-            Game.PlayerLogic.SharedPlayerOperator.UseRealMoney(response.UsedRealMoney, response.UsedRealMoney, RealMoneyChangeReasons.BuyIsLandAction);
+            Game.PlayerLogic.SharedPlayerOperator.UseRealMoney(response.UsedRealMoney, response.UsedRealMoney, RealMoneyChangeReasons.BuyIslandAction);
 
             this.ActionPoint = response.ActionPoint;
             this.VipBuyActionPointCount = response.VipBuyActionPointCount;
@@ -934,7 +934,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations {
             var _coroutineResult = StartCoroutine<GameErrorCode>(Network.SeaWar.CoGetRevengeIslandInfo(id));
             yield return _coroutineResult.ActualCoroutine;
 
-            if (_coroutineResult.ReturnValue == GameErrorCode.ErrorNoCode) {
+            if (_coroutineResult.ReturnValue == GameErrorCode.Ok) {
             }
             else {
                 DebugLog.LogDebug(string.Format("[Debug] CoGetRevengeIslandInfo: {0}", _coroutineResult.ReturnValue));
@@ -954,7 +954,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations {
             var _coroutineResult = StartCoroutine<GameErrorCode>(Network.SeaWar.CoRevengeIsland(hid, islandId, daldedorIds));
             yield return _coroutineResult.ActualCoroutine;
 
-            if (_coroutineResult.ReturnValue == GameErrorCode.ErrorNoCode) {
+            if (_coroutineResult.ReturnValue == GameErrorCode.Ok) {
 
             }
             else {
@@ -971,7 +971,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations {
             var _coroutineResult = StartCoroutine<GameErrorCode>(Network.SeaWar.CoGetChangedIsland());
             yield return _coroutineResult.ActualCoroutine;
 
-            if (_coroutineResult.ReturnValue == GameErrorCode.ErrorNoCode) {
+            if (_coroutineResult.ReturnValue == GameErrorCode.Ok) {
             }
             else {
                 DebugLog.LogDebug(string.Format("[Debug] CoGetChangedIsland: {0}", _coroutineResult.ReturnValue));
@@ -1104,9 +1104,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations {
                     digEndTime = digEndTime.AddSeconds(_template.DiggingTimeInSecond);
                     if (digEndTime > serverTime)
                     {
-                        // The timer is registered at TreasureDiggingTime, the dig start, not at
-                        // digEndTime; the end time only decides whether to register at all.
-                        TreasureDigEventID = (SingletonMonoBehaviourBase<GameManager>.Instance).ServerTimerLogic.RegisterServerTimerEvent(TreasureDiggingTime, new TimeSpan(1, 0, 0, 0), this.WhenTreasureAwarded);
+                        TreasureDigEventID = (SingletonMonoBehaviourBase<GameManager>.Instance).ServerTimerLogic.RegisterServerTimerEvent(digEndTime, new TimeSpan(1, 0, 0, 0), this.WhenTreasureAwarded);
                     }
                 } 
             }

@@ -7,15 +7,15 @@ using UnityEngine;
 using Dalnolio.Daldedor.ClientLibrary.Core.DebugTools;
 using Dalnolio.Daldedor.ClientLibrary.Core.Entities;
 using Dalnolio.Daldedor.ClientLibrary.Core.Events.EventArgs;
-using Dalnolio.Daldedor.ClientLibrary.Core.Events.EventSenders;
+using static Dalnolio.Daldedor.ClientLibrary.Core.Events.EventSenders;
 using Dalnolio.Daldedor.ClientLibrary.Core.Extensions;
 using Dalnolio.Daldedor.ClientLibrary.Core.Managers;
 using Dalnolio.Daldedor.ClientLibrary.Core.Utilities;
 using Dalnolio.Daldedor.ClientLibrary.Definations.Templates;
 using Dalnolio.Daldedor.ClientLibrary.Templates;
 using Dalnolio.Daldedor.ServerClientShared.Definations;
-using Dalnolio.Daldedor.ServerClientShared.Requests;
-using Dalnolio.Daldedor.ServerClientShared.Responses;
+using Dalnolio.Daldedor.ServerClientShared.Net.Request;
+using Dalnolio.Daldedor.ServerClientShared.Net.Response;
 using Dalnolio.Daldedor.ServerClientShared.Core;
 
 namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
@@ -221,7 +221,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         private void LoginInternal(User loginUser, LoginSdkTypes sdk, bool createUser, bool createGuest, Action<GameErrorCode> callback)
         {
             // The check uses the locally cached tags. On failure a fresh status query is started
-            // so a later attempt sees current data, and the callback gets ServerMaintain right
+            // so a later attempt sees current data, and the callback gets ServerUnderMaintaince right
             // away.
             if (!IsServerJoinable(GetServerTag(Network.CurrentServerTemplate.ServerId).Key))
             {
@@ -230,7 +230,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
 
                 StartCoroutine(CoQueryServerStatus(null));
 
-                callback(GameErrorCode.ServerMaintain);
+                callback(GameErrorCode.ServerUnderMaintaince);
             }
             else
             {
@@ -334,10 +334,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                         if (recommendNum >= 0)
                         {
                             // The first three servers in open-time order (newest first) get
-                            // Recommand; recommendNum goes 2,1,0 for them, then negative for the
+                            // Recommend; recommendNum goes 2,1,0 for them, then negative for the
                             // rest, which get New. The flag is OR-ed onto the object taken from
                             // _serverStatusFromGM, so that entry is changed too.
-                            _allServerStatus[server.ServerId].Key |= ServerTagTypes.Recommand;
+                            _allServerStatus[server.ServerId].Key |= ServerTagTypes.Recommend;
                         }
                         else
                         {
@@ -372,14 +372,14 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             {
                 var helloTask = StartCoroutine<GameErrorCode>(CoSendHelloToServer());
                 yield return helloTask.ActualCoroutine;
-                if (helloTask.ReturnValue != GameErrorCode.Success)
+                if (helloTask.ReturnValue != GameErrorCode.Ok)
                 {
                     callback(helloTask.ReturnValue);
                     yield break;
                 }
                 if (!Network.IsCurrentServerAllowConnect)
                 {
-                    callback(GameErrorCode.ServerMaintain);
+                    callback(GameErrorCode.ServerUnderMaintaince);
                     yield break;
                 }
             }
@@ -387,7 +387,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             var task = StartCoroutine<GameErrorCode>(Network.User.CoLogin(loginUser, createUser, createGuest, sdk));
             yield return task.ActualCoroutine;
             ProcessGameErrorCode(task.ReturnValue);
-            if (task.ReturnValue == GameErrorCode.Success)
+            if (task.ReturnValue == GameErrorCode.Ok)
             {
                 // Only when the game's own account system is used is the entered password copied
                 // onto the logged-in user before saving.
@@ -413,7 +413,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             var task = StartCoroutine<GameErrorCode>(Network.User.CoBind(userName, password));
             yield return task.ActualCoroutine;
             ProcessGameErrorCode(task.ReturnValue);
-            if (task.ReturnValue == GameErrorCode.Success)
+            if (task.ReturnValue == GameErrorCode.Ok)
             {
                 // The local user is updated and saved only after the server confirms the bind.
                 Client.CurrentUser.UserName = userName;

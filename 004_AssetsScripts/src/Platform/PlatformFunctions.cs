@@ -101,41 +101,41 @@ namespace Assets.Scripts.Platform
 
             switch (config.SdkType)
             {
-                case LoginSdkTypes.DefaultPlatform:
+                case LoginSdkTypes.Official:
                     return "O";
                 case LoginSdkTypes.FaceBook:
                     break;
                 case LoginSdkTypes.BubbleMix:
                     break;
-                case LoginSdkTypes.Qihu360:
+                case LoginSdkTypes.AndroidQihu360:
                     return "QH";
                 case LoginSdkTypes.QQ:
                     break;
-                case LoginSdkTypes.Wandoujia:
+                case LoginSdkTypes.AndroidWandoujia:
                     break;
-                case LoginSdkTypes.Downjoy:
+                case LoginSdkTypes.AndroidDangle:
                     return "DL";
-                case LoginSdkTypes.Muzhi:
+                case LoginSdkTypes.AndroidMuzhiwan:
                     break;
-                case LoginSdkTypes.Mi:
+                case LoginSdkTypes.AndroidXiaomi:
                     return "MI";
-                case LoginSdkTypes.Uc:
+                case LoginSdkTypes.AndroidUc:
                     return "UC";
                 case LoginSdkTypes.Gionee:
                     break;
-                case LoginSdkTypes.Baidu:
+                case LoginSdkTypes.AndroidBaidu:
                     return "BD";
-                case LoginSdkTypes.Huawei:
+                case LoginSdkTypes.AndroidHuawei:
                     return "HW";
-                case LoginSdkTypes.Lenovo:
+                case LoginSdkTypes.AndroidLenovo:
                     return "LX";
-                case LoginSdkTypes.Oppo:
+                case LoginSdkTypes.AndroidOPPO:
                     return "OP";
-                case LoginSdkTypes.Vivo:
+                case LoginSdkTypes.AndroidVivo:
                     return "BBK";
-                case LoginSdkTypes.PPS:
+                case LoginSdkTypes.AndroidPPS:
                     return "PPS";
-                case LoginSdkTypes.EWan:
+                case LoginSdkTypes.AndroidEwan:
                     return "EW";
                 case LoginSdkTypes.HY:
                     break;
@@ -143,49 +143,49 @@ namespace Assets.Scripts.Platform
                     break;
                 case LoginSdkTypes.DangCai:
                     break;
-                case LoginSdkTypes.WanDou37:
+                case LoginSdkTypes.AndroidSy37:
                     return "37";
                 case LoginSdkTypes.Jolo:
                     break;
                 case LoginSdkTypes.Sanxing:
                     return "MZ";
-                case LoginSdkTypes.Anzhi:
+                case LoginSdkTypes.AndroidAnzhi:
                     return "ANZ";
-                case LoginSdkTypes.Official_IAppPay:
+                case LoginSdkTypes.AndroidAibei:
                     return "AB";
-                case LoginSdkTypes.Official_Tangguo:
+                case LoginSdkTypes.AndroidTangguo:
                     return "TG";
-                case LoginSdkTypes.Official_2144:
+                case LoginSdkTypes.Android2144:
                     return "2144";
-                case LoginSdkTypes.Official_Xiongmao:
+                case LoginSdkTypes.AndroidXiongmaowan:
                     return "XMW";
                 case LoginSdkTypes.GuoPan:
                     return "GP";
-                case LoginSdkTypes.YouKu:
+                case LoginSdkTypes.AndroidYouku:
                     return "YK";
-                case LoginSdkTypes.KuPai:
+                case LoginSdkTypes.AndroidKupai:
                     return "KP";
-                case LoginSdkTypes.JinLi:
+                case LoginSdkTypes.AndroidJinli:
                     return "JL";
-                case LoginSdkTypes.Official_Anfeng:
+                case LoginSdkTypes.AndroidAnfeng:
                     return "AF";
-                case LoginSdkTypes.Sdk4399:
+                case LoginSdkTypes.Android4399:
                     return "4399";
-                case LoginSdkTypes.Official_UU:
+                case LoginSdkTypes.AndroidYouyoucun:
                     return "UU";
                 case LoginSdkTypes.Sdk4399_Fang:
                     break;
-                case LoginSdkTypes.Official_Nduoa:
+                case LoginSdkTypes.AndroidNduo:
                     return "ND";
-                case LoginSdkTypes.Official_Opera:
+                case LoginSdkTypes.AndroidOupeng:
                     return "OPR";
                 case LoginSdkTypes.Oneplus:
                     break;
                 case LoginSdkTypes.XY:
                     break;
-                case LoginSdkTypes.LePhone:
+                case LoginSdkTypes.AndroidAipai:
                     return "AP";
-                case LoginSdkTypes.FunPlus:
+                case LoginSdkTypes.AndroidGooglePlay:
                     return "GGPL";
                 default:
                     // Any value outside the listed cases is rejected here, so a new member in
@@ -260,41 +260,41 @@ namespace Assets.Scripts.Platform
                 // channels are added or removed.
                 switch (config.SdkType)
                 {
-                    case LoginSdkTypes.DefaultPlatform:
+                    case LoginSdkTypes.Official:
                         return "AndroidDebug";
                     case LoginSdkTypes.FaceBook:
                         break;
                     case LoginSdkTypes.BubbleMix:
                         break;
-                    case LoginSdkTypes.Qihu360:
+                    case LoginSdkTypes.AndroidQihu360:
                         return "360";
                     case LoginSdkTypes.QQ:
                         break;
-                    case LoginSdkTypes.Wandoujia:
+                    case LoginSdkTypes.AndroidWandoujia:
                         break;
-                    case LoginSdkTypes.Downjoy:
+                    case LoginSdkTypes.AndroidDangle:
                         return "DOWNJOY";
-                    case LoginSdkTypes.Muzhi:
+                    case LoginSdkTypes.AndroidMuzhiwan:
                         break;
-                    case LoginSdkTypes.Mi:
+                    case LoginSdkTypes.AndroidXiaomi:
                         return "MI";
-                    case LoginSdkTypes.Uc:
+                    case LoginSdkTypes.AndroidUc:
                         return "UC";
                     case LoginSdkTypes.Gionee:
                         break;
-                    case LoginSdkTypes.Baidu:
+                    case LoginSdkTypes.AndroidBaidu:
                         return "BAIDU";
-                    case LoginSdkTypes.Huawei:
+                    case LoginSdkTypes.AndroidHuawei:
                         return "HUAWEI";
-                    case LoginSdkTypes.Lenovo:
+                    case LoginSdkTypes.AndroidLenovo:
                         return "LENOVO";
-                    case LoginSdkTypes.Oppo:
+                    case LoginSdkTypes.AndroidOPPO:
                         return "OPPO";
-                    case LoginSdkTypes.Vivo:
+                    case LoginSdkTypes.AndroidVivo:
                         return "Vivo";
-                    case LoginSdkTypes.PPS:
+                    case LoginSdkTypes.AndroidPPS:
                         return "PPS";
-                    case LoginSdkTypes.EWan:
+                    case LoginSdkTypes.AndroidEwan:
                         return"EWan";
                     case LoginSdkTypes.HY:
                         break;
@@ -302,49 +302,49 @@ namespace Assets.Scripts.Platform
                         break;
                     case LoginSdkTypes.DangCai:
                         break;
-                    case LoginSdkTypes.WanDou37:
+                    case LoginSdkTypes.AndroidSy37:
                         return "37Wan";
                     case LoginSdkTypes.Jolo:
                         break;
                     case LoginSdkTypes.Sanxing:
                         return "Muzhi";
-                    case LoginSdkTypes.Anzhi:
+                    case LoginSdkTypes.AndroidAnzhi:
                         return "ANZHI";
-                    case LoginSdkTypes.Official_IAppPay:
+                    case LoginSdkTypes.AndroidAibei:
                         return "AndroidOfficial_IAppPay";
-                    case LoginSdkTypes.Official_Tangguo:
+                    case LoginSdkTypes.AndroidTangguo:
                         return "AndroidOfficial_Tangguo";
-                    case LoginSdkTypes.Official_2144:
+                    case LoginSdkTypes.Android2144:
                         return "AndroidOfficial_2144";
-                    case LoginSdkTypes.Official_Xiongmao:
+                    case LoginSdkTypes.AndroidXiongmaowan:
                         return "AndroidOfficial_Xiongmao";
                     case LoginSdkTypes.GuoPan:
                         return "GUOPAN";
-                    case LoginSdkTypes.YouKu:
+                    case LoginSdkTypes.AndroidYouku:
                         return "YOUKU";
-                    case LoginSdkTypes.KuPai:
+                    case LoginSdkTypes.AndroidKupai:
                         return "KUPAI";
-                    case LoginSdkTypes.JinLi:
+                    case LoginSdkTypes.AndroidJinli:
                         return "JINLI";
-                    case LoginSdkTypes.Official_Anfeng:
+                    case LoginSdkTypes.AndroidAnfeng:
                         return "AndroidOfficial_Anfeng";
-                    case LoginSdkTypes.Sdk4399:
+                    case LoginSdkTypes.Android4399:
                         return "4399";
-                    case LoginSdkTypes.Official_UU:
+                    case LoginSdkTypes.AndroidYouyoucun:
                         return "AndroidOfficial_UU";
                     case LoginSdkTypes.Sdk4399_Fang:
                         break;
-                    case LoginSdkTypes.Official_Nduoa:
+                    case LoginSdkTypes.AndroidNduo:
                         return "AndroidOfficial_Nduoa";
-                    case LoginSdkTypes.Official_Opera:
+                    case LoginSdkTypes.AndroidOupeng:
                         return "AndroidOfficial_Opera";
                     case LoginSdkTypes.Oneplus:
                         break;
                     case LoginSdkTypes.XY:
                         break;
-                    case LoginSdkTypes.LePhone:
+                    case LoginSdkTypes.AndroidAipai:
                         return "AIPAI";
-                    case LoginSdkTypes.FunPlus:
+                    case LoginSdkTypes.AndroidGooglePlay:
                         return "GOOGLE";
                     default:
                         throw new ArgumentOutOfRangeException();

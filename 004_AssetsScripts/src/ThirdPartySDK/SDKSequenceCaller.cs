@@ -60,7 +60,7 @@ namespace Assets.Scripts.ThirdPartySDK
     {
         public override LoginSdkTypes SdkType
         {
-            get { return LoginSdkTypes.O2144s; }
+            get { return LoginSdkTypes.Android2144; }
         }
     }
 
@@ -68,7 +68,7 @@ namespace Assets.Scripts.ThirdPartySDK
     {
         public override LoginSdkTypes SdkType
         {
-            get { return LoginSdkTypes.OUU; }
+            get { return LoginSdkTypes.AndroidYouyoucun; }
         }
     }
 
@@ -76,7 +76,7 @@ namespace Assets.Scripts.ThirdPartySDK
     {
         public override LoginSdkTypes SdkType
         {
-            get { return LoginSdkTypes.OAnFeng; }
+            get { return LoginSdkTypes.AndroidAnfeng; }
         }
     }
 
@@ -84,7 +84,7 @@ namespace Assets.Scripts.ThirdPartySDK
     {
         public override LoginSdkTypes SdkType
         {
-            get { return LoginSdkTypes.OOpera; }
+            get { return LoginSdkTypes.AndroidOupeng; }
         }
     }
 
@@ -92,7 +92,7 @@ namespace Assets.Scripts.ThirdPartySDK
     {
         public override LoginSdkTypes SdkType
         {
-            get { return LoginSdkTypes.ONduoa; }
+            get { return LoginSdkTypes.AndroidNduo; }
         }
     }
 
@@ -100,20 +100,20 @@ namespace Assets.Scripts.ThirdPartySDK
     {
         public override LoginSdkTypes SdkType
         {
-            get { return LoginSdkTypes.OTangguo; }
+            get { return LoginSdkTypes.AndroidTangguo; }
         }
     }
     internal class OXiongMaoSdkConfig : OIAppPaySdkConfig
     {
         public override LoginSdkTypes SdkType
         {
-            get { return LoginSdkTypes.OXiongMao; }
+            get { return LoginSdkTypes.AndroidXiongmaowan; }
         }
     }
 
     /// <summary>
     /// Shared settings for the channels that pay through iapppay. It is a concrete class and also
-    /// serves a channel on its own, as LoginSdkTypes.OIApp.
+    /// serves a channel on its own, as LoginSdkTypes.AndroidAibei.
     /// </summary>
     internal class OIAppPaySdkConfig : SdkConfigBase
     {
@@ -153,12 +153,12 @@ namespace Assets.Scripts.ThirdPartySDK
         public override bool Payable { get { return true; } }
 
         public override LoginSdkTypes SdkType {
-            get { return LoginSdkTypes.OIApp; } 
+            get { return LoginSdkTypes.AndroidAibei; } 
         }
     }
 
     /// <summary>
-    /// Channel for LoginSdkTypes.DEBUG. It has no ids, keys or notify URL, and Payable is false.
+    /// Channel for LoginSdkTypes.Official. It has no ids, keys or notify URL, and Payable is false.
     /// </summary>
     internal class DebugSdkConfig : SdkConfigBase
     {
@@ -200,7 +200,7 @@ namespace Assets.Scripts.ThirdPartySDK
         {
             get
             {
-                return LoginSdkTypes.DEBUG;
+                return LoginSdkTypes.Official;
             }
         }
     }
@@ -247,7 +247,7 @@ namespace Assets.Scripts.ThirdPartySDK
         {
             get
             {
-                return LoginSdkTypes.VIVO;
+                return LoginSdkTypes.AndroidVivo;
             }
         }
     }
@@ -284,7 +284,7 @@ namespace Assets.Scripts.ThirdPartySDK
         {
             get
             {
-                return LoginSdkTypes.QIHU360;
+                return LoginSdkTypes.AndroidQihu360;
             }
         }
     }
@@ -299,7 +299,7 @@ namespace Assets.Scripts.ThirdPartySDK
         {
             get
             {
-                return LoginSdkTypes.UC;
+                return LoginSdkTypes.AndroidUc;
             }
         }
 
@@ -338,7 +338,7 @@ namespace Assets.Scripts.ThirdPartySDK
         {
             get
             {
-                return LoginSdkTypes.MI;
+                return LoginSdkTypes.AndroidXiaomi;
             }
         }
 
@@ -369,7 +369,7 @@ namespace Assets.Scripts.ThirdPartySDK
         {
             get
             {
-                return LoginSdkTypes.BAIDU;
+                return LoginSdkTypes.AndroidBaidu;
             }
         }
 
@@ -400,7 +400,7 @@ namespace Assets.Scripts.ThirdPartySDK
         {
             get
             {
-                return LoginSdkTypes.LENOVO;
+                return LoginSdkTypes.AndroidLenovo;
             }
         }
 
@@ -438,7 +438,7 @@ namespace Assets.Scripts.ThirdPartySDK
         {
             get
             {
-                return LoginSdkTypes.HUAWEI;
+                return LoginSdkTypes.AndroidHuawei;
             }
         }
 
@@ -514,7 +514,7 @@ namespace Assets.Scripts.ThirdPartySDK
         {
             get
             {
-                return LoginSdkTypes.MUZHI;
+                return LoginSdkTypes.AndroidMuzhiwan;
             }
         }
     }
@@ -548,7 +548,7 @@ namespace Assets.Scripts.ThirdPartySDK
         {
             get
             {
-                return LoginSdkTypes._37WAN;
+                return LoginSdkTypes.AndroidSy37;
             }
         }
     }
@@ -579,7 +579,7 @@ namespace Assets.Scripts.ThirdPartySDK
         {
             get
             {
-                return LoginSdkTypes.PPS;
+                return LoginSdkTypes.AndroidPPS;
             }
         }
     }
@@ -618,7 +618,7 @@ namespace Assets.Scripts.ThirdPartySDK
         {
             get
             {
-                return LoginSdkTypes.ANZHI;
+                return LoginSdkTypes.AndroidAnzhi;
             }
         }
     }
@@ -662,7 +662,7 @@ namespace Assets.Scripts.ThirdPartySDK
         {
             get
             {
-                return LoginSdkTypes.DOWNJOY;
+                return LoginSdkTypes.AndroidDangle;
             }
         }
     }
@@ -691,7 +691,7 @@ namespace Assets.Scripts.ThirdPartySDK
 
         public override LoginSdkTypes SdkType
         {
-            get { return LoginSdkTypes.YOUKU; }
+            get { return LoginSdkTypes.AndroidYouku; }
         }
     }
 
@@ -731,7 +731,7 @@ namespace Assets.Scripts.ThirdPartySDK
 
         public override LoginSdkTypes SdkType
         {
-            get { return LoginSdkTypes.JINLI; }
+            get { return LoginSdkTypes.AndroidJinli; }
         }
     }
 
@@ -767,7 +767,7 @@ namespace Assets.Scripts.ThirdPartySDK
 
         public override LoginSdkTypes SdkType
         {
-            get { return LoginSdkTypes.COOLPAD; }
+            get { return LoginSdkTypes.AndroidKupai; }
         }
     }
 
@@ -830,7 +830,7 @@ namespace Assets.Scripts.ThirdPartySDK
 
         public override LoginSdkTypes SdkType
         {
-            get { return LoginSdkTypes._4399; }
+            get { return LoginSdkTypes.Android4399; }
         }
     }
 
@@ -866,7 +866,7 @@ namespace Assets.Scripts.ThirdPartySDK
 
         public override LoginSdkTypes SdkType
         {
-            get { return LoginSdkTypes.AIPAI; }
+            get { return LoginSdkTypes.AndroidAipai; }
         }
     }
 
@@ -908,7 +908,7 @@ namespace Assets.Scripts.ThirdPartySDK
 
         public override LoginSdkTypes SdkType
         {
-            get { return LoginSdkTypes.GOOGLE; }
+            get { return LoginSdkTypes.AndroidGooglePlay; }
         }
     }
 

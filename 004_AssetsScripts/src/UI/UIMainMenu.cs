@@ -36,7 +36,7 @@ namespace Assets.Scripts.UI
         public Texture2D BattleBGTexture;
 
         public UITexture MaskbgUITexture;
-        private ShowUIChangeMaskBGArgs.BackGroundType _alphaBgState = ShowUIChangeMaskBGArgs.BackGroundType.BlackAndAlpha;
+        private ShowUIChangeMaskBGArgs.BackGroundType _alphaBgState = ShowUIChangeMaskBGArgs.BackGroundType.Normal;
 
         public UITexture AvatorUITexture;
 
@@ -491,16 +491,16 @@ namespace Assets.Scripts.UI
 
             ShowHideMailTip(false);
             //显示/隐藏有更好装备可以替换的小红点
-            if (ClientApplication.Instance.CurrentPlayer.HasStrongerEquipmentFor(PlayerEquipmentPart.Weapon) ||
-               ClientApplication.Instance.CurrentPlayer.HasStrongerEquipmentFor(PlayerEquipmentPart.Necklace) ||
-               ClientApplication.Instance.CurrentPlayer.HasStrongerEquipmentFor(PlayerEquipmentPart.Helmet) ||
-               ClientApplication.Instance.CurrentPlayer.HasStrongerEquipmentFor(PlayerEquipmentPart.Clothes) ||
-               ClientApplication.Instance.CurrentPlayer.HasStrongerEquipmentFor(PlayerEquipmentPart.Belt) ||
-               ClientApplication.Instance.CurrentPlayer.HasStrongerEquipmentFor(PlayerEquipmentPart.Ring) ||
+            if (ClientApplication.Instance.CurrentPlayer.HasStrongerEquipmentFor(PlayerEquipmentPart.MainHand) ||
+               ClientApplication.Instance.CurrentPlayer.HasStrongerEquipmentFor(PlayerEquipmentPart.Neck) ||
+               ClientApplication.Instance.CurrentPlayer.HasStrongerEquipmentFor(PlayerEquipmentPart.Head) ||
+               ClientApplication.Instance.CurrentPlayer.HasStrongerEquipmentFor(PlayerEquipmentPart.Breast) ||
+               ClientApplication.Instance.CurrentPlayer.HasStrongerEquipmentFor(PlayerEquipmentPart.Waist) ||
+               ClientApplication.Instance.CurrentPlayer.HasStrongerEquipmentFor(PlayerEquipmentPart.Finger) ||
                ClientApplication.Instance.CurrentPlayer.HasStrongerEquipmentFor(PlayerEquipmentPart.Shoes) ||
-               ClientApplication.Instance.CurrentPlayer.HasStrongerEquipmentFor(PlayerEquipmentPart.Jade) ||
-               ClientApplication.Instance.CurrentPlayer.HasStrongerEquipmentFor(PlayerEquipmentPart.Bracelet) ||
-               ClientApplication.Instance.CurrentPlayer.HasStrongerEquipmentFor(PlayerEquipmentPart.Hem))
+               ClientApplication.Instance.CurrentPlayer.HasStrongerEquipmentFor(PlayerEquipmentPart.SubHand) ||
+               ClientApplication.Instance.CurrentPlayer.HasStrongerEquipmentFor(PlayerEquipmentPart.Hand) ||
+               ClientApplication.Instance.CurrentPlayer.HasStrongerEquipmentFor(PlayerEquipmentPart.Leg))
             {
                 _playerEquipmentRelatedTeamHint = true;
             }
@@ -648,12 +648,12 @@ namespace Assets.Scripts.UI
         {
             switch(_alphaBgState)
             {
-                case ShowUIChangeMaskBGArgs.BackGroundType.BlackAndAlpha:
+                case ShowUIChangeMaskBGArgs.BackGroundType.Normal:
                     MaskbgUITexture.mainTexture = BlackBGTexture;
                     // 0.8235294 is 210/255, so the black backdrop is mostly opaque.
                     MaskbgUITexture.alpha = 0.8235294f;
                     break;
-                case ShowUIChangeMaskBGArgs.BackGroundType.BATTLE:
+                case ShowUIChangeMaskBGArgs.BackGroundType.CountryWar:
                     MaskbgUITexture.mainTexture = BattleBGTexture;
                     MaskbgUITexture.alpha = 1f;
                     break;
@@ -911,6 +911,8 @@ namespace Assets.Scripts.UI
             EventCenter.LogicEvents.NewStatusChange -= GrabRedEnvelopeOnNewStatusChange;
             EventCenter.UiEvents.UIShowed -= GrabRedEnvelopeOnShowUi;
             EventCenter.UiEvents.UIHidden -= GrabRedEnvelopeOnShowUi;
+            EventCenter.UiEvents.ShowUIChangeMaskBackGround -= ChangeAlpahMaskBackGround;
+            UIEventHolder.Instance.CloseAllPanelAndOpenOne -= CloseAllPanelAndOpenOne;
         }
 
         void UpdateExpBar()
@@ -1043,9 +1045,9 @@ namespace Assets.Scripts.UI
             // refresh shows the error and opens nothing.
             if (ClientApplication.Instance.CurrentPlayer.GuildId != Guid.Empty)
             {
-                var err = GameErrorCode.Success;
+                var err = GameErrorCode.Ok;
                 yield return StartCoroutine(GameLogic.GuildLogic.CoGetGuildInfo(e => err = e));
-                if (err != GameErrorCode.Success)
+                if (err != GameErrorCode.Ok)
                 {
                     Manager.ShowTipBox(GameLogic.GetGameErrorCodeString(err), 3f);
                     yield break;
@@ -1106,7 +1108,7 @@ namespace Assets.Scripts.UI
         void RedeemCallback(GameErrorCode code, string errMessage)
         {
             var info = GameLogic.GetGameErrorCodeString(code);
-            if (code == GameErrorCode.Success)
+            if (code == GameErrorCode.Ok)
             {
                 info = _("兑换成功，请检查邮件领取");
                 EventSenders.UIEventHolder.OnShowHideMailTipInMainMenu(true);
@@ -1178,7 +1180,7 @@ namespace Assets.Scripts.UI
         //打开入侵界面
         void ButtonCountryWar_Click(GameObject go)
         {
-            EventSenders.UIEventHolder.OnShowUIChangeMaskBackGround(new ShowUIChangeMaskBGArgs(ShowUIChangeMaskBGArgs.BackGroundType.BATTLE));
+            EventSenders.UIEventHolder.OnShowUIChangeMaskBackGround(new ShowUIChangeMaskBGArgs(ShowUIChangeMaskBGArgs.BackGroundType.CountryWar));
             StartCoroutine(UIManager.Instance.CoShowUI("UI_CountryWar", this));
         }
 
@@ -1481,7 +1483,7 @@ namespace Assets.Scripts.UI
             {
                 foreach (KeyValuePair<string, byte> o in pst.LevelLimitOfSkill)
                 {
-                    if ((GameLogic.PlayerSkillLogic.CanLearnPlayerSkill(o.Key) == GameErrorCode.Success) && GameLogic.PlayerLogic.CanShowSkillLearnTip())
+                    if ((GameLogic.PlayerSkillLogic.CanLearnPlayerSkill(o.Key) == GameErrorCode.Ok) && GameLogic.PlayerLogic.CanShowSkillLearnTip())
                     {
                         _playerSkillRelatedTeamHint = true;
                         break;

@@ -1,4 +1,4 @@
-using Assets.Scripts.GameLogic;
+using static Assets.Scripts.UI.GameLogic;
 using Assets.Scripts.UI;
 using System.Collections;
 using UI.Commanders;
@@ -91,7 +91,7 @@ namespace Assets.Scripts.UI.Activity
             yield return co.ActualCoroutine;
             // On failure the load is cancelled here as well, so one failed request can show two
             // tips and call CancelLoad twice.
-            if (co.ReturnValue == GameErrorCode.EC_Success) 
+            if (co.ReturnValue == GameErrorCode.Ok) 
             {                
                 //得到服务器数据成功.脚本初始化资源
                 if (null != mLuaActivity) 
@@ -110,7 +110,7 @@ namespace Assets.Scripts.UI.Activity
         private void ActivityInfoResult(GameErrorCode err)
         {
             _IsGetActivityData = true;
-            if (err != GameErrorCode.EC_Success)
+            if (err != GameErrorCode.Ok)
             {
                 Manager.ShowTipBox(GameLogic.GetGameErrorCodeString(err), 4);
                 CancelLoad();

@@ -12,7 +12,7 @@ using Dalnolio.Daldedor.ClientLibrary.Core.Extensions;
 using Dalnolio.Daldedor.ClientLibrary.Core.Managers;
 using Dalnolio.Daldedor.ClientLibrary.Core.Resource;
 using Dalnolio.Daldedor.ClientLibrary.Core.Definations;
-using Dalnolio.Daldedor.ClientLibrary.Core.Events.EventSenders;
+using static Dalnolio.Daldedor.ClientLibrary.Core.Events.EventSenders;
 using Dalnolio.Daldedor.ServerClientShared.Core;
 using Dalnolio.Daldedor.ServerClientShared.Definations;
 using Dalnolio.Daldedor.ServerClientShared.Entities;
@@ -20,7 +20,7 @@ using Entity = Dalnolio.Daldedor.ClientLibrary.Core.Entities;
 using Dalnolio.Daldedor.ServerClientShared.Network.Messages.Response.PlayerEquipment.Entities;
 using Dalnolio.Daldedor.ClientLibrary.Core.Events;
 using Assets.Scripts.Platform;
-using GameLogic;
+using static Assets.Scripts.UI.GameLogic;
 using Dalnolio.Daldedor.ServerClientShared.Templates;
 
 namespace Assets.Scripts.UI.EquipTeam
@@ -172,7 +172,7 @@ namespace Assets.Scripts.UI.EquipTeam
                         case PlayerEquipTeamEnterType.FromDaldedorPropety:
                             UpdateReplaceBtnTip();
                             break;
-                        case PlayerEquipTeamEnterType.FromDaldedorUIHome:
+                        case PlayerEquipTeamEnterType.Team:
                             ShowPanel(TeamPanel, true);
                             ShowPanel(DaldedorBtnClose, false);
 
@@ -215,16 +215,16 @@ namespace Assets.Scripts.UI.EquipTeam
                 _itemEquipments.Add(null);
             }
             _itemSlotParts.Clear();
-            _itemSlotParts.Add(0, PlayerEquipmentPart.WeaponPart);
-            _itemSlotParts.Add(1, PlayerEquipmentPart.HelmetPart);
-            _itemSlotParts.Add(2, PlayerEquipmentPart.CloakPart);
-            _itemSlotParts.Add(3, PlayerEquipmentPart.AdornmentPart);
-            _itemSlotParts.Add(4, PlayerEquipmentPart.TrinketPart1);
-            _itemSlotParts.Add(5, PlayerEquipmentPart.TrinketPart2);
-            _itemSlotParts.Add(6, PlayerEquipmentPart.RingPart);
-            _itemSlotParts.Add(7, PlayerEquipmentPart.ArmorPart);
-            _itemSlotParts.Add(8, PlayerEquipmentPart.WristPart);
-            _itemSlotParts.Add(9, PlayerEquipmentPart.ShoesPart);
+            _itemSlotParts.Add(0, PlayerEquipmentPart.MainHand);
+            _itemSlotParts.Add(1, PlayerEquipmentPart.Head);
+            _itemSlotParts.Add(2, PlayerEquipmentPart.Leg);
+            _itemSlotParts.Add(3, PlayerEquipmentPart.Neck);
+            _itemSlotParts.Add(4, PlayerEquipmentPart.Waist);
+            _itemSlotParts.Add(5, PlayerEquipmentPart.SubHand);
+            _itemSlotParts.Add(6, PlayerEquipmentPart.Finger);
+            _itemSlotParts.Add(7, PlayerEquipmentPart.Breast);
+            _itemSlotParts.Add(8, PlayerEquipmentPart.Hand);
+            _itemSlotParts.Add(9, PlayerEquipmentPart.Shoes);
 
             // Reverse map from part to slot index, built from the one above so the two cannot
             // disagree.
@@ -372,7 +372,7 @@ namespace Assets.Scripts.UI.EquipTeam
 
             if (_selectedTeamSlot != -1)
             {
-                if (_enterType == PlayerEquipTeamEnterType.FromDaldedorUIHome)
+                if (_enterType == PlayerEquipTeamEnterType.Team)
                 {
                     // For the player's own team the creature is read fresh from the inventory by
                     // Guid each time, so stats follow server updates; another player's team uses
@@ -460,7 +460,7 @@ namespace Assets.Scripts.UI.EquipTeam
         {
             _teamDaldedors = new List<Entity.Daldedor>();
 
-            if (_enterType == PlayerEquipTeamEnterType.FromDaldedorUIHome)
+            if (_enterType == PlayerEquipTeamEnterType.Team)
             {
                 List<Guid> ids = ClientApplication.Instance.CurrentPlayer.FightDaldedors;
                 foreach (Guid id in ids)
@@ -489,7 +489,7 @@ namespace Assets.Scripts.UI.EquipTeam
 
             Dictionary<PlayerEquipmentPart, PlayerEquipment> dic = null;
 
-            if (_enterType == PlayerEquipTeamEnterType.FromDaldedorUIHome)
+            if (_enterType == PlayerEquipTeamEnterType.Team)
             {
                 dic = ClientApplication.Instance.CurrentPlayer.PlayerEquipments;
             }
@@ -513,7 +513,7 @@ namespace Assets.Scripts.UI.EquipTeam
         /// </summary>
         private void CheckDaldedorSkillLevelUp()
         {
-            if (_enterType != PlayerEquipTeamEnterType.FromDaldedorUIHome && _enterType != PlayerEquipTeamEnterType.FromDaldedorPropety)
+            if (_enterType != PlayerEquipTeamEnterType.Team && _enterType != PlayerEquipTeamEnterType.FromDaldedorPropety)
             {
                 InfoLogger.Debug(_enterType);
                 return;
@@ -608,7 +608,7 @@ namespace Assets.Scripts.UI.EquipTeam
                 if (i < skillSlotCount)
                 {
                     GameErrorCode error = DaldedorLogic.CanLevelUpSkill(daldedor, (byte)i);
-                    if (error == GameErrorCode.Success)
+                    if (error == GameErrorCode.Ok)
                     {
                         show = true;
 
@@ -627,7 +627,7 @@ namespace Assets.Scripts.UI.EquipTeam
         /// </summary>
         private void CheckTeamEmptyTip()
         {
-            if (_enterType != PlayerEquipTeamEnterType.FromDaldedorUIHome)
+            if (_enterType != PlayerEquipTeamEnterType.Team)
             {
                 return;
             }
@@ -663,18 +663,16 @@ namespace Assets.Scripts.UI.EquipTeam
         private void CheckTeamEvolveTip()
         {
             ShowBtnEvolveTip(false);
-            if (_enterType != PlayerEquipTeamEnterType.FromDaldedorUIHome)
+            if (_enterType != PlayerEquipTeamEnterType.Team)
             {
                 return;
             }
-            // The list is created once outside the loop and never cleared, so candidates gathered
-            // for one team member carry over into the check for the next.
-            List<Entity.Daldedor> consumeDaldedors = new List<Entity.Daldedor>();
 
             for (byte i = 0; i < _teamSlotCount; i++)
             {
                 if (i < _teamDaldedors.Count)
                 {
+                    List<Entity.Daldedor> consumeDaldedors = new List<Entity.Daldedor>();
                     if (_teamDaldedors[i].Temeplate.EvolveConsumeDaldedorCount != 0)
                     {
                         foreach (KeyValuePair<Guid, Entity.Daldedor> p in ClientApplication.Instance.CurrentPlayer.DaldedorInventory.Daldedors)
@@ -694,7 +692,7 @@ namespace Assets.Scripts.UI.EquipTeam
                     }
 
                     GameErrorCode errorCode = DaldedorLogic.CanEvolve(_teamDaldedors[i], consumeDaldedors);
-                    if (errorCode == GameErrorCode.Success)
+                    if (errorCode == GameErrorCode.Ok)
                     {
                         _teamItems[i].ShowEvolveTip(true);
                         
@@ -723,7 +721,7 @@ namespace Assets.Scripts.UI.EquipTeam
         /// <param name="add"></param>
         private void OnPlayerEquipmentInventroyChanged(PlayerEquipment pe, bool add)
         {
-            if (_enterType == PlayerEquipTeamEnterType.FromDaldedorUIHome)
+            if (_enterType == PlayerEquipTeamEnterType.Team)
             {
                 CheckEquipSlotTip();
             }
@@ -836,7 +834,7 @@ namespace Assets.Scripts.UI.EquipTeam
             GetPlayerEquipments();
             switch (_enterType)
             {
-                case PlayerEquipTeamEnterType.FromDaldedorUIHome:
+                case PlayerEquipTeamEnterType.Team:
                     // On the team page the equipment, avatar and player stats are loaded; the
                     // creature page only refreshes the creature shown.
                     if (_curPage == EquipUIPage.TeamPage)
@@ -1086,7 +1084,7 @@ namespace Assets.Scripts.UI.EquipTeam
                 _enterType = args.TeamEnter;
                 switch (_enterType)
                 {
-                    case PlayerEquipTeamEnterType.FromDaldedorUIHome:
+                    case PlayerEquipTeamEnterType.Team:
                         _curPage = EquipUIPage.TeamPage;
                         break;
                     case PlayerEquipTeamEnterType.FromDaldedorPropety:
@@ -1142,7 +1140,7 @@ namespace Assets.Scripts.UI.EquipTeam
 
         private void OnSkillChangedEvent()
         {
-            if (_enterType == PlayerEquipTeamEnterType.FromDaldedorUIHome || _enterType == PlayerEquipTeamEnterType.FromDaldedorPropety)
+            if (_enterType == PlayerEquipTeamEnterType.Team || _enterType == PlayerEquipTeamEnterType.FromDaldedorPropety)
             {
                 UpdateDaldedorInfo();
             }
@@ -1154,11 +1152,11 @@ namespace Assets.Scripts.UI.EquipTeam
         /// <param name="args"></param>
         private void OnDaldedorLevelChangedUpdateInfo(GuidEventArgs args)
         {
-            if (_enterType != PlayerEquipTeamEnterType.FromDaldedorUIHome && _enterType != PlayerEquipTeamEnterType.FromDaldedorPropety)
+            if (_enterType != PlayerEquipTeamEnterType.Team && _enterType != PlayerEquipTeamEnterType.FromDaldedorPropety)
             {
                 return;
             }
-            if ((_enterType == PlayerEquipTeamEnterType.FromDaldedorUIHome))
+            if ((_enterType == PlayerEquipTeamEnterType.Team))
             {
                 for (int i = 0; i < _teamDaldedors.Count; i++)
                 {
@@ -1229,7 +1227,7 @@ namespace Assets.Scripts.UI.EquipTeam
         }
         private void OnStrongerEquipChanged(PlayerEquipmentPart part)
         {
-            if (_enterType != PlayerEquipTeamEnterType.FromDaldedorUIHome)
+            if (_enterType != PlayerEquipTeamEnterType.Team)
             {
                 return;
             }
@@ -1271,7 +1269,7 @@ namespace Assets.Scripts.UI.EquipTeam
 
         private void UpdateEvolveTip(GuidEventArgs args)
         {
-            if (_enterType != PlayerEquipTeamEnterType.FromDaldedorUIHome)
+            if (_enterType != PlayerEquipTeamEnterType.Team)
             {
                 return;
             }
@@ -1285,7 +1283,7 @@ namespace Assets.Scripts.UI.EquipTeam
 
         private void UpdateFightPoint(GuidEventArgs daldedorId)
         {
-            if (_enterType == PlayerEquipTeamEnterType.FromDaldedorUIHome || _enterType == PlayerEquipTeamEnterType.FromDaldedorPropety)
+            if (_enterType == PlayerEquipTeamEnterType.Team || _enterType == PlayerEquipTeamEnterType.FromDaldedorPropety)
             {
                 UpdateDaldedorInfo();
             }
@@ -1293,7 +1291,7 @@ namespace Assets.Scripts.UI.EquipTeam
 
         private void PlayerAttributeChanged()
         {
-            if (_enterType == PlayerEquipTeamEnterType.FromDaldedorUIHome && _curPage == EquipUIPage.TeamPage)
+            if (_enterType == PlayerEquipTeamEnterType.Team && _curPage == EquipUIPage.TeamPage)
             {
                 UpdatePlayerInfo();
             }
@@ -1301,7 +1299,7 @@ namespace Assets.Scripts.UI.EquipTeam
 
         private void PlayerEquipmentChanged(PlayerEquipmentPart obj)
         {
-            if (_enterType == PlayerEquipTeamEnterType.FromDaldedorUIHome)
+            if (_enterType == PlayerEquipTeamEnterType.Team)
             {
                 CheckEquipSlotTip();
             }
@@ -1309,7 +1307,7 @@ namespace Assets.Scripts.UI.EquipTeam
 
         private void UpdateJewelInfo(object ob, GuidEventArgs args)
         {
-            if (_enterType != PlayerEquipTeamEnterType.FromDaldedorUIHome || _curPage != EquipUIPage.TeamPage)
+            if (_enterType != PlayerEquipTeamEnterType.Team || _curPage != EquipUIPage.TeamPage)
             {
                 return;
             }
@@ -1328,7 +1326,7 @@ namespace Assets.Scripts.UI.EquipTeam
             PlayerEquipmentPart slot = args.Equipment.Template.Part;
 
             GameErrorCode error = PlayerEquipmentLogic.CheckCanAddPlayerEquipment(args.Equipment, slot);
-            if (error == GameErrorCode.Success)
+            if (error == GameErrorCode.Ok)
             {
                 StartCoroutine(GameLogic.PlayerEquipmentLogic.CoSendAddPlayerEquipment(slot, args.Equipment.Id, AddEquipCallBack));
             }
@@ -1349,7 +1347,7 @@ namespace Assets.Scripts.UI.EquipTeam
             // Auto dress reports PlayerEquipmentPart.Unknown, while a single-slot change reports a
             // real part; this handler and UpdateItemWhenChanged split on that value and both
             // listen to UpdatePlayerEquipFinished.
-            if (_enterType != PlayerEquipTeamEnterType.FromDaldedorUIHome || _curPage != EquipUIPage.TeamPage 
+            if (_enterType != PlayerEquipTeamEnterType.Team || _curPage != EquipUIPage.TeamPage 
                 || args.Part != PlayerEquipmentPart.Unknown)
             {
                 return;
@@ -1400,7 +1398,7 @@ namespace Assets.Scripts.UI.EquipTeam
         private void UpdateItemWhenChanged(object ob, EquipPartEventArgs args)
         {
             // Unknown is left to UpdateItemAfterAutoDress, which refreshes every slot at once.
-            if (_enterType != PlayerEquipTeamEnterType.FromDaldedorUIHome || _curPage != EquipUIPage.TeamPage 
+            if (_enterType != PlayerEquipTeamEnterType.Team || _curPage != EquipUIPage.TeamPage 
                 || args.Part == PlayerEquipmentPart.Unknown)
             {
                 return;
@@ -1449,7 +1447,7 @@ namespace Assets.Scripts.UI.EquipTeam
 
         private void UpdateReplaceBtnTip()
         {
-            if (_enterType == PlayerEquipTeamEnterType.FromDaldedorUIHome)
+            if (_enterType == PlayerEquipTeamEnterType.Team)
             {
                 _replaceBtnState = ReplaceBtnState.Replace;
             }
@@ -1560,10 +1558,10 @@ namespace Assets.Scripts.UI.EquipTeam
 
         private void UnLockForWonderCallBack(GameErrorCode gameErrorCode)
         {
-            if (gameErrorCode != GameErrorCode.Success)
+            if (gameErrorCode != GameErrorCode.Ok)
             {
                 string tips = GameManager.Instance.GetGameErrorCodeString(gameErrorCode);
-                if (gameErrorCode == GameErrorCode.NotEnoughGameMoney)
+                if (gameErrorCode == GameErrorCode.GameMoneyIsNotEnough)
                 {
                     UIManager.Instance.ShowMessageBox("友情提示".@_(),
                         tips,
@@ -1595,10 +1593,10 @@ namespace Assets.Scripts.UI.EquipTeam
 
         private void LockForWonderCallBack(GameErrorCode gameErrorCode)
         {
-            if (gameErrorCode != GameErrorCode.Success)
+            if (gameErrorCode != GameErrorCode.Ok)
             {
                 string tips = GameManager.Instance.GetGameErrorCodeString(gameErrorCode);
-                if (gameErrorCode == GameErrorCode.NotEnoughGameMoney)
+                if (gameErrorCode == GameErrorCode.GameMoneyIsNotEnough)
                 {
                     UIManager.Instance.ShowMessageBox("友情提示".@_(),
                         tips,
@@ -1658,7 +1656,7 @@ namespace Assets.Scripts.UI.EquipTeam
 
             GameErrorCode error = GameLogic.AutoDressLogic.CheckCanChangeEquipment(fcp);
             string errorTips = GameManager.Instance.GetGameErrorCodeString(error);
-            if(error == GameErrorCode.Success)
+            if(error == GameErrorCode.Ok)
             {                
                 StartCoroutine(GameLogic.AutoDressLogic.CoSendAutoDressRequest(fcp, DressCallBack));                
             }
@@ -1669,7 +1667,7 @@ namespace Assets.Scripts.UI.EquipTeam
         }
         private void DressCallBack(GameErrorCode gec)
         {
-            string errorTips = (gec == GameErrorCode.Success) ? "一键换装成功!".@_() : GameManager.Instance.GetGameErrorCodeString(gec);
+            string errorTips = (gec == GameErrorCode.Ok) ? "一键换装成功!".@_() : GameManager.Instance.GetGameErrorCodeString(gec);
             Manager.ShowTipBox(errorTips, 2f);
         }
 
@@ -1709,10 +1707,10 @@ namespace Assets.Scripts.UI.EquipTeam
 
         private void AddEquipCallBack(GameErrorCode gameErrorCode)
         {
-            if (gameErrorCode != GameErrorCode.Success)
+            if (gameErrorCode != GameErrorCode.Ok)
             {
                 string tips = GameManager.Instance.GetGameErrorCodeString(gameErrorCode);
-                if (gameErrorCode == GameErrorCode.NotEnoughGameMoney)
+                if (gameErrorCode == GameErrorCode.GameMoneyIsNotEnough)
                 {
                     UIManager.Instance.ShowMessageBox("友情提示".@_(),
                         tips,
@@ -1768,7 +1766,7 @@ namespace Assets.Scripts.UI.EquipTeam
 
         private void AddToTeamCallBack(GameErrorCode ret)
         {
-            if (ret == GameErrorCode.Success)
+            if (ret == GameErrorCode.Ok)
             {
                 GameManager.Instance.DaldedorLogic.AddDaldedorToTeam(_selectedDaldedor);
                 GetDaldedorTeam();
@@ -1794,7 +1792,7 @@ namespace Assets.Scripts.UI.EquipTeam
         private void TryToAddDaldedorToTeam()
         {
             GameErrorCode error = GameManager.Instance.DaldedorLogic.CanAddDaldedorToTeam();
-            if (error == GameErrorCode.Success)
+            if (error == GameErrorCode.Ok)
             {
                 StartCoroutine(GameManager.Instance.DaldedorLogic.CoSendAddDaldedorToTeam(_selectedDaldedor.Id, AddToTeamCallBack));
             }
@@ -1810,7 +1808,7 @@ namespace Assets.Scripts.UI.EquipTeam
 
         private void ReplaceTeamCallBack(GameErrorCode ret)
         {
-            if (ret == GameErrorCode.Success)
+            if (ret == GameErrorCode.Ok)
             {
                 // The outgoing creature's value must be read before the team list is rebuilt,
                 // because after ReplaceDaldedor this slot holds the new one.

@@ -343,7 +343,7 @@ namespace Assets.Scripts.UI.Fight
                 // A step aimed at all enemies carries one entry per hit fighter, and each gets its
                 // own health, recover effect and number; the continue then skips the single-target
                 // handling below.
-                if (info.FightShowInfo.AllDaldedorInfos.Count != 0 && info.FightShowInfo.TargetType == DaldedorTargetTypes.AllEnemy)
+                if (info.FightShowInfo.AllDaldedorInfos.Count != 0 && info.FightShowInfo.TargetType == DaldedorTargetTypes.EnemyAll)
                 {
                     foreach (var daldedor in info.FightShowInfo.AllDaldedorInfos)
                     {
@@ -358,10 +358,10 @@ namespace Assets.Scripts.UI.Fight
                     continue;
                 }
                     
-                // A step aimed at Me applies each entry through BeAttacked, which sets the health
+                // A step aimed at SelfAll applies each entry through BeAttacked, which sets the health
                 // and death 0.2 seconds later in CoWaitForSetHp, then falls through to the acting
                 // fighter check.
-                if (info.FightShowInfo.AllDaldedorInfos.Count != 0 && info.FightShowInfo.TargetType == DaldedorTargetTypes.Me)
+                if (info.FightShowInfo.AllDaldedorInfos.Count != 0 && info.FightShowInfo.TargetType == DaldedorTargetTypes.SelfAll)
                 {
                     foreach (var daldedor in info.FightShowInfo.AllDaldedorInfos)
                     {
@@ -396,7 +396,7 @@ namespace Assets.Scripts.UI.Fight
                     // shown before the move, for the enemy side after it.
                     myDaldedor.MoveToRight();
                 }
-                else if (myDaldedor.DaldedorInfo.Id == info.FightShowInfo.TargetId && info.FightShowInfo.TargetType != DaldedorTargetTypes.Me)
+                else if (myDaldedor.DaldedorInfo.Id == info.FightShowInfo.TargetId && info.FightShowInfo.TargetType != DaldedorTargetTypes.SelfAll)
                 {
                     // A critical hit shows its number with the critical flag set.
                     if (info.FightShowInfo.Critical)
@@ -421,7 +421,7 @@ namespace Assets.Scripts.UI.Fight
                     continue;
                 }
                 
-                if (info.FightShowInfo.AllDaldedorInfos.Count != 0 && info.FightShowInfo.TargetType == DaldedorTargetTypes.AllEnemy)
+                if (info.FightShowInfo.AllDaldedorInfos.Count != 0 && info.FightShowInfo.TargetType == DaldedorTargetTypes.EnemyAll)
                 {
                     foreach (var daldedor in info.FightShowInfo.AllDaldedorInfos)
                     {
@@ -436,7 +436,7 @@ namespace Assets.Scripts.UI.Fight
                     continue;
                 }
                     
-                if (info.FightShowInfo.AllDaldedorInfos.Count != 0 && info.FightShowInfo.TargetType == DaldedorTargetTypes.Me)
+                if (info.FightShowInfo.AllDaldedorInfos.Count != 0 && info.FightShowInfo.TargetType == DaldedorTargetTypes.SelfAll)
                 {
                     foreach (var daldedor in info.FightShowInfo.AllDaldedorInfos)
                     {
@@ -466,7 +466,7 @@ namespace Assets.Scripts.UI.Fight
                     enemyDaldedor.MoveToLeft();
                     enemyDaldedor.ShowSkillEffect(info.FightShowInfo.SkillTempName);
                 }
-                else if (enemyDaldedor.DaldedorInfo.Id == info.FightShowInfo.TargetId && info.FightShowInfo.TargetType != DaldedorTargetTypes.Me)
+                else if (enemyDaldedor.DaldedorInfo.Id == info.FightShowInfo.TargetId && info.FightShowInfo.TargetType != DaldedorTargetTypes.SelfAll)
                 {
                     if (info.FightShowInfo.Critical)
                     {
@@ -504,9 +504,9 @@ namespace Assets.Scripts.UI.Fight
             // This 0.2 second delay lines the health change up with the hit.
             yield return new WaitForSeconds(0.2f);
 
-            // For a Me step each fighter takes its own TargetHp from the entries, matched by id;
+            // For a SelfAll step each fighter takes its own TargetHp from the entries, matched by id;
             // otherwise the single TargetHp of the step applies.
-            if (info.FightShowInfo.AllDaldedorInfos.Count != 0 && info.FightShowInfo.TargetType == DaldedorTargetTypes.Me)
+            if (info.FightShowInfo.AllDaldedorInfos.Count != 0 && info.FightShowInfo.TargetType == DaldedorTargetTypes.SelfAll)
             {
                 foreach (var daldedor in info.FightShowInfo.AllDaldedorInfos)
                 {

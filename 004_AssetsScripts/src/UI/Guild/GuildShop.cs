@@ -115,7 +115,7 @@ namespace Assets.Scripts.UI.Guild
 
         private void BuyCallback(GameErrorCode err)
         {
-            if (err == GameErrorCode.NoError)
+            if (err == GameErrorCode.Ok)
             {
                 ResetDonateLabel();
                 // The contribution label and the listeners are updated only after a successful

@@ -58,7 +58,7 @@ namespace Assets.Scripts.UI.Guild
 
         void Callback(GameErrorCode err)
         {
-            if (err == GameErrorCode.NoError)
+            if (err == GameErrorCode.Ok)
             {
                 // The hint is refreshed before closing, so reopening the popup shows the new
                 // limit.

@@ -238,7 +238,7 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 
 		private void RobAttackCallBack(GameErrorCode geCode)
 		{
-			if (geCode != GameErrorCode.Successful)
+			if (geCode != GameErrorCode.Ok)
 			{
 				Manager.ShowTipBox(GameManager.Instance.GetGameErrorCodeString(geCode, new object[0]), 2f);
 				return;

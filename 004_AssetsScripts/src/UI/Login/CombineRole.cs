@@ -162,7 +162,7 @@ namespace Assets.Scripts.UI.Login
 			base.StartCoroutine(GameManager.Instance.PlayerLogic.CoSelectPlayerAfterCombineRole(id));
 		}
 
-		private void Destory()
+		private void OnDestroy()
 		{
 			this.UwciExt.ItemUpdateEvent -= new UIWrapContentItemExt.ItemUpdateHandler(this.UpdateItem);
 		}

@@ -15,7 +15,7 @@ using Dalnolio.Daldedor.ClientLibrary.Core.Operations;
 using Dalnolio.Daldedor.ClientLibrary.Core.Utilities;
 using Dalnolio.Daldedor.ClientLibrary.Core.Definations;
 using Dalnolio.Daldedor.ClientLibrary.Core.DebugTools;
-using Dalnolio.Daldedor.ClientLibrary.Core.Events.EventSenders;
+using static Dalnolio.Daldedor.ClientLibrary.Core.Events.EventSenders;
 using Dalnolio.Daldedor.ClientLibrary.Core.Extensions;
 using Dalnolio.Daldedor.ClientLibrary.Core;
 
@@ -855,7 +855,7 @@ namespace Assets.Scripts.UI.Login
             // directly.
             this._state = LoginUIState.Normal;
 
-            if (err == GameErrorCode.ErrSucceed)
+            if (err == GameErrorCode.Ok)
             {
                 this.SendEnterGameEvent();
             }
@@ -934,7 +934,7 @@ namespace Assets.Scripts.UI.Login
 
             // Every result clears the waiting state, including ErrIgnorable, so the buttons accept
             // input again.
-            if (err == GameErrorCode.ErrSucceed)//如果是登录账户成功，并且是EnterGameState(通过进入游戏触发的登录)，直接SendEnterGameEvent()，否则关闭弹出界面，更新登录面板.
+            if (err == GameErrorCode.Ok)//如果是登录账户成功，并且是EnterGameState(通过进入游戏触发的登录)，直接SendEnterGameEvent()，否则关闭弹出界面，更新登录面板.
             {
                 this._loginUser = ClientApplication.Instance.CurrentUser;
                 this._isFirstLogin = false;
@@ -1149,7 +1149,7 @@ namespace Assets.Scripts.UI.Login
             // passed.
             this.ShowErrorMessageOnPopup(gErr);
 
-            return gErr == GameErrorCode.ErrSucceed;
+            return gErr == GameErrorCode.Ok;
         }
 
         /// <summary>
@@ -1338,11 +1338,11 @@ namespace Assets.Scripts.UI.Login
             this.SelectServer(this._recommendedServer);
 
             int nearestOpenServerIndex = this.RefreshServerListAndGetMinZone();
-            // Integer division rounds the recommended zone down to a multiple of five. For
-            // example, zone 12 gives 10. Math.Max then picks the later of that value and the first
-            // open block's start, and listButton_Clicked shows the five zones from there (10 to 14
+            // The recommended zone is rounded down to the start of its block of five. For
+            // example, zone 12 gives 11. Math.Max then picks the later of that value and the first
+            // open block's start, and listButton_Clicked shows the five zones from there (11 to 15
             // in this example).
-            this.listButton_Clicked(Math.Max(nearestOpenServerIndex, this._recommendedServer.ServerZoneId / 5 * 5));
+            this.listButton_Clicked(Math.Max(nearestOpenServerIndex, (this._recommendedServer.ServerZoneId - 1) / 5 * 5 + 1));
         }
 
         /// <summary>

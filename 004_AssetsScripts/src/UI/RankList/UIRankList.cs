@@ -154,9 +154,9 @@ namespace Assets.Scripts.UI.RankList
         {
             // The callback fills the rank label and the rows. On success UpdateListData runs
             // again, which is harmless because it rebuilds from the same list.
-            var co = StartCoroutine(GameManager.Instance.RankListLogic.CoGetPlayerRankingList(InitArenaRankListCallback));
+            var co = StartCoroutine<GameErrorCode>(GameManager.Instance.RankListLogic.CoGetPlayerRankingList(InitArenaRankListCallback));
             yield return co.ActualCoroutine;
-            if (co.ReturnValue != GameErrorCode.Success)
+            if (co.ReturnValue != GameErrorCode.Ok)
             {
                 Manager.ShowTipBox(string.Format("{0}"._(), GameLogic.GetGameErrorCodeString(co.ReturnValue)), 2.0f);
                 // Only the arena load aborts opening the screen. Failures on the other tabs just
@@ -170,10 +170,10 @@ namespace Assets.Scripts.UI.RankList
 
         private IEnumerator CoGetDaldedorRankingList()
         {
-            var co = StartCoroutine(GameManager.Instance.RankListLogic.CoGetDaldedorRankingList());
+            var co = StartCoroutine<GameErrorCode>(GameManager.Instance.RankListLogic.CoGetDaldedorRankingList());
             yield return co.ActualCoroutine;
 
-            if (co.ReturnValue != GameErrorCode.Success)
+            if (co.ReturnValue != GameErrorCode.Ok)
             {
                 Manager.ShowTipBox(string.Format("{0}"._(), GameLogic.GetGameErrorCodeString(co.ReturnValue)), 2.0f);
             } else
@@ -184,10 +184,10 @@ namespace Assets.Scripts.UI.RankList
 
         private IEnumerator CoGetGalleryRankingList()
         {
-            var co = StartCoroutine(GameManager.Instance.RankListLogic.CoGetGalleryRankingList());
+            var co = StartCoroutine<GameErrorCode>(GameManager.Instance.RankListLogic.CoGetGalleryRankingList());
             yield return co.ActualCoroutine;
 
-            if (co.ReturnValue != GameErrorCode.Success)
+            if (co.ReturnValue != GameErrorCode.Ok)
             {
                 Manager.ShowTipBox(string.Format("{0}"._(), GameLogic.GetGameErrorCodeString(co.ReturnValue)), 2.0f);
             } else
@@ -198,9 +198,9 @@ namespace Assets.Scripts.UI.RankList
 
         private IEnumerator CoGetRedEnvelopeRankingList()
         {
-            var co = StartCoroutine(GameManager.Instance.RankListLogic.CoGetRedEnvelopeRankingList());
+            var co = StartCoroutine<GameErrorCode>(GameManager.Instance.RankListLogic.CoGetRedEnvelopeRankingList());
             yield return co.ActualCoroutine;
-            if (co.ReturnValue != GameErrorCode.Success)
+            if (co.ReturnValue != GameErrorCode.Ok)
             {
                 Manager.ShowTipBox(string.Format("{0}"._(), GameLogic.GetGameErrorCodeString(co.ReturnValue)), 2.0f);
             } else

@@ -8,7 +8,7 @@ using Dalnolio.Daldedor.ClientLibrary.Core.Definations;
 using Dalnolio.Daldedor.ClientLibrary.Core.Definations.UIParameters;
 using Dalnolio.Daldedor.ClientLibrary.Core.Entities;
 using Dalnolio.Daldedor.ClientLibrary.Core.Events;
-using Dalnolio.Daldedor.ClientLibrary.Core.Events.EventSenders;
+using static Dalnolio.Daldedor.ClientLibrary.Core.Events.EventSenders;
 using Dalnolio.Daldedor.ClientLibrary.Core.Extensions;
 using Dalnolio.Daldedor.ClientLibrary.Core.Managers;
 using Dalnolio.Daldedor.ClientLibrary.Core.Types;
@@ -187,10 +187,10 @@ namespace Assets.Scripts.UI.RechargeVip
             // non-numeric code in the template throws in int.Parse.
             switch (sdk)
             {
-                case LoginSdkTypes.Lenovo:
+                case LoginSdkTypes.AndroidLenovo:
                     waresId = int.Parse(_rechargeTemplates[itemIndex].LenovoCode);
                     break;
-                case LoginSdkTypes.Aibei:
+                case LoginSdkTypes.AndroidAibei:
                 case LoginSdkTypes.AibeiBoxDestiny:
                 case LoginSdkTypes.AibeiBox35:
                 case LoginSdkTypes.AibeiBox36:
@@ -270,7 +270,7 @@ namespace Assets.Scripts.UI.RechargeVip
         private void GetPaySecretAndPayCallback(GameErrorCode err)
         {
             _paySecretQueryInProcess = false;
-            _paySecretQuerySuccess = err == GameErrorCode.Success;
+            _paySecretQuerySuccess = err == GameErrorCode.Ok;
         }
 
         private void CallSdkPay(string orderId,
@@ -290,7 +290,7 @@ namespace Assets.Scripts.UI.RechargeVip
             // computed rate.
             if (SDKConfigHelper.GetConfig().SdkType == LoginSdkTypes.Mol)
             {
-                if (kind == OrderType.Fix)
+                if (kind == OrderType.Fixed)
                 {
                     // The rate is yuan per base diamond. Amount is in fen, so 600 fen for 60
                     // diamonds gives 6 / 60 = 0.1. If BaseRealMoneyCount is zero, the float
@@ -464,7 +464,7 @@ namespace Assets.Scripts.UI.RechargeVip
 
         private void GetCardValidTimeCallBack(GameErrorCode ge, Dictionary<string, uint> data)
         {
-            if (ge==GameErrorCode.Success)
+            if (ge==GameErrorCode.Ok)
             {
                 // Each reply replaces the whole day map. Products missing from the new map show
                 // zero days left.
@@ -494,11 +494,9 @@ namespace Assets.Scripts.UI.RechargeVip
                 else
                 {
                     //根据数据，重新更新剩余天
-                    var minItemIndex = UwciExt.GetItemIndexMinInView();
-                    var maxItemIndex = UwciExt.GetItemIndexMaxInView();
                     int itemIndex = 0;
 
-                    for (var i = minItemIndex; i <= maxItemIndex; i++)
+                    for (var i = 0; i < UwciExt.GetCellNum(); i++)
                     {
                         itemIndex = UwciExt.GetItemIndexByCell(i);
                         if (itemIndex == -1)
@@ -512,9 +510,6 @@ namespace Assets.Scripts.UI.RechargeVip
                         {
                             left = _cardValidDays[rt.Id];
                         }
-                        // Indexes _rechargeItems with the loop variable, which is passed to
-                        // GetItemIndexByCell as a cell index, so the two must refer to the same
-                        // range.
                         _rechargeItems[i].UpdateItemDaysInfo(rt, left);
                     }
                 }

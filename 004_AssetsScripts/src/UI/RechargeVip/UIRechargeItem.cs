@@ -57,12 +57,12 @@ namespace Assets.Scripts.UI.RechargeVip
         {
             switch (rt.Kind)
             {
-                case OrderType.Fix:
+                case OrderType.Fixed:
                     UpdateFixItem(rt.Amount, rt.BaseRealMoneyCount, rt.FirstTimeRealMoneyGift, rt.NormalRealMoneyGift, firstBuy);
 
                     break;
 
-                case OrderType.Month:
+                case OrderType.Monthly:
                     UpdateMonthItem(rt.Amount,
                                     rt.DailyRealMoneyGiftDays,
                                     rt.BaseRealMoneyCount,
@@ -71,7 +71,7 @@ namespace Assets.Scripts.UI.RechargeVip
 
                     break;
 
-                case OrderType.MonthExt:
+                case OrderType.SuperMonthly:
                     UpdateMonthExtItem(rt.Amount,
                                        rt.DailyRealMoneyGiftDays,
                                        rt.BaseRealMoneyCount,
@@ -89,12 +89,12 @@ namespace Assets.Scripts.UI.RechargeVip
         {
             switch (rt.Kind)
             {
-                case OrderType.Month:
+                case OrderType.Monthly:
                     // Zero days means no active card, and the label is cleared.
                     MonthDayLeftUILabel.text = dayLeft > 0 ? string.Format("生效中\n{0}天".@_(), dayLeft) : string.Empty;
                     break;
 
-                case OrderType.MonthExt:
+                case OrderType.SuperMonthly:
                     MonthExtDayLeftUILabel.text = dayLeft > 0 ? string.Format("生效中\n{0}天".@_(), dayLeft) : string.Empty;
                     break;
             }

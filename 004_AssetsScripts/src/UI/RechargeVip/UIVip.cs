@@ -190,7 +190,7 @@ namespace Assets.Scripts.UI.RechargeVip
                 // rather than just dropped.
                 StartCoroutine(SingletonMonoBehaviourBase<ResourceManager>.Instance.CoLoadResource<Texture2D, int>(pictureUrl, delegate(string id, Texture2D o, string version, Dalnolio.Daldedor.ClientLibrary.Core.Resource.ResourceLoadResult result, int data)
                 {
-                    if (result != Dalnolio.Daldedor.ClientLibrary.Core.Resource.ResourceLoadResult.Successful)
+                    if (result != Dalnolio.Daldedor.ClientLibrary.Core.Resource.ResourceLoadResult.Success)
                     {
                         return;
                     }
@@ -352,7 +352,7 @@ namespace Assets.Scripts.UI.RechargeVip
 
         void BuyVipBoxCallback(GameErrorCode gec, string vipBoxId)
         {
-            if (gec == GameErrorCode.Success)
+            if (gec == GameErrorCode.Ok)
             {
                 UpdateBuyRechargeState();
                 int vipLv = 0;
@@ -392,7 +392,7 @@ namespace Assets.Scripts.UI.RechargeVip
             var rLogic = SingletonMonoBehaviourBase<GameManager>.Instance.RechargeLogic;
             var gec = rLogic.CheckBuyVipBox(_vipBoxId);
 
-            if(gec!=GameErrorCode.Success)
+            if(gec!=GameErrorCode.Ok)
             {
                 SingletonMonoBehaviourBase<UIManager>.Instance.ShowMessageBox(_("购买失败"), SingletonMonoBehaviourBase<GameManager>.Instance.GetGameErrorCodeString(gec), _("确定"), _("取消"), true, true, false, null, null);
                 return;

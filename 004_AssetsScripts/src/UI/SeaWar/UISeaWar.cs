@@ -15,7 +15,6 @@ using Dalnolio.Daldedor.ClientLibrary.Core.Operations;
 using Dalnolio.Daldedor.ClientLibrary.Core.Resource;
 using Dalnolio.Daldedor.ClientLibrary.Templates;
 using Dalnolio.Daldedor.ServerClientShared.Core;
-using Dalnolio.Daldedor.ServerClientShared.Core.OperatorBase;
 using Dalnolio.Daldedor.ServerClientShared.Definations;
 using Dalnolio.Daldedor.ServerClientShared.Entities;
 using Dalnolio.Daldedor.ServerClientShared.Entities.Entity;
@@ -951,7 +950,7 @@ namespace Assets.Scripts.UI.SeaWar
             IslandDataTemplate _template_data = GameLogic.SeaWarLogic.GetIslandDataTemplateBySn(int.Parse(_currIslandSn));
             switch (_template_data.Type)
             {
-                case IslandTypes.PartiUnit:
+                case IslandTypes.PrivateIsland:
                     {
                         GameObject _go = null;
                         Transform _tr = _islandNode.transform.FindChild(_currIslandSn);
@@ -968,8 +967,8 @@ namespace Assets.Scripts.UI.SeaWar
                     break;
 
                 case IslandTypes.Master:
-                case IslandTypes.Crafted:
-                case IslandTypes.Gold:
+                case IslandTypes.Jewel:
+                case IslandTypes.Daldedor:
                     {
                         GameObject _go = null;
                         Transform _tr = _islandNode.transform.FindChild(_currIslandSn);
@@ -995,7 +994,7 @@ namespace Assets.Scripts.UI.SeaWar
             IslandDataTemplate _template_data = GameLogic.SeaWarLogic.GetIslandDataTemplateBySn(sn);
             switch (_template_data.Type)
             {
-                case IslandTypes.PartiUnit:
+                case IslandTypes.PrivateIsland:
                     {
                         GameObject _go = null;
                         Transform _tr = _islandNode.transform.FindChild(sn.ToString());
@@ -1012,8 +1011,8 @@ namespace Assets.Scripts.UI.SeaWar
                     break;
 
                 case IslandTypes.Master:
-                case IslandTypes.Crafted:
-                case IslandTypes.Gold:
+                case IslandTypes.Jewel:
+                case IslandTypes.Daldedor:
                     {
                         GameObject _go = null;
                         Transform _tr = _islandNode.transform.FindChild(sn.ToString());
@@ -1090,7 +1089,7 @@ namespace Assets.Scripts.UI.SeaWar
                 {
                     // DefaultMaxTime marks a map that has not been dug yet. Any other value is the
                     // time digging started.
-                    if (GameLogic.SeaWarLogic.TreasureDiggingTime != CoreSetting.DefaultMaxTime)
+                    if (GameLogic.SeaWarLogic.TreasureDiggingTime != OperatorBase.CoreSetting.DefaultMaxTime)
                     {
                         IslandTreasureTemplate _template = TemplateManager.Instance.FindTemplateFromCache<IslandTreasureTemplate>(GameLogic.SeaWarLogic.TreasureId);
                         DateTime _calc_diggingTime = GameLogic.SeaWarLogic.TreasureDiggingTime;
@@ -1198,7 +1197,7 @@ namespace Assets.Scripts.UI.SeaWar
 
             switch (co.ReturnValue)
             {
-                case GameErrorCode.Success:
+                case GameErrorCode.Ok:
                     break;
 
                 default:
@@ -1222,7 +1221,7 @@ namespace Assets.Scripts.UI.SeaWar
 
             switch (co.ReturnValue)
             {
-                case GameErrorCode.Success:
+                case GameErrorCode.Ok:
                     // The award window and diamond label update only when the server reports an
                     // award.
                     if (GameLogic.SeaWarLogic.SeaWarAwards.HasAward)
@@ -1304,7 +1303,7 @@ namespace Assets.Scripts.UI.SeaWar
 
             switch (co.ReturnValue)
             {
-                case GameErrorCode.Success:
+                case GameErrorCode.Ok:
                     break;
 
                 default:
@@ -1319,7 +1318,7 @@ namespace Assets.Scripts.UI.SeaWar
             IslandDataTemplate template = GameLogic.SeaWarLogic.GetIslandDataTemplateBySn(int.Parse(_currIslandSn));
             switch (template.Type)
             {
-                case IslandTypes.PartiUnit:
+                case IslandTypes.PrivateIsland:
                     StartCoroutine(CoAttackSmallIsland(byte.Parse(_currIslandSn)));
                     break;
 
@@ -1327,14 +1326,14 @@ namespace Assets.Scripts.UI.SeaWar
                     StartCoroutine(CoFightWithMaster());
                     break;
 
-                case IslandTypes.Crafted:
-                case IslandTypes.Gold:
+                case IslandTypes.Jewel:
+                case IslandTypes.Daldedor:
                     {
                         #region 战斗
 
                         DateTime _now = GameLogic.ServerTimerLogic.GetCaculatedServerTime();
                         GameErrorCode _flag = IslandUtility.UseAction(GameLogic.SeaWarLogic, _now);
-                        if (_flag == GameErrorCode.Success)
+                        if (_flag == GameErrorCode.Ok)
                         {
                             RobAttackIslandUIParameter param = new RobAttackIslandUIParameter()
                             {
@@ -1347,7 +1346,7 @@ namespace Assets.Scripts.UI.SeaWar
 
                             StartCoroutine(UIManager.Instance.CoShowUI("UI_IslandDaldedor", this, param));
                         }
-                        else if (_flag == GameErrorCode.DbManual_P2_NotEnoughMoney)
+                        else if (_flag == GameErrorCode.IslandActionNotEnough)
                         {
                             UIManager.Instance.ShowTipBox(GameLogic.GetGameErrorCodeString(_flag), 2.0f);
                         }
@@ -1372,7 +1371,7 @@ namespace Assets.Scripts.UI.SeaWar
 
             switch (co.ReturnValue)
             {
-                case GameErrorCode.Success:
+                case GameErrorCode.Ok:
                     StartCoroutine(CoShowFightWindow());
                     break;
 
@@ -1389,7 +1388,7 @@ namespace Assets.Scripts.UI.SeaWar
 
             switch (co.ReturnValue)
             {
-                case GameErrorCode.Success:
+                case GameErrorCode.Ok:
                     StartCoroutine(CoShowFightWindow());
                     break;
 
@@ -1404,7 +1403,7 @@ namespace Assets.Scripts.UI.SeaWar
             #region 掠夺
             DateTime _now = GameLogic.ServerTimerLogic.GetCaculatedServerTime();
             GameErrorCode _flag = IslandUtility.UseAction(GameLogic.SeaWarLogic, _now);
-            if (_flag == GameErrorCode.Success)
+            if (_flag == GameErrorCode.Ok)
             {
                 RobAttackIslandUIParameter param = new RobAttackIslandUIParameter()
                 {
@@ -1417,7 +1416,7 @@ namespace Assets.Scripts.UI.SeaWar
 
                 StartCoroutine(UIManager.Instance.CoShowUI("UI_IslandDaldedor", this, param));
             }
-            else if (_flag == GameErrorCode.DbManual_P2_NotEnoughMoney)
+            else if (_flag == GameErrorCode.IslandActionNotEnough)
             {
                 UIManager.Instance.ShowTipBox(GameLogic.GetGameErrorCodeString(_flag), 2.0f);
             }
@@ -1442,7 +1441,7 @@ namespace Assets.Scripts.UI.SeaWar
 
             switch (co.ReturnValue)
             {
-                case GameErrorCode.Success:
+                case GameErrorCode.Ok:
                     {
                         // The mark is refreshed from the updated data, since giving up changes the
                         // owner shown on the island.
@@ -1479,7 +1478,7 @@ namespace Assets.Scripts.UI.SeaWar
 
             switch (co.ReturnValue)
             {
-                case GameErrorCode.Success:
+                case GameErrorCode.Ok:
                     {
                         if (GameLogic.SeaWarLogic.SeaWarAwards.HasAward)
                         {
@@ -1507,7 +1506,7 @@ namespace Assets.Scripts.UI.SeaWar
 
             switch (co.ReturnValue)
             {
-                case GameErrorCode.Success:
+                case GameErrorCode.Ok:
                     {
                         if (GameLogic.SeaWarLogic.SeaWarAwards.HasAward)
                         {
@@ -1536,7 +1535,7 @@ namespace Assets.Scripts.UI.SeaWar
 
             switch (co.ReturnValue)
             {
-                case GameErrorCode.Success:
+                case GameErrorCode.Ok:
                     {
                     }
                     break;
@@ -1554,7 +1553,7 @@ namespace Assets.Scripts.UI.SeaWar
 
             switch (co.ReturnValue)
             {
-                case GameErrorCode.Success:
+                case GameErrorCode.Ok:
                     RefreshPowerInfo();
                     break;
 
@@ -1571,7 +1570,7 @@ namespace Assets.Scripts.UI.SeaWar
 
             switch (co.ReturnValue)
             {
-                case GameErrorCode.Success:
+                case GameErrorCode.Ok:
                     OpenRevengeStep2UI();
                     break;
 
@@ -1592,7 +1591,7 @@ namespace Assets.Scripts.UI.SeaWar
 
             switch (co.ReturnValue)
             {
-                case GameErrorCode.Success:
+                case GameErrorCode.Ok:
                     {
                         // After a successful unlock, UnlockId has already advanced, so
                         // _currAreaIdx is the area just opened. The area after it becomes the
@@ -1705,7 +1704,7 @@ namespace Assets.Scripts.UI.SeaWar
             IslandDataTemplate _template_data = GameLogic.SeaWarLogic.GetIslandDataTemplateBySn(int.Parse(_currIslandSn));
             switch (_template_data.Type)
             {
-                case IslandTypes.Crafted:
+                case IslandTypes.Jewel:
                     {
                         GlobalIslandEntity _globalIsland = GameLogic.SeaWarLogic.GetBigIslandBySn(byte.Parse(_currIslandSn));
                         if (_globalIsland.PlayerId == Guid.Empty)
@@ -1723,7 +1722,7 @@ namespace Assets.Scripts.UI.SeaWar
                     }
                     break;
 
-                case IslandTypes.Gold:
+                case IslandTypes.Daldedor:
                     {
                         GlobalIslandEntity _globalIsland = GameLogic.SeaWarLogic.GetBigIslandBySn(byte.Parse(_currIslandSn));
                         if (_globalIsland.PlayerId == Guid.Empty)
@@ -1745,7 +1744,7 @@ namespace Assets.Scripts.UI.SeaWar
                     OpenOwnerIslandUI(true);
                     break;
 
-                case IslandTypes.PartiUnit:
+                case IslandTypes.PrivateIsland:
                     {
                         PrivateIsland _islandEntity = GameLogic.SeaWarLogic.GetSmallIslandBySn(byte.Parse(_currIslandSn));
                         DateTime _inflated_time = GameLogic.ServerTimerLogic.GetCaculatedServerTime();
@@ -1778,7 +1777,7 @@ namespace Assets.Scripts.UI.SeaWar
             IslandDataTemplate _template_data = GameLogic.SeaWarLogic.GetIslandDataTemplateBySn(int.Parse(_currIslandSn));
             switch (_template_data.Type)
             {
-                case IslandTypes.Crafted:
+                case IslandTypes.Jewel:
                     {
                         GlobalIslandEntity _globalIsland = GameLogic.SeaWarLogic.GetBigIslandBySn(byte.Parse(_currIslandSn));
                         if (_globalIsland.PlayerId == Guid.Empty)
@@ -1796,7 +1795,7 @@ namespace Assets.Scripts.UI.SeaWar
                     }
                     break;
 
-                case IslandTypes.Gold:
+                case IslandTypes.Daldedor:
                     {
                         GlobalIslandEntity _globalIsland = GameLogic.SeaWarLogic.GetBigIslandBySn(byte.Parse(_currIslandSn));
                         if (_globalIsland.PlayerId == Guid.Empty)
@@ -1818,7 +1817,7 @@ namespace Assets.Scripts.UI.SeaWar
                     OpenOwnerIslandUI(false);
                     break;
 
-                case IslandTypes.PartiUnit:
+                case IslandTypes.PrivateIsland:
                     {
                         PrivateIsland _islandEntity = GameLogic.SeaWarLogic.GetSmallIslandBySn(byte.Parse(_currIslandSn));
                         DateTime _inflated_time = GameLogic.ServerTimerLogic.GetCaculatedServerTime();
@@ -1892,7 +1891,7 @@ namespace Assets.Scripts.UI.SeaWar
                         // Only plundered big islands can be revenged. Conquered big islands jump
                         // the map to that island instead, and small-island reports get no click
                         // handler.
-                        if (_pair.Value.IslandHistory.Action == GlobalHistoryAction.Rob)
+                        if (_pair.Value.IslandHistory.Action == GlobalHistoryAction.Robbed)
                         {
                             _icon.spriteName = "seawar_lveduo_bg";
                             _bg.spriteName = "seawar_island_lveduo";
@@ -2128,7 +2127,7 @@ namespace Assets.Scripts.UI.SeaWar
             #region 战斗
             DateTime _now = GameLogic.ServerTimerLogic.GetCaculatedServerTime();
             GameErrorCode _flag = IslandUtility.UseAction(GameLogic.SeaWarLogic, _now);
-            if (_flag == GameErrorCode.Success)
+            if (_flag == GameErrorCode.Ok)
             {
                 RobAttackIslandUIParameter param = new RobAttackIslandUIParameter()
                 {
@@ -2142,7 +2141,7 @@ namespace Assets.Scripts.UI.SeaWar
                 StartCoroutine(UIManager.Instance.CoShowUI("UI_IslandDaldedor", this, param));
                 CloseGrandUI(null);
             }
-            else if (_flag == GameErrorCode.DbManual_P2_NotEnoughMoney)
+            else if (_flag == GameErrorCode.IslandActionNotEnough)
             {
                 UIManager.Instance.ShowTipBox(GameLogic.GetGameErrorCodeString(_flag), 2.0f);
             }
@@ -2217,12 +2216,12 @@ namespace Assets.Scripts.UI.SeaWar
             GameErrorCode _flag = IslandUtility.CanBuyAction(GameLogic.SeaWarLogic, _vipTemplate, _now);
             switch (_flag)
             {
-                case GameErrorCode.DbManual_MoneyReduceFailed:
-                case GameErrorCode.DbManual_AchieveTodayActionTimesFalied:
+                case GameErrorCode.IslandActionIsFull:
+                case GameErrorCode.VipIslandActionCountNotEnough:
                     UIManager.Instance.ShowTipBox(GameLogic.GetGameErrorCodeString(_flag), 2.0f);
                     break;
 
-                case GameErrorCode.Success:
+                case GameErrorCode.Ok:
                     if (ClientApplication.Instance.CurrentPlayer.RealMoney >= 50)
                     {
                         UIManager.Instance.ShowMessageBox(_("购买行动力"), _("是否花费50钻石购买1点行动力?"), _("确认"), _("取消"), false, false, false, DoBuyPower);

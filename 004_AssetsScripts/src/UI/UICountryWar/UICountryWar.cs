@@ -11,10 +11,10 @@ namespace Assets.Scripts.UI.UICountryWar
     using Dalnolio.Daldedor.ClientLibrary.Core.Definations;
     using Dalnolio.Daldedor.ClientLibrary.Core.Definations.UIParameters;
     using Dalnolio.Daldedor.ClientLibrary.Core.Events.EventArgs;
-    using Dalnolio.Daldedor.ClientLibrary.Core.Events.EventSenders;
+    using Dalnolio.Daldedor.ClientLibrary.Core.Events;
     using Dalnolio.Daldedor.ClientLibrary.Core.Extensions;
     using Dalnolio.Daldedor.ClientLibrary.Core.Managers;
-    using Dalnolio.Daldedor.ServerClientShared.Core.OperatorBase;
+    using static Dalnolio.Daldedor.ServerClientShared.Core.OperatorBase;
     using Dalnolio.Daldedor.ServerClientShared.Definations;
 
     /// <summary>
@@ -52,19 +52,19 @@ namespace Assets.Scripts.UI.UICountryWar
 
             var co = StartCoroutine<GameErrorCode>(CoGetWarInfo());
             yield return co.ActualCoroutine;
-            if (co.ReturnValue == GameErrorCode.Success)
+            if (co.ReturnValue == GameErrorCode.Ok)
             {
                 switch (GameLogic.CountryWarLogic.WarStateType)
                 {
-                    case WarStateType.UpdateMonsterHp:
+                    case WarStateType.Calculating:
                         break;
-                    case WarStateType.District:
+                    case WarStateType.Fighting:
                         //正常逻辑^_^
                         break;
-                    case WarStateType.Calculate:
+                    case WarStateType.Voting:
                         break;
-                    case WarStateType.Stop:
-                        // In the Stop state the fetch itself has already shown a tip and hidden
+                    case WarStateType.Closed:
+                        // In the Closed state the fetch itself has already shown a tip and hidden
                         // the screen; CancelLoad also aborts the load.
                         CancelLoad();
                         break;
@@ -72,7 +72,7 @@ namespace Assets.Scripts.UI.UICountryWar
                         throw new ArgumentOutOfRangeException();
                 }
             }
-            else if (co.ReturnValue == GameErrorCode.WarPlayerForceNotSelected)
+            else if (co.ReturnValue == GameErrorCode.PlayerNotJoinForce)
             {
                 // With no faction chosen the screen stays loaded; OnStartInternal then sends the
                 // player to faction selection.
@@ -93,7 +93,7 @@ namespace Assets.Scripts.UI.UICountryWar
         {
             // Any force other than Red or Blue counts as "not chosen". The guidance check is
             // skipped so the guide never opens over the selection screen.
-            if (GameLogic.CountryWarLogic.MyWarriorInfo.ForceType != ForceType.Red && GameLogic.CountryWarLogic.MyWarriorInfo.ForceType != ForceType.Blue)
+            if (GameLogic.CountryWarLogic.MyWarriorInfo.ForceType != ForceType.RedArmy && GameLogic.CountryWarLogic.MyWarriorInfo.ForceType != ForceType.BlueArmy)
             {
                 StartCoroutine(CoOpenSelectForceAndHideThis());
                 return;
@@ -122,7 +122,7 @@ namespace Assets.Scripts.UI.UICountryWar
             UnBindEvents();
             //隐藏UiMask
             EventSenders.UIEventHolder.OnShowUIChangeMaskBackGround(
-                new ShowUIChangeMaskBGArgs(ShowUIChangeMaskBGArgs.BackGroundType.None));
+                new ShowUIChangeMaskBGArgs(ShowUIChangeMaskBGArgs.BackGroundType.Normal));
         }
 
         IEnumerator CoOpenSelectForceAndHideThis()
@@ -169,22 +169,22 @@ namespace Assets.Scripts.UI.UICountryWar
             // it at the same time on the next war day.
             switch (GameLogic.CountryWarLogic.WarStateType)
             {
-                case WarStateType.UpdateMonsterHp:
+                case WarStateType.Calculating:
                     _endRefreshDataEventGuid = GameLogic.ServerTimerLogic.RegisterServerTimerEvent(
                         GameLogic.CountryWarLogic.GetDistrictCalculateEndTime().AddSeconds(0.5),
                         new TimeSpan(1, 0, 0, 0), AutoRefresh);
                     break;
-                case WarStateType.District:
+                case WarStateType.Fighting:
                     _endRefreshDataEventGuid = GameLogic.ServerTimerLogic.RegisterServerTimerEvent(
                         GameLogic.CountryWarLogic.GetDistrictFightEndTime().AddSeconds(0.5),
                         new TimeSpan(1, 0, 0, 0), GameLogic.CountryWarLogic.OnCloseAllCountryWarChildPanelAndRefreshMap);
                     break;
-                case WarStateType.Calculate:
+                case WarStateType.Voting:
                     _endRefreshDataEventGuid = GameLogic.ServerTimerLogic.RegisterServerTimerEvent(
                         GameLogic.CountryWarLogic.GetDistrictVotingEndTime().AddSeconds(0.5),
                         new TimeSpan(1, 0, 0, 0), AutoRefresh);
                     break;
-                case WarStateType.Stop:
+                case WarStateType.Closed:
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();
@@ -267,25 +267,25 @@ namespace Assets.Scripts.UI.UICountryWar
             var co = StartCoroutine<GameErrorCode>(GameManager.Instance.CountryWarLogic.CoGetWarInfo());
             yield return co.ActualCoroutine;
 
-            if (co.ReturnValue == GameErrorCode.Success)
+            if (co.ReturnValue == GameErrorCode.Ok)
             {
                 switch (GameLogic.CountryWarLogic.WarStateType)
                 {
-                    case WarStateType.UpdateMonsterHp:
+                    case WarStateType.Calculating:
                         Manager.ShowTipBox("结算中"._(), 2);
                         UpdateData();
                         UpdateMapData();
                         break;
-                    case WarStateType.District:
+                    case WarStateType.Fighting:
                         UpdateData();
                         UpdateMapData();
                         
                         break;
-                    case WarStateType.Calculate:
+                    case WarStateType.Voting:
                         UpdateData();
                         UpdateMapData();
                         break;
-                    case WarStateType.Stop:
+                    case WarStateType.Closed:
 
                         Manager.ShowTipBox("尚未开始国战或国战已结束"._(), 3);
                         UIManager.Instance.HideUI(Id);
@@ -294,7 +294,7 @@ namespace Assets.Scripts.UI.UICountryWar
                         throw new ArgumentOutOfRangeException();
                 }
             }
-            else if (co.ReturnValue == GameErrorCode.WarPlayerForceNotSelected)
+            else if (co.ReturnValue == GameErrorCode.PlayerNotJoinForce)
             {
                 // The fetch fails with this code when the player has no faction yet, but war data
                 // is still drawn behind the selection screen.
@@ -375,7 +375,7 @@ namespace Assets.Scripts.UI.UICountryWar
 
             var co = StartCoroutine<GameErrorCode>(GameManager.Instance.CountryWarLogic.CoBuyAttackEnemyCount());
             yield return co.ActualCoroutine;
-            if (co.ReturnValue != GameErrorCode.Success)
+            if (co.ReturnValue != GameErrorCode.Ok)
             {
                 Manager.ShowTipBox(GameLogic.GetGameErrorCodeString(co.ReturnValue), 2);
             }
@@ -428,7 +428,7 @@ namespace Assets.Scripts.UI.UICountryWar
             }
 
             StringBuilder sb = new StringBuilder();
-            if (GameLogic.CountryWarLogic.WarStateType == WarStateType.Calculate)
+            if (GameLogic.CountryWarLogic.WarStateType == WarStateType.Voting)
             {
                 UITools.Instance.ShowGameObject(LblVoteStr.gameObject);
 

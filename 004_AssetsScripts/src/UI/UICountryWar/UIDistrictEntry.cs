@@ -39,14 +39,14 @@ namespace Assets.Scripts.UI.UICountryWar
             // A null entry returns here, before the old overlays are destroyed, so the previous
             // icons stay on screen.
             if (_districtInfo == null) return;
-            _sprDistrict.color = _districtInfo.DistrictForceType == ForceType.Blue ? _blueColor : _redColor;
+            _sprDistrict.color = _districtInfo.DistrictForceType == ForceType.BlueArmy ? _blueColor : _redColor;
             // Remove every overlay from the previous call before building new ones. UpdateData
             // runs on each map refresh, and without this the icons would pile up. The
             // attack/defend icon is a child of the battle sprite, so it goes with it.
             ImmediateDestroyInitiatedGameObject(_sprFight, _sprBunker, _sprMonster, _sprHq, _sprVote, _sprCalculate);
             switch (GameManager.Instance.CountryWarLogic.WarStateType)
             {
-                case WarStateType.War:
+                case WarStateType.Fighting:
                     if (_districtInfo.IsFighting)
                     {
                         var fightWinLose = _districtInfo.GetFightWinLose();
@@ -55,7 +55,7 @@ namespace Assets.Scripts.UI.UICountryWar
                         if (fightWinLose == 0 || fightWinLose == 1)
                         {
                             _sprCalculate = InitiateSprite(_instanceScript.PfbSprCalculate);
-                            SetSpriteName(_sprCalculate, _districtInfo.DistrictForceType == ForceType.Blue
+                            SetSpriteName(_sprCalculate, _districtInfo.DistrictForceType == ForceType.BlueArmy
                                                              ? "flag_b"
                                                              : "flag_r");
                         }
@@ -74,12 +74,12 @@ namespace Assets.Scripts.UI.UICountryWar
                         }
                     }
                     break;
-                case WarStateType.Preevaluation:
+                case WarStateType.Voting:
                     switch (_districtInfo.EnmVoteState)
                     {
                         case DistrictInfo.VoteState.None:
                             break;
-                        case DistrictInfo.VoteState.FirstVote:
+                        case DistrictInfo.VoteState.Voting:
                             _sprVote = InitiateSprite(_instanceScript.PfbSprVote);
                             SetSpriteName(_sprVote,
                                           GameManager.Instance.CountryWarLogic.AttackerType ==
@@ -88,7 +88,7 @@ namespace Assets.Scripts.UI.UICountryWar
                                               : "vote_defend");
                             // The vote marker takes my faction's colour, not the district owner's.
                             _sprVote.color = GameManager.Instance.CountryWarLogic.MyWarriorInfo.ForceType ==
-                                             ForceType.Blue
+                                             ForceType.BlueArmy
                                                  ? _blueColor
                                                  : _redColor;
                             // Only a first vote pulses, scaling from 0.8 to 1.2 and back every 0.5
@@ -97,7 +97,7 @@ namespace Assets.Scripts.UI.UICountryWar
                                                         new UnityEngine.Vector3(1.2f, 1.2f, 1.2f), 0f, 0.5f,
                                                         UITweener.Style.PingPong);
                             break;
-                        case DistrictInfo.VoteState.BothVoted:
+                        case DistrictInfo.VoteState.Voted:
                             _sprVote = InitiateSprite(_instanceScript.PfbSprVote);
                             SetSpriteName(_sprVote,
                                           GameManager.Instance.CountryWarLogic.AttackerType ==
@@ -105,7 +105,7 @@ namespace Assets.Scripts.UI.UICountryWar
                                               ? "vote_attack"
                                               : "vote_defend");
                             _sprVote.color = GameManager.Instance.CountryWarLogic.MyWarriorInfo.ForceType ==
-                                             ForceType.Blue
+                                             ForceType.BlueArmy
                                                  ? _blueColor
                                                  : _redColor;
                             break;
@@ -114,16 +114,16 @@ namespace Assets.Scripts.UI.UICountryWar
                             throw new ArgumentOutOfRangeException();
                     }
                     break;
-                case WarStateType.Evaluation:
+                case WarStateType.Calculating:
                     if (_districtInfo.IsFighting)
                     {
                         _sprCalculate = InitiateSprite(_instanceScript.PfbSprCalculate);
-                        SetSpriteName(_sprCalculate, _districtInfo.DistrictForceType == ForceType.Blue
+                        SetSpriteName(_sprCalculate, _districtInfo.DistrictForceType == ForceType.BlueArmy
                                                          ? "flag_b"
                                                          : "flag_r");
                     }
                     break;
-                case WarStateType.End:
+                case WarStateType.Closed:
                     break;
                 default:
                     // An unknown war phase throws before any landmark icon is drawn.
@@ -134,24 +134,24 @@ namespace Assets.Scripts.UI.UICountryWar
             // and junctions get none.
             switch (_districtInfo.DistrictTemplate.Type)
             {
-                case ZoneType.Temple:
+                case ZoneType.InitialFightZone:
                     break;
-                case ZoneType.Junc:
+                case ZoneType.NormalZone:
                     break;
-                case ZoneType.Monster:
+                case ZoneType.MonsterZone:
                     _sprMonster = InitiateSprite(_instanceScript.PfbSprMonster);
                     SetSpriteName(_sprMonster, "monster");
                     GrayMonsterBunkerWhenZoneLose(_sprMonster);
                     break;
-                case ZoneType.Bunker:
+                case ZoneType.FortZone:
                     _sprBunker = InitiateSprite(_instanceScript.PfbSprBunker);
                     SetSpriteName(_sprBunker, "bunker");
                     GrayMonsterBunkerWhenZoneLose(_sprBunker);
                     break;
-                case ZoneType.Hq:
+                case ZoneType.CapitalZone:
                     _sprHq = InitiateSprite(_instanceScript.PfbSprHq);
                     SetSpriteName(_sprHq,
-                                  _districtInfo.DistrictTemplate.InitialForce == ForceType.Blue ? "HQ_b" : "HQ_r");
+                                  _districtInfo.DistrictTemplate.InitialForce == ForceType.BlueArmy ? "HQ_b" : "HQ_r");
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();
@@ -206,7 +206,7 @@ namespace Assets.Scripts.UI.UICountryWar
                 }
                 else
                 {
-                    sprData.color = _districtInfo.DistrictTemplate.InitialForce == ForceType.Blue
+                    sprData.color = _districtInfo.DistrictTemplate.InitialForce == ForceType.BlueArmy
                                         ? _blueColor
                                         : _redColor;
                 }
@@ -217,14 +217,14 @@ namespace Assets.Scripts.UI.UICountryWar
         {
             switch (GameManager.Instance.CountryWarLogic.WarStateType)
             {
-                case WarStateType.War:
+                case WarStateType.Fighting:
                     StartCoroutine(UIManager.Instance.CoShowUI("UI_DistrictInfo", _instanceScript,
                                                                new SimpleIntUIParameter
                                                                    {
                                                                        Value = _districtInfo.DistrictId
                                                                    }));
                     break;
-                case WarStateType.Preevaluation:
+                case WarStateType.Voting:
                     // Once two districts have been voted on, a tap only opens the district
                     // details.
                     if (GameManager.Instance.CountryWarLogic.IsVotedTwoDistrict())
@@ -235,7 +235,7 @@ namespace Assets.Scripts.UI.UICountryWar
                                                                            Value = _districtInfo.DistrictId
                                                                        }));
                     }
-                    else if (_districtInfo.EnmVoteState == DistrictInfo.VoteState.FirstVote)
+                    else if (_districtInfo.EnmVoteState == DistrictInfo.VoteState.Voting)
                     {
                         if (GameManager.Instance.CountryWarLogic.MyWarriorInfo.ForceType ==
                             GameManager.Instance.CountryWarLogic.AttackerType)
@@ -243,14 +243,14 @@ namespace Assets.Scripts.UI.UICountryWar
                             UIManager.Instance.ShowMessageBox(_("攻击命令"),
                                                               string.Format(_("确定要攻打第{0}区吗？"),
                                                                             _districtInfo.DistrictId), _("确定"), _("取消"),
-                                                              confirmCallback: ConfirmVote);
+                                                              confirmAction: ConfirmVote);
                         }
                         else
                         {
                             UIManager.Instance.ShowMessageBox(_("防御命令"),
                                                               string.Format(_("确定要防守第{0}区吗？"),
                                                                             _districtInfo.DistrictId), _("确定"), _("取消"),
-                                                              confirmCallback: ConfirmVote);
+                                                              confirmAction: ConfirmVote);
                         }
                     }
                     else
@@ -259,11 +259,11 @@ namespace Assets.Scripts.UI.UICountryWar
                         UIManager.Instance.ShowTipBox(_("请先对两个边界战区投票"), 2);
                     }
                     break;
-                case WarStateType.Evaluation:
+                case WarStateType.Calculating:
                     // Taps during evaluation and after the war only show a two-second notice.
                     UIManager.Instance.ShowTipBox(_("结算中"), 2);
                     break;
-                case WarStateType.End:
+                case WarStateType.Closed:
                     UIManager.Instance.ShowTipBox(_("国战已结束"), 2);
                     break;
                 default:
@@ -281,7 +281,7 @@ namespace Assets.Scripts.UI.UICountryWar
             // The vote is wrapped so its GameErrorCode can be read once it finishes.
             var co = StartCoroutine<GameErrorCode>(GameManager.Instance.CountryWarLogic.CoVote(_districtInfo));
             yield return co.ActualCoroutine;
-            if (co.ReturnValue != GameErrorCode.Success)
+            if (co.ReturnValue != GameErrorCode.Ok)
             {
                 // On failure the server's error text is shown and the map is not refreshed.
                 UIManager.Instance.ShowTipBox(GameManager.Instance.GetGameErrorCodeString(co.ReturnValue), 2);

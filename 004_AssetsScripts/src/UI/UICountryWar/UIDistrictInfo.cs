@@ -214,7 +214,7 @@ namespace Assets.Scripts.UI.UICountryWar
             var co = StartCoroutine<GameErrorCode>(GameManager.Instance.CountryWarLogic.CoGetWarZoneInfo(zoneId));
             yield return co.ActualCoroutine;
 
-            if (co.ReturnValue != GameErrorCode.NoError)
+            if (co.ReturnValue != GameErrorCode.Ok)
             {
                 Manager.ShowTipBox(GameLogic.GetGameErrorCodeString(co.ReturnValue), 2f);
                 CancelLoad();
@@ -329,8 +329,8 @@ namespace Assets.Scripts.UI.UICountryWar
                 // points, capped at 1. For example, 150 points against a target of 300 gives 157
                 // pixels. Each bar is computed on its own, so the two widths need not add up to
                 // 314.
-                SprHpR.width = (int)(314 * GetArmyWarPointPercent(districtInfo, ForceType.Red));
-                SprHpB.width = (int)(314 * GetArmyWarPointPercent(districtInfo, ForceType.Blue));
+                SprHpR.width = (int)(314 * GetArmyWarPointPercent(districtInfo, ForceType.RedArmy));
+                SprHpB.width = (int)(314 * GetArmyWarPointPercent(districtInfo, ForceType.BlueArmy));
             }
         }
 
@@ -374,14 +374,14 @@ namespace Assets.Scripts.UI.UICountryWar
             {
                 case ForceType.None:
                     break;
-                case ForceType.Red:
+                case ForceType.RedArmy:
                     sb.Append(GetDaldedorAttributesStr(CommonUtility.GetDaldedorAttribName(districtInfo.DistrictTemplate.RedArmyDaldedorScope)));
                     sb.Append(GameLogic.CountryWarLogic.GetWarBuffTypeStrByWarBuffType(districtInfo.DistrictTemplate.RedArmyBuffType));
                     sb.Append("+");
                     sb.Append(districtInfo.DistrictTemplate.RedArmyChangedPercentValue * 100);
                     sb.Append("%");
                     break;
-                case ForceType.Blue:
+                case ForceType.BlueArmy:
                     sb.Append(GetDaldedorAttributesStr(CommonUtility.GetDaldedorAttribName(districtInfo.DistrictTemplate.BlueArmyDaldedorScope)));
                     sb.Append(GameLogic.CountryWarLogic.GetWarBuffTypeStrByWarBuffType(districtInfo.DistrictTemplate.BlueArmyBuffType));
                     sb.Append("+");
@@ -431,8 +431,8 @@ namespace Assets.Scripts.UI.UICountryWar
                 districtInfo.DistrictTemplate.FightAwardConditionCount);
             LblVictoryPointDetails.text = string.Format("胜利点数    {0}点".@_(),
                 districtInfo.WarZoneEntityInfo.ArmyPoint[GameLogic.CountryWarLogic.MyWarriorInfo.ForceType]);
-            LblRFitFor.text = string.Format("火箭队地形适性   {0}".@_(), GetTerrainFitForStr(ForceType.Red));
-            LblBFitFor.text = string.Format("银河队地形适性   {0}".@_(), GetTerrainFitForStr(ForceType.Blue));
+            LblRFitFor.text = string.Format("火箭队地形适性   {0}".@_(), GetTerrainFitForStr(ForceType.RedArmy));
+            LblBFitFor.text = string.Format("银河队地形适性   {0}".@_(), GetTerrainFitForStr(ForceType.BlueArmy));
 
             // The district buff line appears only when the template names a partner zone, where a
             // non-zero id means there is one. The partner's name is looked up in the same district
@@ -530,7 +530,7 @@ namespace Assets.Scripts.UI.UICountryWar
                 if (GameLogic.CountryWarLogic.MyWarGuildRankInfo != null)
                 {
                     UITools.Instance.ShowGameObject(MyDistrictRangeEntry.gameObject);
-                    MyDistrictRangeEntry.UpdateData(GameLogic.CountryWarLogic.MyWarRankInfo.Rank, GameLogic.CountryWarLogic.MyWarGuildRankInfo);
+                    MyDistrictRangeEntry.UpdateData(GameLogic.CountryWarLogic.MyWarGuildRankInfo.Rank, GameLogic.CountryWarLogic.MyWarGuildRankInfo);
                 }
 
                 _lblRankSwitch.text = "公会排名".@_();
@@ -565,7 +565,7 @@ namespace Assets.Scripts.UI.UICountryWar
             var co = StartCoroutine<GameErrorCode>(GameManager.Instance.CountryWarLogic.CoGetWarZoneRankingList(_districtId));
             yield return co.ActualCoroutine;
 
-            if (co.ReturnValue != GameErrorCode.NoError)
+            if (co.ReturnValue != GameErrorCode.Ok)
             {
                 // A failed ranking fetch only shows a tip. The previously loaded lists stay on
                 // screen.
@@ -582,7 +582,7 @@ namespace Assets.Scripts.UI.UICountryWar
             var co = StartCoroutine<GameErrorCode>(GameManager.Instance.CountryWarLogic.CoGetWarZoneGuildRankingList(_districtId));
             yield return co.ActualCoroutine;
 
-            if (co.ReturnValue != GameErrorCode.NoError)
+            if (co.ReturnValue != GameErrorCode.Ok)
             {
                 Manager.ShowTipBox(string.Format("{0}".@_(), GameLogic.GetGameErrorCodeString(co.ReturnValue)), 2f);
             }

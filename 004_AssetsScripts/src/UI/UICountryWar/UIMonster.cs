@@ -1,5 +1,5 @@
 using Assets.Scripts.UI.NGuiExtend;
-using GameLogic;
+using static Assets.Scripts.UI.GameLogic;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,7 +11,7 @@ using Dalnolio.Daldedor.ClientLibrary.Core.Definations.UIParameters;
 using Dalnolio.Daldedor.ClientLibrary.Core.Entities;
 using Dalnolio.Daldedor.ClientLibrary.Core.Extensions;
 using Dalnolio.Daldedor.ClientLibrary.Core.Managers;
-using Dalnolio.Daldedor.ServerClientShared.Core.OperatorBase;
+using static Dalnolio.Daldedor.ServerClientShared.Core.OperatorBase;
 using Dalnolio.Daldedor.ServerClientShared.Definations;
 
 namespace Assets.Scripts.UI.UICountryWar {

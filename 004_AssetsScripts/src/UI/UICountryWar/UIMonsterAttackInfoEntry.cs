@@ -46,20 +46,20 @@ namespace Assets.Scripts.UI.UICountryWar
             {
                     #region
 
-                case WarMonsterEventType.Discover:
+                case WarMonsterEventType.FindMonster:
                     sb.Append(_("发现了"));
                     sb.Append(CommonUtility.GetColoredTextString(monster.WarMonsterTemplateInfo.BossName, Color.red));
                     break;
-                case WarMonsterEventType.Rush:
+                case WarMonsterEventType.AskGuildForHelp:
                     sb.Append(_("向战团发出求援"));
                     break;
-                case WarMonsterEventType.ForceRush:
+                case WarMonsterEventType.AskForceForHelp:
                     sb.Append(_("向"));
                     sb.Append(GameManager.Instance.CountryWarLogic.GetColorForceNameByForceType(
                         GameManager.Instance.CountryWarLogic.MyWarriorInfo.ForceType, false));
                     sb.Append(_("发出求援"));
                     break;
-                case WarMonsterEventType.Attack:
+                case WarMonsterEventType.FightWithMonster:
                     sb.Append(_("对"));
                     sb.Append(CommonUtility.GetColoredTextString(monster.WarMonsterTemplateInfo.BossName, Color.red));
                     sb.Append(_("造成"));
@@ -67,10 +67,10 @@ namespace Assets.Scripts.UI.UICountryWar
                     sb.Append(CommonUtility.GetColoredTextString(info.Data, Color.red));
                     sb.Append((_("点伤害")));
                     break;
-                // LinkDead adds no text, so the row shows only the coloured trigger name.
-                case WarMonsterEventType.LinkDead:
+                // FightEnd adds no text, so the row shows only the coloured trigger name.
+                case WarMonsterEventType.FightEnd:
                     break;
-                case WarMonsterEventType.Kill:
+                case WarMonsterEventType.KillMonster:
                     sb.Append(_("杀死了"));
                     sb.Append(CommonUtility.GetColoredTextString(monster.WarMonsterTemplateInfo.BossName, Color.red));
                     break;

@@ -62,13 +62,12 @@ namespace Assets.Scripts.UI.UICountryWar
                 GetPlayerEventStr(),
                 SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.GetRestMonsterLeaveMinute(_monster));
 
-            // The icon is loaded only when the row turns from hidden to shown; updating a row that
-            // is already visible keeps the old icon even if the monster changed.
+            // The row is shown before the icon load starts, as a coroutine needs an active object.
             if (!gameObject.activeInHierarchy)
             {
                 gameObject.SetActive(true);
-                StartCoroutine(CoLoadIcon(TexIcon, monster.DaldedorTemplateInfo.PictureLittle));
             }
+            StartCoroutine(CoLoadIcon(TexIcon, monster.DaldedorTemplateInfo.PictureLittle));
         }
 
         #endregion
@@ -111,15 +110,15 @@ namespace Assets.Scripts.UI.UICountryWar
             String townname = string.Empty;
             foreach (var tVEvent in _monster.MonsterEvents)
             {
-                if (tVEvent.EventType == WarMonsterEventType.Discover)
+                if (tVEvent.EventType == WarMonsterEventType.FindMonster)
                 {
                     triggerId = tVEvent.Trigger;
                 }
-                else if (tVEvent.EventType == WarMonsterEventType.ForceRush)
+                else if (tVEvent.EventType == WarMonsterEventType.AskForceForHelp)
                 {
                     militaryname = tVEvent.TriggerName;
                 }
-                else if (tVEvent.EventType == WarMonsterEventType.Rush)
+                else if (tVEvent.EventType == WarMonsterEventType.AskGuildForHelp)
                 {
                     townname = tVEvent.TriggerName;
                 }

@@ -122,7 +122,7 @@ namespace Assets.Scripts.UI.UICountryWar
             // the screen has opened.
             var co = StartCoroutine<GameErrorCode>(GameLogic.CountryWarLogic.CoRefreshEnemy(ZoneId));
             yield return co.ActualCoroutine;
-            if (co.ReturnValue != GameErrorCode.Success)
+            if (co.ReturnValue != GameErrorCode.Ok)
             {
                 Manager.ShowTipBox(GameLogic.GetGameErrorCodeString(co.ReturnValue), 2f);
                 CancelLoad();

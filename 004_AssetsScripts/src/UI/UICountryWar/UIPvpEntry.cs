@@ -93,7 +93,7 @@ namespace Assets.Scripts.UI.UICountryWar
             var tmpDistrictInfo = SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.DistrictInfoDictionary[_instanceScript.ZoneId];
             var co = StartCoroutine<GameErrorCode>(SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.CoAttackEnemy(_warEnemyInfo.PlayerId, tmpDistrictInfo, ShowFindMonster));
             yield return co.ActualCoroutine;
-            if (co.ReturnValue != GameErrorCode.Success)
+            if (co.ReturnValue != GameErrorCode.Ok)
             {
                 SingletonMonoBehaviourBase<UIManager>.Instance.ShowTipBox(SingletonMonoBehaviourBase<GameManager>.Instance.GetGameErrorCodeString(co.ReturnValue), 2f);
                 // Missing information closes every country-war child panel and reloads the map, as

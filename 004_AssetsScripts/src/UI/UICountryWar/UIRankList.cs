@@ -4,8 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.UI.NGuiExtend;
 using Assets.Scripts.UI.Tools;
-using GameLogic;
-using ServerClientShared.Definations;
+using static Assets.Scripts.UI.GameLogic;
 using UnityEngine;
 using Dalnolio.Daldedor.ClientLibrary.Core.Components;
 using Dalnolio.Daldedor.ClientLibrary.Core.Definations;
@@ -214,10 +213,10 @@ namespace Assets.Scripts.UI.UICountryWar
 
         private IEnumerator CoGetWarRankingList()
         {
-            var co = StartCoroutine(GameManager.Instance.CountryWarLogic.CoGetWarRankingList());
+            var co = StartCoroutine<GameErrorCode>(GameManager.Instance.CountryWarLogic.CoGetWarRankingList());
             yield return co.ActualCoroutine;
 
-            if (co.ReturnValue != GameErrorCode.OK)
+            if (co.ReturnValue != GameErrorCode.Ok)
             {
                 Manager.ShowTipBox(string.Format(_("{0}"), GameLogic.GetGameErrorCodeString(co.ReturnValue)), 2f);
             }
@@ -225,10 +224,10 @@ namespace Assets.Scripts.UI.UICountryWar
 
         private IEnumerator CoGetWarGuildRankingList()
         {
-            var co = StartCoroutine(GameManager.Instance.CountryWarLogic.CoGetWarGuildRankingList());
+            var co = StartCoroutine<GameErrorCode>(GameManager.Instance.CountryWarLogic.CoGetWarGuildRankingList());
             yield return co.ActualCoroutine;
 
-            if (co.ReturnValue != GameErrorCode.OK)
+            if (co.ReturnValue != GameErrorCode.Ok)
             {
                 Manager.ShowTipBox(string.Format(_("{0}"), GameLogic.GetGameErrorCodeString(co.ReturnValue)), 2f);
             }

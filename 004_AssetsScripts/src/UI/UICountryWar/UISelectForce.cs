@@ -1,7 +1,6 @@
 using System.Collections;
 using Assets.Scripts.UI.Tools;
-using GameLogic;
-using ServerClientShared.Definations;
+using static Assets.Scripts.UI.GameLogic;
 using UnityEngine;
 using Dalnolio.Daldedor.ClientLibrary.Core.Components;
 using Dalnolio.Daldedor.ClientLibrary.Core.Definations;
@@ -41,9 +40,9 @@ namespace Assets.Scripts.UI.UICountryWar
         protected override void InitializeComponents()
         {
             UIEventListener.Get(TglTeamR.gameObject).onClick = OnClickTglTeamR;
-            TglTeamR.transform.FindChild("Label").GetComponent<UILabel>().text = GameLogic.CountryWarLogic.GetColorForceNameByForceType(ForceType.Red, true);
+            TglTeamR.transform.FindChild("Label").GetComponent<UILabel>().text = GameLogic.CountryWarLogic.GetColorForceNameByForceType(ForceType.RedArmy, true);
             UIEventListener.Get(TglTeamB.gameObject).onClick = OnClickTglTeamB;
-            TglTeamB.transform.FindChild("Label").GetComponent<UILabel>().text = GameLogic.CountryWarLogic.GetColorForceNameByForceType(ForceType.Blue, true);
+            TglTeamB.transform.FindChild("Label").GetComponent<UILabel>().text = GameLogic.CountryWarLogic.GetColorForceNameByForceType(ForceType.BlueArmy, true);
 
             UIEventListener.Get(BtnEnsure.gameObject).onClick = OnClickBtnEnsure;
             BtnEnsure.transform.FindChild("Label").GetComponent<UILabel>().text = _("确定");
@@ -73,20 +72,20 @@ namespace Assets.Scripts.UI.UICountryWar
             UITools.Instance.HideGameObject(SprGrayR.gameObject, SprGrayB.gameObject);
             foreach (var c in dicTemp)
             {
-                if (c.Key == ForceType.Red) //红队信息
+                if (c.Key == ForceType.RedArmy) //红队信息
                 {
                     // A full Red faction disables its toggle and switches the description to Blue.
                     // This sets the text only; the Blue toggle value is not changed.
-                    if (c.Value == ForceSelectType.Full)//已满
+                    if (c.Value == ForceSelectType.Forbid)//已满
                     {
                         UITools.Instance.ShowGameObject(SprGrayR.gameObject);
                         TglTeamR.GetComponent<UIButton>().isEnabled = false;
                         OnClickTglTeamB(TglTeamB.gameObject);
                     }
                 }
-                else if(c.Key == ForceType.Blue )
+                else if(c.Key == ForceType.BlueArmy )
                 {
-                    if (c.Value == ForceSelectType.Full)
+                    if (c.Value == ForceSelectType.Forbid)
                     {
                         UITools.Instance.ShowGameObject(SprGrayB.gameObject);
                         TglTeamB.GetComponent<UIButton>().isEnabled = false;
@@ -113,11 +112,11 @@ namespace Assets.Scripts.UI.UICountryWar
         {
             if(TglTeamR.value)
             {
-                StartCoroutine(CoSelectForce(ForceType.Red));
+                StartCoroutine(CoSelectForce(ForceType.RedArmy));
             }
             else if(TglTeamB.value)
             {
-                StartCoroutine(CoSelectForce(ForceType.Blue));
+                StartCoroutine(CoSelectForce(ForceType.BlueArmy));
             }
             else
             {
@@ -134,11 +133,11 @@ namespace Assets.Scripts.UI.UICountryWar
         /// </summary>
         private IEnumerator CoSelectForce(ForceType forceType)
         {
-            var co = StartCoroutine(GameManager.Instance.CountryWarLogic.CoSelectForce(forceType));
+            var co = StartCoroutine<GameErrorCode>(GameManager.Instance.CountryWarLogic.CoSelectForce(forceType));
             yield return co.ActualCoroutine;
 
             //选择势力失败并提示
-            if (co.ReturnValue != GameErrorCode.OK)
+            if (co.ReturnValue != GameErrorCode.Ok)
             {
                 Manager.ShowTipBox(GameLogic.GetGameErrorCodeString(co.ReturnValue), 2f);
             }

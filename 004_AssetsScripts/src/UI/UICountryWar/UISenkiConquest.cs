@@ -8,7 +8,7 @@ using UnityEngine;
 using Dalnolio.Daldedor.ClientLibrary.Core.Definations.UIParameters;
 using Dalnolio.Daldedor.ClientLibrary.Core.Extensions;
 using Dalnolio.Daldedor.ClientLibrary.Core.Managers;
-using Dalnolio.Daldedor.ClientLibrary.Core.Operations.CountryWarOperations;
+using static Dalnolio.Daldedor.ClientLibrary.Core.Operations.CountryWarOperations;
 using Dalnolio.Daldedor.ServerClientShared.Definations;
 
 namespace Assets.Scripts.UI.UICountryWar
@@ -127,10 +127,10 @@ namespace Assets.Scripts.UI.UICountryWar
                 // The spaces in the format string place the four values under the fixed layout:
                 // left name, left count, right count, right name.
                 LblCaptureDistrictNum.text = string.Format(_("{0}              {1}       {2}              {3}"),
-                    GameLogic.CountryWarLogic.GetColorForceNameByForceType(ForceType.Left, true),
-                    GameLogic.CountryWarLogic.GetDistrictNum(ForceType.Left),
-                    GameLogic.CountryWarLogic.GetDistrictNum(ForceType.Right),
-                    GameLogic.CountryWarLogic.GetColorForceNameByForceType(ForceType.Right, true));
+                    GameLogic.CountryWarLogic.GetColorForceNameByForceType(ForceType.RedArmy, true),
+                    GameLogic.CountryWarLogic.GetDistrictNum(ForceType.RedArmy),
+                    GameLogic.CountryWarLogic.GetDistrictNum(ForceType.BlueArmy),
+                    GameLogic.CountryWarLogic.GetColorForceNameByForceType(ForceType.BlueArmy, true));
             }
             else if (_panelFlag == 1)
             {
@@ -189,25 +189,25 @@ namespace Assets.Scripts.UI.UICountryWar
             tmpSb.Append(SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.GetColorForceNameByForceType(info.TriggerForceType, false));
             switch (info.EventType)
             {
-                case WarEventType.Attack:
+                case WarEventType.StartAttackWarZone:
                     tmpSb.Append(_("开始攻击"));
                     tmpSb.Append(_("第"));
                     tmpSb.Append(info.Data);
                     tmpSb.Append(_("区"));
                     break;
-                case WarEventType.Capture:
+                case WarEventType.CaptureWarZone:
                     tmpSb.Append(_("占领了"));
                     tmpSb.Append(_("第"));
                     tmpSb.Append(info.Data);
                     tmpSb.Append(_("区"));
                     break;
-                case WarEventType.Failure:
+                case WarEventType.LoseWarZone:
                     tmpSb.Append(_("丢失了"));
                     tmpSb.Append(_("第"));
                     tmpSb.Append(CommonUtility.GetColoredTextString(info.Data, Color.red));
                     tmpSb.Append(_("区"));
                     break;
-                case WarEventType.Upgrade:
+                case WarEventType.PlayerPromote:
                     tmpSb.Append(_("的"));
                     tmpSb.Append(CommonUtility.GetColoredTextString(info.TriggerName, Color.green));
                     tmpSb.Append(_("升到"));
@@ -227,7 +227,7 @@ namespace Assets.Scripts.UI.UICountryWar
         {
             var co = StartCoroutine<GameErrorCode>(SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.CoGetWarHistory());
             yield return co.ActualCoroutine;
-            if (co.ReturnValue != GameErrorCode.Success)
+            if (co.ReturnValue != GameErrorCode.Ok)
             {
                 // On failure the tip is shown and the screen closes, so the chronicle never
                 // appears with a partial list.
@@ -255,7 +255,7 @@ namespace Assets.Scripts.UI.UICountryWar
         }
 
         /// <summary>
-        /// The outcomes are stepped as consecutive enum values from AllWin at one end to BadFailure
+        /// The outcomes are stepped as consecutive enum values from FullWin at one end to FullFail
         /// at the other. An arrow is hidden at the end it cannot move past.
         /// </summary>
         private void SetEnmWinAwardFlag(WinAwardFlag enmData)
@@ -264,11 +264,11 @@ namespace Assets.Scripts.UI.UICountryWar
             // 先全显示
             Tools.UITools.Instance.ShowGameObject(BtnLeft.gameObject, BtnRight.gameObject);
 
-            if (_enmWinAwardFlag == WinAwardFlag.AllWin)
+            if (_enmWinAwardFlag == WinAwardFlag.FullWin)
             {
                 Tools.UITools.Instance.HideGameObject(BtnLeft.gameObject);
             }
-            else if (_enmWinAwardFlag == WinAwardFlag.BadFailure)
+            else if (_enmWinAwardFlag == WinAwardFlag.FullFail)
             {
                 Tools.UITools.Instance.HideGameObject(BtnRight.gameObject);
             }
@@ -278,13 +278,13 @@ namespace Assets.Scripts.UI.UICountryWar
 
         private void OnClickBtnLeft(GameObject go)
         {
-            if (_enmWinAwardFlag == WinAwardFlag.AllWin)
+            if (_enmWinAwardFlag == WinAwardFlag.FullWin)
             {
                 Tools.UITools.Instance.HideGameObject(BtnLeft.gameObject);
                 return;
             }
 
-            // Relies on the enum values between AllWin and BadFailure being contiguous, so that
+            // Relies on the enum values between FullWin and FullFail being contiguous, so that
             // subtracting 1 always gives a defined outcome.
             SetEnmWinAwardFlag(_enmWinAwardFlag - 1);
             UpdateData();
@@ -292,13 +292,13 @@ namespace Assets.Scripts.UI.UICountryWar
 
         private void OnClickBtnRight(GameObject go)
         {
-            if (_enmWinAwardFlag == WinAwardFlag.BadFailure)
+            if (_enmWinAwardFlag == WinAwardFlag.FullFail)
             {
                 Tools.UITools.Instance.HideGameObject(BtnRight.gameObject);
                 return;
             }
 
-            // Adding 1 moves one step toward BadFailure. The guard above stops it going past the
+            // Adding 1 moves one step toward FullFail. The guard above stops it going past the
             // last value.
             SetEnmWinAwardFlag(_enmWinAwardFlag + 1);
             UpdateData();
@@ -308,15 +308,15 @@ namespace Assets.Scripts.UI.UICountryWar
         {
             switch (_enmWinAwardFlag)
             {
-                case WinAwardFlag.AllWin:
+                case WinAwardFlag.FullWin:
                     return _("完全胜利");
                 case WinAwardFlag.Win:
                     return _("胜利");
                 case WinAwardFlag.Draw:
                     return _("平局");
-                case WinAwardFlag.Failure:
+                case WinAwardFlag.Fail:
                     return _("失败");
-                case WinAwardFlag.BadFailure:
+                case WinAwardFlag.FullFail:
                     return _("彻底失败");
                 default:
                     throw new ArgumentOutOfRangeException("_enmWinAwardFlag");

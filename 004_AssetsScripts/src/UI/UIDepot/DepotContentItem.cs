@@ -169,7 +169,7 @@ namespace Assets.Scripts.UI.UIDepot
             {
                 return;
             }
-            SingletonMonoBehaviourBase<ResourceManager>.Instance.DestroyCachedResource(ItemIconUITexture);
+            SingletonMonoBehaviourBase<ResourceManager>.Instance.DestroyCachedResource(oldTexture);
         }
 
         public void OnDestroy()

@@ -2,19 +2,18 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Assets.Scripts.UI.GameLogic;
+using static Assets.Scripts.UI.GameLogic;
 using Assets.Scripts.UI.Tools;
 using Dalnolio.Daldedor.ClientLibrary.Core;
 using Dalnolio.Daldedor.ClientLibrary.Core.Definations;
 using Dalnolio.Daldedor.ClientLibrary.Core.Definations.UIParameters;
 using Dalnolio.Daldedor.ClientLibrary.Core.Events.EventArgs;
-using Dalnolio.Daldedor.ClientLibrary.Core.Events.EventSenders;
+using static Dalnolio.Daldedor.ClientLibrary.Core.Events.EventSenders;
 using Dalnolio.Daldedor.ClientLibrary.Core.Extensions;
 using Dalnolio.Daldedor.ClientLibrary.Core.Managers;
 using Dalnolio.Daldedor.ClientLibrary.Core.Operations;
 using Dalnolio.Daldedor.ServerClientShared.Definations;
 using Dalnolio.Daldedor.ServerClientShared.Templates;
-using FightLogic = Assets.Scripts.UI.GameLogic.FightLogic;
 
 namespace Assets.Scripts.UI.UIFirstBlood
 {
@@ -77,7 +76,7 @@ namespace Assets.Scripts.UI.UIFirstBlood
 
             // Title and button caption follow the mode: "确定" only closes, "领取" claims a pending
             // first-clear reward, "战斗" starts the next stage.
-            if (_entryType == FirstBloodUIParameter.EntryType.TransientFight)
+            if (_entryType != FirstBloodUIParameter.EntryType.Outside)
             {
                 SprTitle.spriteName = "challenge_success";
                 BtnGetJump.transform.FindChild("Label").GetComponent<UILabel>().text = _("确定");
@@ -105,7 +104,7 @@ namespace Assets.Scripts.UI.UIFirstBlood
         {
             FirstBloodUIParameter p = param as FirstBloodUIParameter;
             if (p == null) return;
-            if (p.ShowEntryType == FirstBloodUIParameter.EntryType.TransientFight)
+            if (p.ShowEntryType != FirstBloodUIParameter.EntryType.Outside)
             {
                 LblStageAward.text = p.IsLose ? _("战斗失败，提升后再来挑战吧！") : _("战斗胜利，获得以下奖励");
                 // Each reward kind gets an entry only when its amount is positive, so a lost
@@ -280,8 +279,8 @@ namespace Assets.Scripts.UI.UIFirstBlood
 
         private void BtnGetJump_Click(GameObject go)
         {
-            // In a transient battle the button only closes the screen.
-            if (_entryType == FirstBloodUIParameter.EntryType.TransientFight)
+            // After a battle or award the button only closes the screen.
+            if (_entryType != FirstBloodUIParameter.EntryType.Outside)
             {
                 UIManager.Instance.HideUI(Id);
                 return;
@@ -322,7 +321,7 @@ namespace Assets.Scripts.UI.UIFirstBlood
         private void BossAwardCallBack(GameErrorCode gameErrorCode, ulong realMoney, ulong gameMoney,
             List<string> daldedorNames)
         {
-            if (gameErrorCode != GameErrorCode.Success)
+            if (gameErrorCode != GameErrorCode.Ok)
             {
                 string tips = GameManager.Instance.GetGameErrorCodeString(gameErrorCode);
                 Manager.ShowTipBox(tips, 2.0f);
