@@ -9,6 +9,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Definations
         None,
         RedArmy,
         BlueArmy,
-        Monster
+        Monster,
+        Both
     }
 }

@@ -535,6 +535,15 @@ public enum GameErrorCode : uint
     HasVotedThisZone                    = 0x80022019,
     ForceTypeNotMatch                   = 0x80022020,
     WarFightIsCalculating               = 0x80022021,
+    WarDistrictLost                     = 0x80022022, // 战区已失守
+    CouldNotFindInformation             = 0x80022023, // 找不到相关信息
+    #endregion
+
+    #region 客户端错误码
+    /// <summary>
+    /// A failure the player is shown no message for.
+    /// </summary>
+    ErrIgnorable                        = 0x80023000,
     #endregion
 }
 }

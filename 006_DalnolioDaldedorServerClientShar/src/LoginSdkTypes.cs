@@ -1,13 +1,13 @@
 namespace Dalnolio.Daldedor.ServerClientShared.Definations
 {
     /// <summary>
-    /// The base type is byte, and the channels use 0x00 to 0x2A in order. Official is 0.
+    /// The base type is byte, and the channels use 0x00 to 0x3F in order. Official is 0.
     /// </summary>
     public enum LoginSdkTypes : byte
     {
         /// <summary>
         /// Every channel has an explicit value so that stored and transmitted channel ids stay
-        /// fixed. A new channel takes the next free value, 0x2B.
+        /// fixed. A new channel takes the next free value, 0x40.
         /// </summary>
         Official                = 0x00,
         AndroidGfan             = 0x01, // Gfan
@@ -51,9 +51,27 @@ namespace Dalnolio.Daldedor.ServerClientShared.Definations
         AndroidKudong           = 0x27, // 酷动
         AndroidDianxin          = 0x28, // 电信
         AndroidAipai            = 0x29, // 爱派
-        /// <summary>
-        /// This is the highest value in use, 42. The byte base type allows up to 255.
-        /// </summary>
-        AndroidGooglePlay       = 0x2A  // 谷歌内购
+        AndroidGooglePlay       = 0x2A, // 谷歌内购
+        FaceBook                = 0x2B,
+        BubbleMix               = 0x2C,
+        QQ                      = 0x2D,
+        Gionee                  = 0x2E,
+        HY                      = 0x2F,
+        LenovoNew               = 0x30,
+        DangCai                 = 0x31,
+        Jolo                    = 0x32,
+        Sanxing                 = 0x33,
+        GuoPan                  = 0x34,
+        Sdk4399_Fang            = 0x35,
+        Oneplus                 = 0x36,
+        XY                      = 0x37,
+        AibeiBoxDestiny         = 0x38,
+        AibeiBox35              = 0x39,
+        AibeiBox36              = 0x3A,
+        AibeiCanvasSus          = 0x3B,
+        AibeiCanvasQi           = 0x3C,
+        AibeiCanvasExy          = 0x3D,
+        AibeiCanvasNewExy       = 0x3E,
+        Mol                     = 0x3F
     }
 }

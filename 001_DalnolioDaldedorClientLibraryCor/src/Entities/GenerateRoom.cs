@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System;
 using Dalnolio.Daldedor.ClientLibrary.Core.DebugTools;
 using Dalnolio.Daldedor.ClientLibrary.Core.Extensions;
+using Dalnolio.Daldedor.ClientLibrary.Core.Managers;
 using static Dalnolio.Daldedor.ServerClientShared.Core.OperatorBase;
 using Dalnolio.Daldedor.ServerClientShared.Definations;
 using Dalnolio.Daldedor.ServerClientShared.Entities;
@@ -116,18 +117,18 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
 
 
             if (iBasePlayerEntity == null)
-                return GameErrorCode.GenerateRoomThePlayerNotFoundInRoom;
+                return GameErrorCode.NotRoomAttendent;
             if (daldedor == null)
-                return GameErrorCode.GenerateRoomTheDaldedorNotFoundInRoom;
+                return GameErrorCode.YouNotHaveAddThisDaldedorInGenerateRoom;
 
             // Only the creator's removals touch SelfDaldedors; any other player must own exactly
             // the daldedor stored under their key.
             if (IsCreator(iBasePlayerEntity.Id))
             {
                 if (SelfDaldedors == null)
-                    return GameErrorCode.GenerateRoomTheDaldedorNotFoundInRoomAndSelfDaldedorsIsNull;
+                    return GameErrorCode.YouNotHaveAddThisDaldedorInGenerateRoom;
                 if (!SelfDaldedors.Contains(daldedor))
-                    return GameErrorCode.GenerateRoomTheDaldedorNotFoundInRoomAndSelfDaldedorsIsNull;
+                    return GameErrorCode.YouNotHaveAddThisDaldedorInGenerateRoom;
 
                 SelfDaldedors.Remove(daldedor);
                 DebugLog.LogDebug(string.Format("[Debug] 执行SelfDaldedors.Remove {0}后SelfDaldedors.Count={1}", daldedor.Temeplate.Name, SelfDaldedors.Count));
@@ -135,13 +136,13 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
             else
             {
                 if (OthersAskedDaldedors == null)
-                    return GameErrorCode.GenerateRoomTheDaldedorNotFoundInRoomAndOthersAskedDaldedorsIsNull;
+                    return GameErrorCode.YouNotHaveAddThisDaldedorInGenerateRoom;
                 if (!OthersAskedDaldedors.ContainsKey(iBasePlayerEntity))
-                    return GameErrorCode.GenerateRoomTheDaldedorNotFoundInRoomAndOthersAskedDaldedorsIsNull;
+                    return GameErrorCode.YouNotHaveAddThisDaldedorInGenerateRoom;
                 // Reference comparison: the stored daldedor must be the very instance found by id,
                 // not just an equal one.
                 if ((object)OthersAskedDaldedors[iBasePlayerEntity] != (object)daldedor)
-                    return GameErrorCode.GenerateRoomTheDaldedorNotFoundInRoomAndOthersAskedDaldedorsIsNull;
+                    return GameErrorCode.YouNotHaveAddThisDaldedorInGenerateRoom;
 
                 OthersAskedDaldedors.Remove(iBasePlayerEntity);
                 DebugLog.LogDebug(string.Format("[Debug] 执行OthersAskedDaldedors.Remove {0}后OthersAskedDaldedors.Count={1}", daldedor.Temeplate.Name, OthersAskedDaldedors.Count));
@@ -200,7 +201,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
         {
             // Only the current player may add, and only from their own inventory.
             if (playerId != Extensions.SingletonMonoBehaviourBase<ClientApplication>.Instance.CurrentPlayer.Id)
-                return GameErrorCode.GenerateRoomThePlayerNotFoundInRoom;
+                return GameErrorCode.NotRoomAttendent;
 
             IBasePlayerEntity iBasePlayerEntity = Extensions.SingletonMonoBehaviourBase<ClientApplication>.Instance.CurrentPlayer;
             // May be null when the id is not in the inventory; null is then added to the list as
@@ -212,7 +213,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
                 if (SelfDaldedors != null)
                 {
                     if (SelfDaldedors.Contains(daldedor))
-                        return GameErrorCode.GenerateRoomTheDaldedorHasInRoomAndSelfDaldedors;
+                        return GameErrorCode.YouHaveAddThisDaldedorInGenerateRoom;
                 }
                 else
                 {

@@ -708,10 +708,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                 case GroupTypes.GuildBoss:
                     text = "正在准备挑战公会BOSS......".Localization();
                     break;
-                case GroupTypes.Master:
+                case GroupTypes.IslandBoss:
                     text = "战斗开始...".Localization();
                     break;
-                case GroupTypes.Enemy:
+                case GroupTypes.Player:
                     text = string.Format("正在准备向 {0} 发起挑战...".Localization(), record.EnemeyName);
                     break;
             }
@@ -1006,7 +1006,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                             actionInfoList.Add(LastActionInfo);
                         }
                     } //自己加buff
-                    else if (skilltemp.Type == DaldedorSkillTypes.Self)
+                    else if (skilltemp.Type == DaldedorSkillTypes.StatusMove)
                     {
                         if (skilltemp.TargetType == DaldedorTargetTypes.Self)
                         {

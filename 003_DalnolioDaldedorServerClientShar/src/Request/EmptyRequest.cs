@@ -15,6 +15,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Net.Request
         CommandCodes.CGetAwardFromIslandTreasure, CommandCodes.CRefreshMaster, CommandCodes.CFightWithMaster,
         CommandCodes.CCollectPrivateIsland, CommandCodes.CRefreshGlobalIsland, CommandCodes.CBuyIslandAction,
         CommandCodes.CGetChangeGlobalIsland)]
+    [RequestBodyFor(CommandCodes.CGetItems)]
     public class EmptyRequest : PacketBodyBase
     {
         public EmptyRequest()

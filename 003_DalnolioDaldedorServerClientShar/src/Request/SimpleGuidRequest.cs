@@ -9,6 +9,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Net.Request
     [RequestBodyFor(CommandCodes.CSelectPlayer)]
     [RequestBodyFor(CommandCodes.CAskGuildForHelp, CommandCodes.CAskForceForHelp)]
     [RequestBodyFor(CommandCodes.CGetRevengeIslandInfo)]
+    [RequestBodyFor(CommandCodes.CAddDaldedorIntoAttackQueue, CommandCodes.CForbiddenWonder, CommandCodes.CAllowWonder)]
     public class SimpleGuidRequest : PacketBodyBase
     {
         public SimpleGuidRequest()

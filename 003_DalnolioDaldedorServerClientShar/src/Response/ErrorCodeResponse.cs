@@ -9,6 +9,8 @@ namespace Dalnolio.Daldedor.ServerClientShared.Net.Response
     [ResponseBodyFor(CommandCodes.CSelectForce, CommandCodes.CVote, CommandCodes.CAskGuildForHelp,
         CommandCodes.CAskForceForHelp, CommandCodes.CBuyAttackEnemyCount, CommandCodes.CBuyAttackMonsterCount)]
     [ResponseBodyFor(CommandCodes.CDigTreasure)]
+    [ResponseBodyFor(CommandCodes.CAddDaldedorIntoAttackQueue, CommandCodes.CChangeDaldedorInAttackQueue,
+        CommandCodes.CForbiddenWonder, CommandCodes.CAllowWonder)]
     public class ErrorCodeResponse : ResponseBodyBase
     {
         public ErrorCodeResponse()

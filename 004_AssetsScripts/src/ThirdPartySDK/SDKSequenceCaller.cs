@@ -799,7 +799,7 @@ namespace Assets.Scripts.ThirdPartySDK
 
         public override LoginSdkTypes SdkType
         {
-            get { return LoginSdkTypes.GUOPAN; }
+            get { return LoginSdkTypes.GuoPan; }
         }
     }
 

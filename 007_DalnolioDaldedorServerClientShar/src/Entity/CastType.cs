@@ -28,9 +28,10 @@ namespace Dalnolio.Daldedor.ServerClientShared.Entities.Entity
         SelfAllBuff = 65536, //自身在场且可使用技能时，任意技能可使用，攻击类技能伤害为0；用于全体buff技能，攻击全部敌人。
         SelfBuff = 131072, //自己在场时，技能可使用，攻击类技能伤害为0，用于单体buff技能，攻击有序列敌人
         /// <summary>
-        /// 262144 is bit 18; the next free value is 524288.
+        /// 262144 is bit 18 and 524288 bit 19; the next free value is 1048576.
         /// </summary>
         Berserk = 262144, // 狂暴
+        Pass = 524288, // 没有可施放的技能
         #endregion
     }
 }

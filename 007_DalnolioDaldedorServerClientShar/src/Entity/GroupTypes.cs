@@ -18,5 +18,6 @@ namespace Dalnolio.Daldedor.ServerClientShared.Entities.Entity
         IslandBoss = 5,
 
         WarBoss = 6,
+        FirstKillStageNum = 7,
     }
 }

@@ -7,7 +7,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Definations.UIParameters
     public enum PlayerEquipTeamEnterType
     {
         Collect,//收藏
-        Team//玩家阵容
+        Team,//玩家阵容
+        FromDaldedorPropety,//从精灵属性界面查看一只精灵
+        FromSkillUIOther,//从技能界面查看其他玩家的阵容
+        FromSkillUIPersonal//从技能界面查看自己的一只精灵
     }
     /// <summary>
     /// Team data passed to the team and equipment screen: daldedor, equipped pieces, attributes and

@@ -17,7 +17,8 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Definations.UIParameters
             singleMode,
             EventMode,
             EvolutionMode,
-            MultiSelect
+            MultiSelect,
+            AddSpirit
         }
 
         private int gridIndex;

@@ -12,6 +12,7 @@ using Dalnolio.Daldedor.ClientLibrary.Core.Extensions;
 using Dalnolio.Daldedor.ClientLibrary.Core.Managers;
 using Dalnolio.Daldedor.ClientLibrary.Core.Resource;
 using Dalnolio.Daldedor.ClientLibrary.Core.Definations;
+using Dalnolio.Daldedor.ClientLibrary.Core.DebugTools;
 using static Dalnolio.Daldedor.ClientLibrary.Core.Events.EventSenders;
 using Dalnolio.Daldedor.ServerClientShared.Core;
 using Dalnolio.Daldedor.ServerClientShared.Definations;
@@ -331,7 +332,7 @@ namespace Assets.Scripts.UI.EquipTeam
         {
             if (_curPage != EquipUIPage.TeamPage)
             {
-                InfoLogger.Debug(_curPage);
+                DebugLog.LogDebug("{0}", _curPage);
                 return;
             }
 
@@ -515,7 +516,7 @@ namespace Assets.Scripts.UI.EquipTeam
         {
             if (_enterType != PlayerEquipTeamEnterType.Team && _enterType != PlayerEquipTeamEnterType.FromDaldedorPropety)
             {
-                InfoLogger.Debug(_enterType);
+                DebugLog.LogDebug("{0}", _enterType);
                 return;
             }
 
@@ -1517,7 +1518,7 @@ namespace Assets.Scripts.UI.EquipTeam
                 return;
             }
             ShowBtnEvolveTip(false);
-            var par = new EvoloveDaldedorUiParameter() { Entity = _currentDaldedor };
+            var par = new SingleDaldedorUIParameter() { Entity = _currentDaldedor };
             StartCoroutine(UIManager.Instance.CoShowUI("UI_DaldedorEvolution", this, par, false));
         }
 
@@ -1745,7 +1746,7 @@ namespace Assets.Scripts.UI.EquipTeam
                 _playerEquipItems[_selectEquipSlotIndex].UpdateItemData(_itemEquipments[_selectEquipSlotIndex]);
 
                 string message = "已穿上新装备: ".@_() + CommonUtility.GetEquipPartName(_selectEquip.Template.Part) + " " + _selectEquip.Template.Name;
-                InfoLogger.Log(message);
+                DebugLog.LogDebug(message);
 
                 CheckEquipSlotTip();
 

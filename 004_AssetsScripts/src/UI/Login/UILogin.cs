@@ -399,7 +399,7 @@ namespace Assets.Scripts.UI.Login
         {
             //cachestate.dat
 
-            string rootPath = GamePath.TemplatePath;
+            string rootPath = TemplateManager.TemplateDirectory;
             // The cache-state file is removed only if it exists, so running this twice is
             // harmless.
             rootPath += "/cachestate.dat";

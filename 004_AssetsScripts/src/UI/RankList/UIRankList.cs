@@ -17,6 +17,7 @@ using Dalnolio.Daldedor.ClientLibrary.Core.Definations;
 using Dalnolio.Daldedor.ClientLibrary.Core.Entities;
 using Dalnolio.Daldedor.ClientLibrary.Core.Extensions;
 using Dalnolio.Daldedor.ClientLibrary.Core.Managers;
+using Dalnolio.Daldedor.ClientLibrary.Core.Resource;
 using Dalnolio.Daldedor.ClientLibrary.Core.Templates;
 using Dalnolio.Daldedor.ServerClientShared.Definations;
 using Dalnolio.Daldedor.ServerClientShared.Entities.Entity;

@@ -713,7 +713,7 @@ namespace Assets.Scripts.UI.SeaWar
             #endregion 小岛区块
 
             // The tutorial opens on every visit until the SeaWar tutorial flag is set.
-            if (ClientApplication.Instance.CurrentPlayer.TutorialStatus.HasFlag(EnumTutorial.SeaWar) == false)
+            if (ClientApplication.Instance.CurrentPlayer.TutorialStatus.HasFlag(TutorialFlag.TF_SeaWar) == false)
             {
                 OpenTutorialUI();
             }

@@ -1,0 +1,17 @@
+using Dalnolio.Daldedor.ServerClientShared.Entities.Entity;
+
+namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
+{
+    /// <summary>
+    /// One fight waiting to be played back: its record, what it gave, and the name shown for the
+    /// next opponent.
+    /// </summary>
+    public class FightResultInfo
+    {
+        public Record FightRecord { get; set; }
+
+        public PlayerChangesAfterFight FightAward { get; set; }
+
+        public string NextFightPlayerName { get; set; }
+    }
+}
