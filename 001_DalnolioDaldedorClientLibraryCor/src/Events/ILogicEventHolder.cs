@@ -19,6 +19,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Events {
 
         void OnItemInventoryChanged();
 
+        void OnRealMoneyChanged();
+
+        void OnVipBoxBuyFinished(string vipBoxId);
+
         void OnDaldedorInventroyChanged();
 
         void OnMailStateChanged();

@@ -55,6 +55,9 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
             if (response.Result != GameErrorCode.Ok)
                 return;
             var entity = response.StatusEntity;
+            GameManager.Instance.RedEnvelopeLogic.UpdatePlayerStatusCallback(response);
+            if (!string.IsNullOrEmpty(response.ActivityBasicDataString))
+                EventSenders.UIEventHolder.OnActivityDataResponse(response.ActivityBasicDataString);
             EventSenders.LogicEventHolder.OnNewStatusChange(new StatusChangeArgs(entity.GenerateRoomChange,
                 entity.NewDaldedorFromGenerateRoom, entity.NewIndividualMailCount, entity.NewFriendRequestCount));
         }
@@ -131,6 +134,9 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
             Client.CurrentPlayer = Player.FromServer(response.Player, response.TutorialEntity, response.RechargeEntity);
             GameManager.Instance.PlayerLogic.SharedPlayerOperator = new PlayerOperator(Client.CurrentPlayer);
             GameManager.Instance.FightLogic.OffLineFightingData(response.Record, response.PlayerChangesAfterFight);
+            GameManager.Instance.FriendLogic.SelectPlayerCallback(response);
+            GameManager.Instance.DestinyTowerLogic.SelectPlayerCallback(response);
+            GameManager.Instance.ActivityLogic.SelectPlayerCallback(response);
         }
 
         internal IEnumerator CoSendTutorialSerialNumber(int serialNumber)

@@ -47,6 +47,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         {
             Client.CurrentPlayer.ArenaRank = response.Rank;
             Game.PlayerLogic.SharedPlayerOperator.IncreaseRealMoney(response.AddRealMoney, response.AddRealMoney, RealMoneyChangeReasons.None);
+            LogicEventHolder.OnRealMoneyChanged();
             LogicEventHolder.OnPlayerHonorChanged();
         }
     }

@@ -16,6 +16,9 @@ namespace Dalnolio.Daldedor.ServerClientShared.Net.Request
         CommandCodes.CCollectPrivateIsland, CommandCodes.CRefreshGlobalIsland, CommandCodes.CBuyIslandAction,
         CommandCodes.CGetChangeGlobalIsland)]
     [RequestBodyFor(CommandCodes.CGetItems)]
+    [RequestBodyFor(CommandCodes.CGetPlayerRankingList, CommandCodes.CGetDaldedorRankingList, CommandCodes.CGetGalleryRankingList,
+        CommandCodes.CGetRedEnvelopeRankingList, CommandCodes.CGetArenaRankAward, CommandCodes.CEnterGuild,
+        CommandCodes.CGetActivityBasicData, CommandCodes.CGetCardValidPeriod)]
     public class EmptyRequest : PacketBodyBase
     {
         public EmptyRequest()

@@ -3,10 +3,12 @@ using Dalnolio.Daldedor.ServerClientShared.Definations;
 namespace Dalnolio.Daldedor.ServerClientShared.Net.Request
 {
     /// <summary>
-    /// One string: the cd-key to redeem, or the template id of the player skill to learn.
+    /// One string: the cd-key to redeem, the template id of the player skill to learn, or the id of
+    /// the guild shop goods, recharge product or VIP box to buy.
     /// </summary>
     [RequestBodyFor(CommandCodes.CExchangeCdKey)]
     [RequestBodyFor(CommandCodes.CLearnPlayerSkill)]
+    [RequestBodyFor(CommandCodes.CBuyGuildShop, CommandCodes.CMakeOrder, CommandCodes.CBuyVipBox)]
     public class SimpleStringRequest : PacketBodyBase
     {
         public SimpleStringRequest()

@@ -11,6 +11,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Net.Response
     [ResponseBodyFor(CommandCodes.CDigTreasure)]
     [ResponseBodyFor(CommandCodes.CAddDaldedorIntoAttackQueue, CommandCodes.CChangeDaldedorInAttackQueue,
         CommandCodes.CForbiddenWonder, CommandCodes.CAllowWonder)]
+    [ResponseBodyFor(CommandCodes.CSetJoinGuildCondition, CommandCodes.CAddPlayerEquipment, CommandCodes.CFastChangePlayerEquipment)]
     public class ErrorCodeResponse : ResponseBodyBase
     {
         public ErrorCodeResponse()

@@ -9,7 +9,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Net.Response
     /// Ranking list reply: a one-byte player count followed by each player, so at most 255 players
     /// per reply.
     /// </summary>
-    [ResponseBodyFor(CommandCodes.CGetGalleryRankingList)]
+    [ResponseBodyFor(CommandCodes.CGetGalleryRankingList, CommandCodes.CGetPlayerRankingList)]
     public class GetGalleryRankingListResponse : ResponseBodyBase
     {
         public GetGalleryRankingListResponse()

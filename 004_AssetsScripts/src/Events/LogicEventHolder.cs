@@ -54,6 +54,18 @@ namespace Assets.Scripts.Events
                 ItemInventoryChanged();
         }
 
+        public void OnRealMoneyChanged()
+        {
+            if (RealMoneyChanged != null)
+                RealMoneyChanged();
+        }
+
+        public void OnVipBoxBuyFinished(string vipBoxId)
+        {
+            if (VipBoxBuyFinished != null)
+                VipBoxBuyFinished(vipBoxId);
+        }
+
         public void OnDaldedorInventroyChanged()
         {
             if (DaldedorInventroyChanged != null)

@@ -120,6 +120,7 @@ namespace Dalnolio.Daldedor.Server
             player.Entity.LastActiveTime = DateTime.Now;
             response.Player = player.Entity;
             response.TutorialEntity = player.Tutorial;
+            response.RechargeEntity = player.Recharge;
             response.ForceType = player.Force;
             foreach (var force in new[] { ForceType.RedArmy, ForceType.BlueArmy })
                 response.SelectForceInfo[force] = CountryWarHandlers.GetForceSelectType(session.State, force);
