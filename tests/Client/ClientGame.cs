@@ -1,6 +1,4 @@
-using Assets.Scripts.Events;
 using Dalnolio.Daldedor.ClientLibrary.Core.Entities;
-using Dalnolio.Daldedor.ClientLibrary.Core.Events;
 using Dalnolio.Daldedor.ClientLibrary.Core.Managers;
 using Dalnolio.Daldedor.ServerClientShared.Core;
 using Dalnolio.Daldedor.ServerClientShared.Entities.Entity;
@@ -8,20 +6,15 @@ using Dalnolio.Daldedor.ServerClientShared.Entities.Entity;
 namespace Dalnolio.Daldedor.Tests.Client
 {
     /// <summary>
-    /// The game's logic made as at start over the shipped templates, and a new current player.
+    /// The game's logic made at start over the shipped templates, and a new current player.
     /// </summary>
     internal static class ClientGame
     {
         public static Player NewPlayer(byte level, CoreSettingEntity setting = null)
         {
-            ClientScene.EnsureSingletonParent();
-            if (GameManager.Instance.PlayerLogic == null)
-            {
-                EventCenter.Init(null, null, UIEventHolder.Instance, LogicEventHolder.Instance);
-                EventSenders.Init(null, null, UIEventHolder.Instance, LogicEventHolder.Instance);
-                TemplateManager.Instance.LoadTemplates();
-                GameManager.Instance.Init();
-            }
+            // Started through its boot component, at a login screen: no screen of an earlier test
+            // listens to the logic's events.
+            GameDriver.Start();
             OperatorBase.TemplateManager = TemplateManager.Instance;
             OperatorBase.CoreSetting = setting ?? new CoreSettingEntity();
             var entity = PlayerEntity.CreatePlayerEntityForNet();

@@ -1,13 +1,16 @@
 namespace Dalnolio.Daldedor.ClientLibrary.Core.Managers
 {
     using System;
+    using System.Linq;
 
     using Dalnolio.Daldedor.ClientLibrary.Core.Definations;
     using Dalnolio.Daldedor.ClientLibrary.Core.Entities;
     using Dalnolio.Daldedor.ClientLibrary.Core.Events;
     using Dalnolio.Daldedor.ClientLibrary.Core.Extensions;
     using Dalnolio.Daldedor.ServerClientShared.Core;
+    using Dalnolio.Daldedor.ServerClientShared.Definations;
     using Dalnolio.Daldedor.ServerClientShared.Net.Response;
+    using Dalnolio.Daldedor.ServerClientShared.Templates;
 
     /// <summary>
     /// The game as a whole: who is logged in and playing, where the game is (which top screen
@@ -21,6 +24,11 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Managers
         private static readonly TimeSpan StatusUpdatePeriod = TimeSpan.FromSeconds(60);
 
         private Guid _statusUpdateEventId;
+
+        /// <summary>
+        /// The top screen shown for the state; it goes when another takes its place.
+        /// </summary>
+        private string _stateScreenId;
 
         private ClientApplication()
         {
@@ -48,8 +56,8 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Managers
         }
 
         /// <summary>
-        /// Shows the top screen of state (the role screen lists its roles itself); while playing,
-        /// the player's status is asked for now and then.
+        /// Shows the top screen of state in place of the last one (the role screen lists its roles
+        /// itself); while playing, the player's status is asked for now and then.
         /// </summary>
         public void SetApplicationState(ApplicationState state)
         {
@@ -59,17 +67,41 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Managers
             switch (state)
             {
                 case ApplicationState.Login:
-                    StartCoroutine(UIManager.Instance.CoShowUI("UI_Login"));
+                    ShowStateScreen("UI_Login");
                     break;
                 case ApplicationState.CreatePlayer:
-                    StartCoroutine(UIManager.Instance.CoShowUI("UI_CreatePlayer"));
+                    // The screen that names a new role (UI_CreatePlayer) is not here: the role is
+                    // made at once from the first player template, with a random name.
+                    CreatePlayerWithRandomName(10);
                     break;
                 case ApplicationState.MainMenu:
-                    StartCoroutine(UIManager.Instance.CoShowUI("UI_MainMenu"));
+                    ShowStateScreen("UI_MainMenu");
                     _statusUpdateEventId = timer.RegisterServerTimerEvent(timer.GetCaculatedServerTime() + StatusUpdatePeriod,
                         StatusUpdatePeriod, GameManager.Instance.PlayerLogic.UpdatePlayerStatus);
                     break;
             }
+        }
+
+        /// <summary>
+        /// A name already taken is drawn again, up to tries times in all.
+        /// </summary>
+        private void CreatePlayerWithRandomName(int tries)
+        {
+            var template = TemplateManager.Instance.FindTemplateFromCache<PlayerTemplate>().First();
+            var playerLogic = GameManager.Instance.PlayerLogic;
+            playerLogic.CreatePlayer(playerLogic.GetRandomPlayerName(template.Gender == GenderTypes.Male), template.Id, err =>
+            {
+                if (err == GameErrorCode.PlayerNameHasExist && tries > 1)
+                    CreatePlayerWithRandomName(tries - 1);
+            });
+        }
+
+        private void ShowStateScreen(string id)
+        {
+            if (_stateScreenId != null)
+                UIManager.Instance.HideUI(_stateScreenId);
+            _stateScreenId = id;
+            StartCoroutine(UIManager.Instance.CoShowUI(id));
         }
 
         /// <summary>

@@ -122,10 +122,12 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Managers
         }
 
         /// <summary>
-        /// The player's text for errorCode, with args put into it.
+        /// The player's text for errorCode, with args put into it; none for Ok.
         /// </summary>
         public string GetGameErrorCodeString(GameErrorCode errorCode, params object[] args)
         {
+            if (errorCode == GameErrorCode.Ok)
+                return string.Empty;
             var text = ErrorMessages.GetErrorString(errorCode);
             return args == null || args.Length == 0 ? text : string.Format(text, args);
         }

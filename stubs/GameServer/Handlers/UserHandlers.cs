@@ -31,6 +31,7 @@ namespace Dalnolio.Daldedor.Server
                         MaxLevel = (byte)Math.Max(1, Templates.Rows("PlayerLevelUp").Count),
                         MaxStageNum = (byte)Templates.Rows("Stage").Count,
                         GalleryCount = (uint)Templates.Rows("Gallery").Count,
+                        NormalGachaItemTemplateId = "item006",
                         FreeFightWithBossCount = 3,
                         RealMoneyForBuyFightWithBoss = 10,
                         QuickFightLevelLimited = 1,

@@ -73,6 +73,10 @@ namespace Assets.Scripts.UI.Login
 			this._playerAvatorDictionary.Add("player002", "Avator3");
 			this._playerAvatorDictionary.Add("player003", "Avator1");
 			this._playerAvatorDictionary.Add("player004", "Avator4");
+			base.transform.Find("BtnClose").GetComponent<UIButton>().onClick.Add(new EventDelegate(new EventDelegate.Callback(this.OnClickBtnClose)));
+			base.transform.Find("BtnArrowLeft").GetComponent<UIButton>().onClick.Add(new EventDelegate(new EventDelegate.Callback(this.OnClickBtnArrowLeft)));
+			base.transform.Find("BtnArrowRight").GetComponent<UIButton>().onClick.Add(new EventDelegate(new EventDelegate.Callback(this.OnClickBtnArrowRight)));
+			base.transform.Find("BtnSelect").GetComponent<UIButton>().onClick.Add(new EventDelegate(new EventDelegate.Callback(this.OnClickBtnSelect)));
 		}
 
 		private void UpdateItem(int cellIndex, int itemIndex)
