@@ -65,6 +65,7 @@ namespace Dalnolio.Daldedor.Tests.Client
         {
             var player = ClientGame.NewPlayer(1);
             player.VipLevel = 1;
+            player.RechargeDataEntity.BuyVipBoxList.Add("vipbox000");
             player.RechargeDataEntity.BuyVipBoxList.Add("vipbox001");
             Assert.False(Game.RechargeLogic.IsMoreVipBoxsReady());
 

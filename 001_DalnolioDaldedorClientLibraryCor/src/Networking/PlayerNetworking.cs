@@ -42,6 +42,21 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
             GameManager.Instance.PlayerLogic.OnRedeem(response);
         }
 
+        internal IEnumerator CoGetServerAnnouncement()
+        {
+            yield return StartCoroutine(CoSendRequest<SimpleStringResponse>(CommandCodes.CGetServerAnnouncement, new EmptyRequest(), GetServerAnnouncementCallback));
+            yield return LastGameErrorCodeByCommand[CommandCodes.CGetServerAnnouncement];
+        }
+
+        void GetServerAnnouncementCallback(NetworkRequestStatus status, IPacketHeader header, SimpleStringResponse response)
+        {
+            if (status != NetworkRequestStatus.Ok)
+                return;
+            if (response.Result != GameErrorCode.Ok)
+                return;
+            GameManager.Instance.PlayerLogic.AnnounceText = response.Message ?? string.Empty;
+        }
+
         internal IEnumerator CoUpdatePlayerStatus()
         {
             yield return StartCoroutine(CoSendRequest<StatusChangeResponse>(CommandCodes.CGetStatusChange, new EmptyRequest(), UpdatePlayerStatusCallback));

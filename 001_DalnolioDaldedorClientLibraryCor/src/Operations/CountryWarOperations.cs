@@ -245,6 +245,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
 
         internal void GetSelectForceInfoCallback(GetSelectForceInfoResponse response)
         {
+            SelectForceInfo = response.ForceSelectDictionary;
         }
 
         /// <summary>

@@ -1297,6 +1297,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                                         {
                                             deadInfo.Message += infoStr;
                                             deadInfo.TargetType = DaldedorTargetTypes.EnemyAll;
+                                            deadStringInfo = deadInfo;
                                         }
                                         else
                                         {
@@ -1624,10 +1625,9 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             if (num != 0)
             {
                 // Every entry except the final one is dequeued and synced silently, and only the
-                // last entry raises an event, so HP ends at its final state. The loop stops at num
-                // - 2, so with one entry it runs zero times and the final Dequeue still has an
-                // item.
-                for (int i = 0; i < num - 2; i++)
+                // last entry raises an event, so HP ends at its final state. With one entry the
+                // loop runs zero times and the final Dequeue still has an item.
+                for (int i = 0; i < num - 1; i++)
                 {
                     var info = FightWithIslandCastActionShowInfos.Dequeue();
                     FightShowInfoArgs FightShowInfo = new FightShowInfoArgs(info, CurrentWindowShowRecord);

@@ -8,6 +8,14 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
     /// </summary>
     public class FightResultInfo
     {
+        /// <summary>
+        /// The award starts empty: the island fights fill in only what they gave.
+        /// </summary>
+        public FightResultInfo()
+        {
+            FightAward = new PlayerChangesAfterFight();
+        }
+
         public Record FightRecord { get; set; }
 
         public PlayerChangesAfterFight FightAward { get; set; }

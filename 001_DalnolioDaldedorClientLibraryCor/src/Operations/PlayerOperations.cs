@@ -293,6 +293,8 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             ProcessGameErrorCode(cor.ReturnValue);
             if (cor.ReturnValue == GameErrorCode.Ok)
             {
+                // The server's announcement comes with the roles; the main menu shows it.
+                yield return StartCoroutine(Network.Player.CoGetServerAnnouncement());
                 // A null Players list counts as zero characters. This check must come first,
                 // because the branches below read Players.Players.Count.
                 if (Players == null || Players.Players.Count == 0)

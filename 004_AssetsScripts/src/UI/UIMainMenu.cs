@@ -949,6 +949,17 @@ namespace Assets.Scripts.UI
             _activityBanner = transform.Find("TopBg/AdvBg/Texture").GetComponent<UITexture>();
 
             _activityBanner.GetComponent<UIEventListener>().onClick += (o) => { ButtonActivity_Click(ButtonActivity.gameObject); };
+
+            // The buttons wired in the editor, and the announcement's parts inside its panel.
+            transform.Find("CdKeyPopup/btnOK").GetComponent<UIButton>().onClick.Add(new EventDelegate(OnCdkeyOk));
+            transform.Find("CdKeyPopup/btnCancel").GetComponent<UIButton>().onClick.Add(new EventDelegate(OnCdkeyCancel));
+            transform.Find("BtnRecharge").GetComponent<UIButton>().onClick.Add(new EventDelegate(OnClickBtnRecharge));
+            BossAwardBtn.GetComponent<UIButton>().onClick.Add(new EventDelegate(OnClickBtnBoss));
+            AnnounceGameObject.transform.Find("BtnAnnounceClose").GetComponent<UIButton>().onClick.Add(new EventDelegate(OnClickBtnAnnounceClose));
+            AnnounceTitleUILabel.transform.parent = AnnounceGameObject.transform;
+            AnnounceTable.transform.parent = AnnounceGameObject.transform;
+            AnnounceLabel.transform.parent = AnnounceTable.transform;
+
             // Events are bound here, before OnStartInternal runs InitDate, so no update raised
             // during startup is missed.
             BindEvent();

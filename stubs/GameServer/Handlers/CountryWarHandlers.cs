@@ -134,6 +134,8 @@ namespace Dalnolio.Daldedor.Server
                     _warrior.ForceType = ForceType.None;
                     _warrior.RemainFightWithEnemyCount = StartFightCount;
                     _warrior.RemainFightWithMonsterCount = StartFightCount;
+                    _warrior.LastRecoverFightWithEnemyTime = DateTime.Now;
+                    _warrior.LastRecoverFightWithMonsterTime = DateTime.Now;
                 }
                 return _warrior;
             }
@@ -443,7 +445,9 @@ namespace Dalnolio.Daldedor.Server
         }
 
         /// <summary>
-        /// The warrior with this war's votes (a new war starts with none).
+        /// The warrior with this war's votes (a new war starts with none), and the attacks that
+        /// came back since: one of each kind a RecoverFightCountSeconds after the last, up to the
+        /// maximum.
         /// </summary>
         private static WarriorEntity CurrentWarrior(Session session)
         {
@@ -454,7 +458,22 @@ namespace Dalnolio.Daldedor.Server
                 player.Warrior.VoteHistory.Clear();
                 player.VoteWarNumber = war.WarNumber;
             }
-            return player.Warrior;
+            var warrior = player.Warrior;
+            var setting = session.State.CoreSetting;
+            var seconds = setting.RecoverFightCountSeconds;
+            while (seconds > 0 && warrior.RemainFightWithEnemyCount < setting.MaxFightWithWarEnemyCount
+                && warrior.LastRecoverFightWithEnemyTime.AddSeconds(seconds) <= DateTime.Now)
+            {
+                warrior.RemainFightWithEnemyCount += 1;
+                warrior.LastRecoverFightWithEnemyTime = warrior.LastRecoverFightWithEnemyTime.AddSeconds(seconds);
+            }
+            while (seconds > 0 && warrior.RemainFightWithMonsterCount < setting.MaxFightWithWarMonsterCount
+                && warrior.LastRecoverFightWithMonsterTime.AddSeconds(seconds) <= DateTime.Now)
+            {
+                warrior.RemainFightWithMonsterCount += 1;
+                warrior.LastRecoverFightWithMonsterTime = warrior.LastRecoverFightWithMonsterTime.AddSeconds(seconds);
+            }
+            return warrior;
         }
 
         private static WarMonsterEventInfo MonsterEvent(Session session, WarMonsterEventType type, string data)

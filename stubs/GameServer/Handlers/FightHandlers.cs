@@ -1,6 +1,7 @@
 // Stand-in for the game server: stage fights (online fights, boss, sweep, quick fight, first-kill
 // award) and the fight records every area sends.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using Dalnolio.Daldedor.ServerClientShared.Definations;
@@ -13,8 +14,8 @@ using Dalnolio.Daldedor.ServerClientShared.Net.Response;
 namespace Dalnolio.Daldedor.Server
 {
     /// <summary>
-    /// No fight is computed: the player's team wins every fight in one round, its first creature
-    /// knocking out the enemy with its first skill. Awards are the Stage data's values.
+    /// No fight is computed: the player's team wins every fight, hitting the enemy down in a few
+    /// even rounds. Awards are the Stage data's values.
     /// </summary>
     internal static class FightHandlers
     {
@@ -119,8 +120,8 @@ namespace Dalnolio.Daldedor.Server
         }
 
         /// <summary>
-        /// The first-kill award of the next stage whose boss has been beaten (stages below
-        /// MaxStageNum).
+        /// The first-kill award of stage AwardedStageNum, the next one to take as the client counts
+        /// it (a new role starts at 1), once its boss has been beaten (stages below MaxStageNum).
         /// </summary>
         [Handles(CommandCodes.CFristFightWithBossAward)]
         private static void FristFightWithBossAward(Session session, FristFightWithBossAwardResponse response)
@@ -128,14 +129,14 @@ namespace Dalnolio.Daldedor.Server
             var state = session.State;
             var player = session.Player;
             var entity = player.Entity;
-            var stageNum = (byte)(entity.AwardedStageNum + 1);
+            var stageNum = entity.AwardedStageNum;
             var stage = Stage(state, stageNum);
             if (stage == null || stageNum >= entity.MaxStageNum)
             {
                 response.Result = GameErrorCode.InvalidOperation;
                 return;
             }
-            entity.AwardedStageNum = stageNum;
+            entity.AwardedStageNum = (byte)(stageNum + 1);
             response.AwardStageNum = stageNum;
             response.AddGameMoney = (ulong)TemplateData.Number(stage, "fristawardgamemoney");
             response.GameMoney = PlayerHandlers.AddGameMoney(player, response.AddGameMoney).GameMoney;
@@ -173,13 +174,20 @@ namespace Dalnolio.Daldedor.Server
         }
 
         /// <summary>
-        /// A won one-round fight of the player's team against one enemy of the Daldedor template.
+        /// Rounds of a fight: the enemy's HP goes in as many even hits.
         /// </summary>
-        internal static Record Win(ServerState state, PlayerState player, string enemyName, GroupTypes enemyGroup, string enemyTemplateId, byte enemyLevel, long enemyHp)
+        private const int Rounds = 3;
+
+        /// <summary>
+        /// A won fight of the player's team (or of the creatures sent, when given) against one
+        /// enemy of the Daldedor template: each round one of them, in turn, hits the enemy with its
+        /// first skill for an even share of its HP, until it is down.
+        /// </summary>
+        internal static Record Win(ServerState state, PlayerState player, string enemyName, GroupTypes enemyGroup, string enemyTemplateId, byte enemyLevel, long enemyHp, IEnumerable<Guid> fighters = null)
         {
             var record = new Record { Win = true, EnemeyName = enemyName ?? string.Empty };
             var inventory = player.Entity.DaldedorInventoryEntity.Daldedors;
-            var team = player.Entity.FightDaldedors.Where(inventory.ContainsKey).Select(x => inventory[x]).ToList();
+            var team = (fighters ?? player.Entity.FightDaldedors).Where(inventory.ContainsKey).Select(x => inventory[x]).ToList();
             if (team.Count == 0) team = inventory.Values.Take(1).ToList();
             foreach (var daldedor in team)
             {
@@ -188,26 +196,29 @@ namespace Dalnolio.Daldedor.Server
             }
 
             var enemy = FighterInfo(Guid.NewGuid(), enemyGroup, state.Templates.Row("Daldedor", enemyTemplateId), Math.Max((byte)1, enemyLevel), true);
-            enemy.MaxHp = Math.Max(1, enemyHp);
+            enemy.MaxHp = Math.Max(Rounds, enemyHp);
             if (enemyGroup == GroupTypes.Boss || string.IsNullOrEmpty(enemy.Name)) enemy.Name = record.EnemeyName;
             record.EnemyFightDaldedorsInfos.Add(enemy);
 
-            if (team.Count > 0)
+            var enemyHpLeft = enemy.MaxHp;
+            for (var i = 0; i < Rounds && team.Count > 0; i++)
             {
-                var attacker = record.PlayerFightDaldedorInfos[0];
+                var attacker = record.PlayerFightDaldedorInfos[i % team.Count];
+                var damage = enemyHpLeft / (Rounds - i);
+                enemyHpLeft -= damage;
                 var cast = new CastAction
                 {
                     CastType = CastType.ReleaseSkill | CastType.OneEnemy,
-                    SkillId = TemplateData.Text(state.Templates.Row("Daldedor", team[0].TemplateId), "skill1"),
+                    SkillId = TemplateData.Text(state.Templates.Row("Daldedor", team[i % team.Count].TemplateId), "skill1"),
                     CastId = attacker.Id
                 };
                 cast.Victims.Add(new Victim
                 {
                     ActionType = ActionType.Hit,
                     TargetId = enemy.Id,
-                    ChangeValue = -enemy.MaxHp,
+                    ChangeValue = -damage,
                     SelfHp = attacker.MaxHp,
-                    TargetHp = 0,
+                    TargetHp = enemyHpLeft,
                     EffectLevel = EffectLevels.Normal
                 });
                 var action = new DaldedorAction();

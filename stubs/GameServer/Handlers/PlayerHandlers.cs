@@ -1,6 +1,6 @@
 // Stand-in for the game server: the roles of an account (list, create, select) and the player's
-// profile commands (gallery, tutorial, welcome, avatar, redeem code, status), plus the rewards other
-// areas give a player.
+// profile commands (gallery, tutorial, welcome, avatar, redeem code, announcement, status), plus
+// the rewards other areas give a player.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,6 +17,7 @@ namespace Dalnolio.Daldedor.Server
     {
         private TutorialEntity _tutorial;
         private GalleryEntity _gallery;
+        private readonly HashSet<string> _usedCdKeys = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
         public TutorialEntity Tutorial
         {
@@ -26,6 +27,14 @@ namespace Dalnolio.Daldedor.Server
         public GalleryEntity Gallery
         {
             get { return _gallery ?? (_gallery = GalleryEntity.CreateEmptyGalleryEntity()); }
+        }
+
+        /// <summary>
+        /// The gift codes this player has redeemed.
+        /// </summary>
+        public ISet<string> UsedCdKeys
+        {
+            get { return _usedCdKeys; }
         }
     }
 
@@ -78,6 +87,7 @@ namespace Dalnolio.Daldedor.Server
             entity.GameMoney = StartGameMoney;
             entity.RealMoney = StartRealMoney;
             entity.MaxStageNum = 1;
+            entity.AwardedStageNum = 1;
             entity.CurrentStageNum = 1;
             entity.DaldedorInventoryEntity = DaldedorInventoryEntity.CreateDaldedorInventoryEntityForNet();
             entity.DaldedorInventoryEntity.DaldedorBagCellCount = BagCellCount;
@@ -159,13 +169,36 @@ namespace Dalnolio.Daldedor.Server
         }
 
         /// <summary>
-        /// No gift codes are issued here, so every code is unknown.
+        /// The gift codes issued are the rows of the data's CdKey.xml (id, name); each one is
+        /// redeemed once a player, and its gift goes by mail, which this stand-in does not keep.
         /// </summary>
         [Handles(CommandCodes.CExchangeCdKey)]
         private static void ExchangeCdKey(Session session, SimpleStringRequest request, ExChangeCdKeyResponse response)
         {
-            response.Result = GameErrorCode.ArgumentInvalid;
             response.ErrorString = string.Empty;
+            var key = session.State.Templates.Rows("CdKey")
+                .FirstOrDefault(x => string.Equals(TemplateData.Text(x, "id"), request.Value, StringComparison.OrdinalIgnoreCase));
+            if (key == null)
+            {
+                response.Result = GameErrorCode.WrongCdKey;
+                return;
+            }
+            if (!session.Player.UsedCdKeys.Add(request.Value))
+            {
+                response.Result = GameErrorCode.CdKeyHasBeenUsed;
+                return;
+            }
+            response.GiftName = TemplateData.Text(key, "name");
+        }
+
+        /// <summary>
+        /// The announcement is the text of the data's ServerAnnouncement.xml rows, in order; none
+        /// when there is no file.
+        /// </summary>
+        [Handles(CommandCodes.CGetServerAnnouncement, Needs = SessionNeed.User)]
+        private static void GetServerAnnouncement(Session session, SimpleStringResponse response)
+        {
+            response.Message = string.Concat(session.State.Templates.Rows("ServerAnnouncement").Select(x => TemplateData.Text(x, "text")));
         }
 
         /// <summary>

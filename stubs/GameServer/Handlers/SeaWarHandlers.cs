@@ -96,6 +96,11 @@ namespace Dalnolio.Daldedor.Server
         /// </summary>
         private const uint PrivateIslandExp = 10;
 
+        /// <summary>
+        /// HP of an island's defender in the fight records (the data gives none).
+        /// </summary>
+        private const long DefenderHp = 300;
+
         [Handles(CommandCodes.CGetIslandMap)]
         private static void GetIslandMap(Session session, GetIslandMapResponse response)
         {
@@ -124,7 +129,8 @@ namespace Dalnolio.Daldedor.Server
         }
 
         /// <summary>
-        /// Empty islands get a fresh look; held ones stay.
+        /// Empty islands get a fresh look; held ones stay. The first refresh of a day is free, a
+        /// later one costs the setting's diamonds.
         /// </summary>
         [Handles(CommandCodes.CRefreshGlobalIsland)]
         private static void RefreshGlobalIsland(Session session, GetGlobalIslandResponse response)
@@ -136,9 +142,11 @@ namespace Dalnolio.Daldedor.Server
                 if (islands[mapNumber].PlayerId == Guid.Empty)
                     islands[mapNumber] = FreeGlobalIsland(session.State, mapNumber);
             }
-            map.FreeRefreshTime = DateTime.Now;
+            var free = map.FreeRefreshTime < DateTime.Now.Date;
+            if (free) map.FreeRefreshTime = DateTime.Now;
             response.FreeRefreshTime = map.FreeRefreshTime;
-            response.UseRealMoney = 0;
+            response.UseRealMoney = free ? 0 : session.State.CoreSetting.RealMoneyUsedInByActionOrRefresh;
+            PlayerHandlers.UseRealMoney(session.Player, response.UseRealMoney);
             response.GlobalIslandEntities = VisibleGlobalIslands(session, map);
             response.AllDaldedorsInGlobalIsland = DaldedorsOn(session.State, response.GlobalIslandEntities.Values);
         }
@@ -252,7 +260,7 @@ namespace Dalnolio.Daldedor.Server
             island.PlayerName = session.Player.Entity.Name;
             island.IsNpc = false;
             response.FightRecord = FightHandlers.Win(session.State, session.Player, string.Empty, GroupTypes.IslandBoss,
-                string.Empty, island.Level, 1);
+                string.Empty, island.Level, DefenderHp);
             response.AddExp = PrivateIslandExp;
             PlayerHandlers.AddExp(session.State, session.Player, response.AddExp);
             response.ChangePrivateIslands = new List<PrivateIsland> { island };
@@ -370,7 +378,7 @@ namespace Dalnolio.Daldedor.Server
             }
             IslandUtility.UseAction(map, DateTime.Now);
             response.FightRecord = FightHandlers.Win(state, session.Player, TemplateData.Text(master, "name"), GroupTypes.IslandBoss,
-                string.Empty, (byte)TemplateData.Number(master, "lowerlevel"), 1);
+                string.Empty, (byte)TemplateData.Number(master, "lowerlevel"), DefenderHp);
             response.AddExp = (uint)TemplateData.Number(master, "addexp");
             PlayerHandlers.AddExp(state, session.Player, response.AddExp);
             response.AddGameMoney = (ulong)TemplateData.Number(master, "gamemoney");
@@ -429,7 +437,7 @@ namespace Dalnolio.Daldedor.Server
             var holderDaldedor = state.Players.TryGetValue(island.PlayerId, out holder)
                 ? holder.Entity.DaldedorInventoryEntity.Daldedors.Values.FirstOrDefault(x => island.DaldedorIds.Contains(x.Id)) : null;
             response.FightRecord = FightHandlers.Win(state, player, island.PlayerName, GroupTypes.IslandBoss,
-                holderDaldedor == null ? string.Empty : holderDaldedor.TemplateId, island.PlayerLevel, 1);
+                holderDaldedor == null ? string.Empty : holderDaldedor.TemplateId, island.PlayerLevel, DefenderHp, daldedorIds);
             response.AddExp = (uint)TemplateData.Number(template, "addexp");
             PlayerHandlers.AddExp(state, player, response.AddExp);
             response.MapNumber = mapNumber;
@@ -498,7 +506,7 @@ namespace Dalnolio.Daldedor.Server
                     ActionPoint = IslandUtility.ActioinUpperLimited,
                     ActionRecoveryTime = setting.DefaultMaxTime,
                     VipLastBuyTime = setting.DefaultMinTime,
-                    FreeRefreshTime = now,
+                    FreeRefreshTime = setting.DefaultMinTime,
                     TreasureShowTime = now,
                     TreasureDiggingTime = setting.DefaultMaxTime,
                     TreasureId = Next(state.Templates.Rows("IslandTreasure"), null),

@@ -40,6 +40,10 @@ namespace Dalnolio.Daldedor.Server
                         VoteSeconds = 600,
                         WarFightSeconds = 1200,
                         CalculatingFightSeconds = 300,
+                        RecoverFightCountSeconds = 1800,
+                        MaxFightWithWarEnemyCount = 10,
+                        MaxFightWithWarMonsterCount = 10,
+                        MaxVoteCount = 2,
                         BuyFightWithWarEnemyGameMoneyCost = 100,
                         BuyFightWithWarMonsterRealMoneyCost = 10
                     };

@@ -1132,6 +1132,62 @@ namespace Assets.Scripts.UI.EquipTeam
         {
             // Only one instance is expected; a later screen overwrites this reference.
             Instance = this;
+
+            // The editor's work on the prefab: the parts in the panels that show and hide them, each
+            // button calling its handler, and the markers' art (named after the marker, so the
+            // host's screen shows them).
+            MoveInto(TeamPanel, uwci, PlayerIconUITexture, PlayerLevelUILabel);
+            MoveInto(PlayerInfoPanel, BtnAutoDressGameObject.transform, BtnSkillGameObject.transform, TeamAtkUILabel,
+                TeamInfo1UILabel, TeamInfo2UILabel, TeamInfo3UILabel, TeamBtnRelicInfoUILabel);
+            MoveInto(DaldedorPanel, DaldedorBtnTable.transform);
+            MoveInto(DaldedorInfoPanel, DaldedorInfo, DaldedorAtkUILabel, DaldedorInfo1UILabel, DaldedorInfo2UILabel);
+            WireButton(transform.Find("BtnClose").gameObject, OnClickBtnClose);
+            WireButton(DaldedorBtnClose, OnClickBtnClose);
+            WireButton(PlayerIconUITexture.gameObject, OnClickPlayerIcon);
+            WireButton(TeamPanel.transform.Find("BtnArrowLeft").gameObject, OnClickTeamArrowLeft);
+            WireButton(TeamPanel.transform.Find("BtnArrowRight").gameObject, OnClickTeamArrowRight, RightRedArrowUISprite);
+            WireButton(BtnAutoDressGameObject, OnClickBtnAutoDress, BtnAutoDressUILabel);
+            WireButton(BtnSkillGameObject, OnClickBtnSkill, TeamBtnSkillUILabel, BtnSkillRedTip);
+            WireButton(DaldedorBtnTable.transform.Find("BtnTrain").gameObject, OnClickBtnTrain, DaldedorBtnTrainUILabel);
+            WireButton(DaldedorBtnTable.transform.Find("BtnLevelUp").gameObject, OnClickFeed, DaldedorBtnLevelUpUILabel);
+            WireButton(DaldedorBtnTable.transform.Find("BtnEvolve").gameObject, OnClickBtnEvolve, DaldedorBtnEvolveUILabel, DaldedorBtnEvolveTip);
+            WireButton(DaldedorBtnTable.transform.Find("BtnReplace").gameObject, OnClickBtnReplace, DaldedorBtnReplaceUILabel);
+            NameMarkers(RightRedArrowUISprite, BtnSkillRedTip, DaldedorBtnEvolveTip);
+            for (int i = 0; i < uwci.GetCellNum(); i++)
+            {
+                UITeamItem item = uwci.GetChildItem(i).GetComponent<UITeamItem>();
+                NameMarkers(item.RedTip, item.NormalTip, item.LevelUpTip);
+            }
+            for (int i = 0; i < _itemSlotCount; i++)
+            {
+                NameMarkers(PlayerPanel.transform.Find("Middle/Item" + (i + 1)).GetComponent<UIPlayerEquipItem>().RedTip);
+            }
+            for (int i = 0; i < 6; i++)
+            {
+                NameMarkers(DaldedorPanel.transform.Find("Middle/Item" + (i + 1)).GetComponent<UISkillItem>().NormalTip);
+            }
+        }
+
+        private static void WireButton(GameObject button, EventDelegate.Callback onClick, params Component[] parts)
+        {
+            button.GetComponent<UIButton>().onClick.Add(new EventDelegate(onClick));
+            MoveInto(button, parts);
+        }
+
+        private static void MoveInto(GameObject panel, params Component[] parts)
+        {
+            foreach (Component part in parts)
+            {
+                part.transform.parent = panel.transform;
+            }
+        }
+
+        private static void NameMarkers(params UISprite[] markers)
+        {
+            foreach (UISprite marker in markers)
+            {
+                marker.spriteName = marker.gameObject.name;
+            }
         }
 
         public override IEnumerator CoOnLoad(IUIParameter paramter)

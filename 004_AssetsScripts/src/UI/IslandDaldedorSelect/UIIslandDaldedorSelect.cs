@@ -120,6 +120,8 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 
 		protected override void InitializeComponents()
 		{
+			base.transform.Find("BtnClose").GetComponent<UIButton>().onClick.Add(new EventDelegate(new EventDelegate.Callback(this.OnClickBtnClose)));
+			base.transform.Find("BtnFinished").GetComponent<UIButton>().onClick.Add(new EventDelegate(new EventDelegate.Callback(this.OnClickBtnFinished)));
 		}
 
 		public override IEnumerator CoOnLoad(IUIParameter paramter)

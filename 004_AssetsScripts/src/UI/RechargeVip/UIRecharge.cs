@@ -386,6 +386,12 @@ namespace Assets.Scripts.UI.RechargeVip
 
         protected override void InitializeComponents()
         {
+            // The prefab's layout and button wiring, as the editor made them.
+            UwciExt.transform.parent = RechargePanel.transform;
+            _uiVip.transform.parent = VipPanel.transform;
+            transform.Find("BtnViewVip").GetComponent<UIButton>().onClick.Add(new EventDelegate(OnClickBtnViewVip));
+            transform.Find("BtnRecharge").GetComponent<UIButton>().onClick.Add(new EventDelegate(OnClickBtnRecharge));
+            transform.Find("BtnClose").GetComponent<UIButton>().onClick.Add(new EventDelegate(OnClickBtnClose));
         }
 
         public override IEnumerator CoOnLoad(IUIParameter paramter)

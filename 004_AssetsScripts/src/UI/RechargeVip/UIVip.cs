@@ -129,7 +129,19 @@ namespace Assets.Scripts.UI.RechargeVip
                 _itemBorder6UISprites.Add(transform.Find("Item" + (i+1)+"/Border6").GetComponent<UISprite>());
                 _itemBorderUITextures.Add(transform.Find("Item" + (i+1)+"/Border").GetComponent<UITexture>());
                 _itemNameUILabels.Add(transform.Find("Item" + (i + 1) + "/Name").GetComponent<UILabel>());
+                UIEventListener.Get(_itemGameObjects[i]).onClick = OnClickItemDetail;
             }
+
+            // The layout of the buy button and the item detail, and the button wiring, as the editor
+            // made them.
+            BtnBuyBoxUIButton.transform.parent = BtnBuyBoxGameObject.transform;
+            BtnBuyMoneyUILabel.transform.parent = BtnBuyBoxUIButton.transform;
+            foreach (Component part in new Component[] { ItemIconUITexture, ItemNameUILabel, ItemDescripUILabel, ItemBorderUITexture, ItemBorder6UISprite, ItemBgUISprite })
+                part.transform.parent = ItemDetailGameObject.transform;
+            BtnArrowLeft.onClick.Add(new EventDelegate(OnClickBtnLeft));
+            BtnArrowRight.onClick.Add(new EventDelegate(OnClickBtnRight));
+            BtnBuyBoxUIButton.onClick.Add(new EventDelegate(OnClickBtnBuyGift));
+            ItemDetailGameObject.transform.Find("BtnDetailClose").GetComponent<UIButton>().onClick.Add(new EventDelegate(OnClickBtnDetailClose));
             
             for (int i = 0; i < 6; ++i)
             {

@@ -149,6 +149,12 @@ namespace Assets.Scripts.UI.UICountryWar
             UIEventListener.Get(BtnRank.gameObject).onClick = OnClickBtnRank;
 
             //地区
+            // The map's districts, as the editor placed them: one entry a war zone, named so that
+            // they sort in the zones' order.
+            foreach (var serialNumber in GameLogic.CountryWarLogic.WarZoneTemplateDict.Keys)
+            {
+                TfmDistrictRoot.FindChild("District" + serialNumber.ToString("D2")).GetComponent<UIDistrictEntry>();
+            }
             var districtEntries = TfmDistrictRoot.GetComponentsInChildren<UIDistrictEntry>().ToList();
             //给地区排序
             districtEntries.Sort((entry, districtEntry) => string.Compare(entry.gameObject.name, districtEntry.gameObject.name, StringComparison.OrdinalIgnoreCase));

@@ -158,6 +158,22 @@ namespace Assets.Scripts.UI.UICountryWar
 
         private void InitUi()
         {
+            // The prefab's layout, as the editor made it: each tab's parts in its panel, and an
+            // entry in each cell of the ranking list.
+            foreach (var part in new Component[] { LblDistrictName, LblVictoryAward, LblTerrain, LblFitFor })
+                part.transform.parent = transform.Find("Overview/Info");
+            foreach (var part in new Component[] { LblTeam, SprHpR, SprHpB, LblEndTime, LblVictoryPoint })
+                part.transform.parent = transform.Find("Overview/BattleSituation");
+            foreach (var part in new Component[] { LblDistrictNameDetails, LblTerrainDetails, LblFitForDetails, LblCampaignAwardDetails,
+                LblGoCondition, LblVictoryPointDetails, LblRFitFor, LblBFitFor, LblDistrictBuff })
+                part.transform.parent = transform.Find("Details/Info");
+            foreach (var part in new Component[] { LblDistrictNum, BtnRankSwitch, LblTitle, WciePlayerList, MyDistrictRangeEntry })
+                part.transform.parent = transform.Find("Rank");
+            for (var i = 0; i < WciePlayerList.GetCellNum(); i++)
+            {
+                WciePlayerList.GetChildItem(i).GetComponent<UIDistrictRangeEntry>();
+            }
+
             //UI初始化
             UIEventListener.Get(BtnExit.gameObject).onClick = OnClickBtnExit;
 

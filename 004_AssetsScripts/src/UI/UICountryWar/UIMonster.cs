@@ -155,6 +155,22 @@ namespace Assets.Scripts.UI.UICountryWar {
         }
 
         private void InitUi() {
+            // The prefab's layout, as the editor made it: the parts in their panels, an entry in
+            // each cell of the monster list and three slots in each award grid.
+            TblAttackInfos.transform.parent = transform.Find("Overview/AttackInfos/Panel");
+            foreach (var part in new Component[] { LblName, LblRestTime, LblHp, SprHp, LblAttacked })
+                part.transform.parent = transform.Find("MonsterInfo");
+            foreach (var part in new Component[] { GrdAttackAward, GrdFindAward, GrdKillAward, GrdMvpAward }) {
+                part.transform.parent = transform.Find("Payment");
+                for (var i = 0; i < 3; i++)
+                    part.transform.Find("Item" + i).GetComponent<UIMonsterAwardEntry>();
+            }
+            WcieMonsterList.transform.parent = transform.Find("MonsterList");
+            for (var i = 0; i < WcieMonsterList.GetCellNum(); i++)
+                WcieMonsterList.GetChildItem(i).GetComponent<UIMonsterPlayerEntry>();
+            foreach (var part in new Component[] { BtnTeamReinforcement, BtnCountryReinforcement, BtnStrongAttack, BtnAttack })
+                part.transform.parent = transform.Find("Buttons");
+
             UIEventListener.Get(BtnExit.gameObject).onClick = OnClickBtnExit;
 
             UIEventListener.Get(TglOverview.gameObject).onClick = OnClickTglOverview;

@@ -107,6 +107,11 @@ namespace Assets.Scripts.UI.UICountryWar
             LblSelectEnemy.text = _("选择对手");
             UIEventListener.Get(BtnRefresh.gameObject).onClick = OnClickBtnRefresh;
             BtnRefresh.transform.FindChild("Label").GetComponent<UILabel>().text = _("索敌");
+            // The grid's rows, as the editor made them: one an enemy the server offers (at most 10).
+            for (var i = 0; i < 10; i++)
+            {
+                GrdPlayers.transform.Find("Item" + i).GetComponent<UIPvpEntry>();
+            }
             // The rows are taken once from the grid's children; the number of enemies shown can
             // never exceed this count.
             _pvpEntries = GrdPlayers.GetComponentsInChildren<UIPvpEntry>().ToList();

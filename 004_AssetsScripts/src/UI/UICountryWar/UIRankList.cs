@@ -86,6 +86,11 @@ namespace Assets.Scripts.UI.UICountryWar
             UIEventListener.Get(BtnRankSwitch.gameObject).onClick = OnClickBtnRankSwitch;
             _lblRankSwitch = BtnRankSwitch.transform.FindChild("Label").GetComponent<UILabel>();
 
+            // An entry in each cell, as the editor made them.
+            for (var i = 0; i < WciePlayerList.GetCellNum(); i++)
+            {
+                WciePlayerList.GetChildItem(i).GetComponent<UIDistrictRangeEntry>();
+            }
             // Cells are collected once; cellIndex from ItemUpdateEvent indexes this list, so the
             // child count must cover every visible cell.
             _rankEntryList = WciePlayerList.GetComponentsInChildren<UIDistrictRangeEntry>().ToList();

@@ -33,8 +33,14 @@ namespace Assets.Scripts.UI.UICountryWar
 
         public override IEnumerator CoOnLoad(IUIParameter paramter)
         {            
-            // Nothing to load; setup happens in InitializeComponents and OnStartInternal.
-            yield break;
+            // The sides' state that InitUi shows comes with the force info.
+            var co = StartCoroutine<GameErrorCode>(GameManager.Instance.CountryWarLogic.CoGetSelectForceInfo());
+            yield return co.ActualCoroutine;
+            if (co.ReturnValue != GameErrorCode.Ok)
+            {
+                Manager.ShowTipBox(GameLogic.GetGameErrorCodeString(co.ReturnValue), 2f);
+                CancelLoad();
+            }
         }
 
         protected override void InitializeComponents()

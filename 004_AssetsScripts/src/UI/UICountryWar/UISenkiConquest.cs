@@ -47,6 +47,18 @@ namespace Assets.Scripts.UI.UICountryWar
 
         protected override void InitializeComponents()
         {
+            // The prefab's layout, as the editor made it: each panel's parts in it, a label in
+            // each cell of the chronicle and three lines of spoils.
+            foreach (var part in new Component[] { LblCaptureDistrict, LblCaptureDistrictNum, WcieInfoList })
+                part.transform.parent = transform.Find("Senki");
+            foreach (var part in new Component[] { LblWinLoseTie, LblConquestOverview, BtnSwitchPrivateGuild, BtnLeft, BtnRight, GrdAward })
+                part.transform.parent = transform.Find("Conquest");
+            LblHelp.transform.parent = transform.Find("Help");
+            for (var i = 0; i < WcieInfoList.GetCellNum(); i++)
+                WcieInfoList.GetChildItem(i).GetComponent<UILabel>();
+            for (var i = 0; i < 3; i++)
+                GrdAward.transform.Find("Item" + i).GetComponent<UIConquestEntry>();
+
             LblTitle.text = string.Format(_("第{0}宇宙 第{1}次战争"),
                 SingletonMonoBehaviourBase<NetworkManager>.Instance.CurrentServerTemplate.ServerZoneId,
                 GameLogic.CountryWarLogic.WarNumber);
