@@ -489,8 +489,8 @@ namespace UnityEngine
 
         private static void DestroyTree(GameObject go)
         {
+            // As in Unity, OnDisable of a destroyed object runs while it is still active.
             bool wasLive = go.Live;
-            go.Live = false;
             foreach (var c in go.Components.ToArray())
             {
                 var mb = c as MonoBehaviour;
@@ -499,6 +499,7 @@ namespace UnityEngine
                     Send(mb, "OnDisable");
                 }
             }
+            go.Live = false;
 
             foreach (var c in go.Components.ToArray())
             {

@@ -1,5 +1,6 @@
 using System.Linq;
 using Dalnolio.Daldedor.ClientLibrary.Core.Managers;
+using Dalnolio.Daldedor.ServerClientShared.Definations.LogEventTypes;
 using UnityEngine;
 using Xunit;
 
@@ -60,7 +61,7 @@ namespace Dalnolio.Daldedor.Tests.Client
         }
 
         [Fact]
-        public void TheHudFollowsTheLevelTheLogicRaisesAndTheSeaWarOpensFromLevelThree()
+        public void TheHudFollowsTheLevelAndMoneyAndTheSeaWarOpensFromLevelThree()
         {
             var game = EnterAsNewPlayer();
             game.Click(Menu + "ButtonSeaWar");
@@ -74,6 +75,10 @@ namespace Dalnolio.Daldedor.Tests.Client
             Assert.Equal(3, player.Level);
             Assert.Equal("等级: 3", game.Label(Menu + "LevelUILabel"));
             Assert.Equal(player.Exp / 300f, ExpBar().value);
+
+            // Money the shared rules spend shows at once, as the diamonds do.
+            GameManager.Instance.PlayerLogic.SharedPlayerOperator.UseGameMoney(40, 40, GameMoneyChangeReasons.BuyItem);
+            Assert.Equal(player.GameMoney.ToString(), game.Label(Menu + "GoldUILabel"));
 
             game.Click(Menu + "ButtonSeaWar");
             Assert.True(game.Exists(GameDriver.Root + "UI_SeaWar"));

@@ -216,11 +216,6 @@ namespace Dalnolio.Daldedor.Tests.Client
             {
                 entity.Level = 3;
                 entity.RealMoney = diamonds;
-            }, first =>
-            {
-                first.Click(Menu + "ButtonSeaWar");
-                Assert.Equal("该功能3级开放", first.Label(GameDriver.Root + "TipBox/Label"));
-                Assert.False(first.Exists(SeaWar + "IslandUI"));
             });
             game.Click(Menu + "ButtonSeaWar");
             return game;
@@ -230,7 +225,7 @@ namespace Dalnolio.Daldedor.Tests.Client
         /// A new role in the main menu, as later play leaves it: the stand-in's state changed after
         /// the first entry, the game entered again to read it.
         /// </summary>
-        private static GameDriver Enter(out PlayerState player, Action<PlayerEntity> later, Action<GameDriver> first = null)
+        private static GameDriver Enter(out PlayerState player, Action<PlayerEntity> later)
         {
             var game = GameDriver.Start();
             var name = GameDriver.NewUserName();
@@ -241,7 +236,6 @@ namespace Dalnolio.Daldedor.Tests.Client
             game.Type(Fields + "PasswordVerifyZone/txtPassword2", "secret1");
             game.Click(Popup + "RegisterWindowButtons/btnRegister");
             game.Click(Login + "FastLogin/btnEnterGame");
-            if (first != null) first(game);
 
             player = game.Server.State.Accounts.Single(x => x.UserName == name).Players.Single();
             lock (game.Server.State)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Dalnolio.Daldedor.ClientLibrary.Core.Events;
 using Dalnolio.Daldedor.ClientLibrary.Core.Managers;
 using Dalnolio.Daldedor.ClientLibrary.Core.Operations;
 using Dalnolio.Daldedor.ServerClientShared.Definations;
@@ -95,9 +96,31 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
             return GameManager.Instance.PlayerLogic.ExistBetterEquip(part);
         }
 
-        public ulong GameMoney { get { return _sharedPlayerEntity.GameMoney; } set { _sharedPlayerEntity.GameMoney = value; } }
+        /// <summary>
+        /// The money and VIP level raise their change events, so the screens follow every change
+        /// whoever makes it (a reply, or the shared operator spending or adding).
+        /// </summary>
+        public ulong GameMoney
+        {
+            get { return _sharedPlayerEntity.GameMoney; }
+            set
+            {
+                if (_sharedPlayerEntity.GameMoney == value) return;
+                _sharedPlayerEntity.GameMoney = value;
+                RaiseChanged(holder => holder.OnGameMoneyChanged());
+            }
+        }
 
-        public uint RealMoney { get { return _sharedPlayerEntity.RealMoney; } set { _sharedPlayerEntity.RealMoney = value; } }
+        public uint RealMoney
+        {
+            get { return _sharedPlayerEntity.RealMoney; }
+            set
+            {
+                if (_sharedPlayerEntity.RealMoney == value) return;
+                _sharedPlayerEntity.RealMoney = value;
+                RaiseChanged(holder => holder.OnRealMoneyChanged());
+            }
+        }
 
         public uint TotalChargeRealMoneyAmount { get { return _sharedPlayerEntity.TotalChargeRealMoneyAmount; } set { _sharedPlayerEntity.TotalChargeRealMoneyAmount = value; } }
 
@@ -167,7 +190,22 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
 
         public uint Exp { get { return _sharedPlayerEntity.Exp; } set { _sharedPlayerEntity.Exp = value; } }
 
-        public byte VipLevel { get { return _sharedPlayerEntity.VipLevel; } set { _sharedPlayerEntity.VipLevel = value; } }
+        public byte VipLevel
+        {
+            get { return _sharedPlayerEntity.VipLevel; }
+            set
+            {
+                if (_sharedPlayerEntity.VipLevel == value) return;
+                _sharedPlayerEntity.VipLevel = value;
+                RaiseChanged(holder => holder.OnPlayerVipLevelChanged());
+            }
+        }
+
+        private static void RaiseChanged(Action<ILogicEventHolder> raise)
+        {
+            if (EventSenders.LogicEventHolder != null)
+                raise(EventSenders.LogicEventHolder);
+        }
 
         public string AvatarIconId { get { return _sharedPlayerEntity.AvatarIconId; } set { _sharedPlayerEntity.AvatarIconId = value; } }
 

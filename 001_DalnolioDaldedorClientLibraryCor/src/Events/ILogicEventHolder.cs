@@ -21,6 +21,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Events {
 
         void OnRealMoneyChanged();
 
+        void OnGameMoneyChanged();
+
+        void OnPlayerVipLevelChanged();
+
         void OnVipBoxBuyFinished(string vipBoxId);
 
         void OnDaldedorInventroyChanged();

@@ -337,7 +337,6 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Managers
 
         private static void Discard(GameObject go)
         {
-            go.SetActive(false);
             go.transform.parent = null;
             Destroy(go);
         }

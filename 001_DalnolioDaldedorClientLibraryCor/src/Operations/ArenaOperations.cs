@@ -47,7 +47,6 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         {
             Client.CurrentPlayer.ArenaRank = response.Rank;
             Game.PlayerLogic.SharedPlayerOperator.IncreaseRealMoney(response.AddRealMoney, response.AddRealMoney, RealMoneyChangeReasons.None);
-            LogicEventHolder.OnRealMoneyChanged();
             LogicEventHolder.OnPlayerHonorChanged();
         }
     }

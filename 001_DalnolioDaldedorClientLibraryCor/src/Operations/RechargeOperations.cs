@@ -133,7 +133,6 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             foreach (var item in response.AddItems.Items)
                 player.ItemInventory.AddItem(item.Key, item.Value, ItemChangeReason.BuyVipBox);
             player.RechargeDataEntity.BuyVipBoxList.Add(response.VipBoxId);
-            LogicEventHolder.OnRealMoneyChanged();
             LogicEventHolder.OnItemInventoryChanged();
             LogicEventHolder.OnVipBoxBuyFinished(response.VipBoxId);
         }

@@ -60,6 +60,18 @@ namespace Assets.Scripts.Events
                 RealMoneyChanged();
         }
 
+        public void OnGameMoneyChanged()
+        {
+            if (GameMoneyChanged != null)
+                GameMoneyChanged();
+        }
+
+        public void OnPlayerVipLevelChanged()
+        {
+            if (PlayerVipLevelChanged != null)
+                PlayerVipLevelChanged();
+        }
+
         public void OnVipBoxBuyFinished(string vipBoxId)
         {
             if (VipBoxBuyFinished != null)

@@ -88,7 +88,7 @@ namespace Dalnolio.Daldedor.Server
                         TriggerForceType = _war.AttackerType,
                         TriggerName = string.Empty,
                         TriggerTime = _war.StartFightTime,
-                        Data = TemplateData.Text(WarZoneRow(zone.Id), "name")
+                        Data = zone.Id.ToString()
                     });
                 }
             }

@@ -61,6 +61,8 @@ namespace Assets.Scripts.UI.RankList
         private void Awake()
         {
             _instance = this;
+            // The four tabs are one group of radio buttons, as the editor set them.
+            TglArena.group = TglPetForce.group = TglMapCollection.group = TglRedEnvelope.group = 1;
             UIEventListener.Get(TglArena.gameObject).onClick = TglArena_Click;
             TglArena.transform.FindChild("Label").GetComponent<UILabel>().text = "竞技场"._();
             UIEventListener.Get(TglPetForce.gameObject).onClick = TglPetForce_Click;
@@ -70,6 +72,12 @@ namespace Assets.Scripts.UI.RankList
             UIEventListener.Get(TglRedEnvelope.gameObject).onClick = TglRedEnvelope_Click;
             TglRedEnvelope.transform.FindChild("Label").GetComponent<UILabel>().text = "每日红包"._();
             UIEventListener.Get(BtnExit.gameObject).onClick = btnExit_Click;
+            // Each cell carries its row, as the editor set them up; a list built at run time gets
+            // them here.
+            for (int i = 0; i < WciePlayerList.GetCellNum(); i++)
+            {
+                WciePlayerList.GetChildItem(i).GetComponent<UIRankListEntry>();
+            }
             // Collected once. The cellIndex passed by the wrap content is used directly as an
             // index into this list.
             _playerEntryList =

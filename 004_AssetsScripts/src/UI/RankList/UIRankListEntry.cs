@@ -8,13 +8,14 @@ namespace Assets.Scripts.UI.RankList
 {
     /// <summary>
     /// One row of the ranking screen: place, icon (a player photo or a daldedor picture, set by
-    /// the screen), name and the value ranked by the current tab.
+    /// the screen), name, level and the value ranked by the current tab.
     /// </summary>
     internal class UIRankListEntry : ExtendedMonoBehaviour
     {
         public UILabel LblRank;
         public UITexture Icon;
         public UILabel LblName;
+        public UILabel LblLevel;
         public UILabel LblValue;
 
         /// <summary>
@@ -23,7 +24,7 @@ namespace Assets.Scripts.UI.RankList
         /// </summary>
         public void UpdateData(uint index, BasePlayer player)
         {
-            SetRow(index, player.Name);
+            SetRow(index, player.Name, player.Level);
             bool gallery = UIRankList.Instance != null && UIRankList.Instance.EnmRankState == UIRankList.RankState.MapCollection;
             LblValue.text = gallery
                 ? string.Format(_("收集{0}只"), player.GalleryDaldedorCount)
@@ -32,13 +33,13 @@ namespace Assets.Scripts.UI.RankList
 
         public void UpdateData(uint index, Daldedor daldedor)
         {
-            SetRow(index, daldedor.Temeplate.Name + daldedor.Temeplate.EvolvePostfix);
+            SetRow(index, daldedor.Temeplate.Name + daldedor.Temeplate.EvolvePostfix, daldedor.Level);
             LblValue.text = string.Format(_("战力{0}"), daldedor.DaldedorFightPoint);
         }
 
         public void UpdateData(uint index, RedEnvelopeEntity entry)
         {
-            SetRow(index, entry.Player.Name);
+            SetRow(index, entry.Player.Name, entry.Player.Level);
             LblValue.text = string.Format(_("红包{0}个"), entry.Count);
         }
 
@@ -47,10 +48,11 @@ namespace Assets.Scripts.UI.RankList
             Icon.mainTexture = texture;
         }
 
-        private void SetRow(uint index, string name)
+        private void SetRow(uint index, string name, byte level)
         {
             LblRank.text = (index + 1).ToString();
             LblName.text = name;
+            LblLevel.text = "Lv." + level;
             Icon.mainTexture = null;
         }
     }

@@ -573,10 +573,6 @@ namespace Assets.Scripts.UI.UICountryWar {
         }
 
         private IEnumerator CoAttackMonster(bool isStrongAttarck) {
-            // The monster is looked up before the request. The kill notice below reads HP from
-            // this same instance once the attack succeeds.
-            var tmpWarMonster = CountryWarLogic.GetMonser(WarMonsterId);
-
             var co =
                 StartCoroutine<GameErrorCode>(
                     SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.CoAttackMonster(
@@ -598,7 +594,8 @@ namespace Assets.Scripts.UI.UICountryWar {
                 UpdateMonsterHp();
                 UpdateDataOverview();
                 UpdateDataRank();
-                if (tmpWarMonster.HP <= 0) {
+                // The attack's answer replaced the monster in the list, so its HP is read anew.
+                if (CountryWarLogic.GetMonser(WarMonsterId).HP <= 0) {
                     Manager.ShowTipBox(string.Format("神兽被杀".@_()), 2);
                 }
                 // An attack spends stones, so the recovery timer is re-armed against the new
