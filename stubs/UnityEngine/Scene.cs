@@ -4,6 +4,7 @@ namespace UnityEngine
     using System;
     using System.Collections;
     using System.Collections.Generic;
+    using System.Linq;
     using System.Reflection;
 
     internal static class Scene
@@ -172,6 +173,12 @@ namespace UnityEngine
             }
         }
 
+        private static bool IsRuntimeName(string name)
+        {
+            Guid id;
+            return name.All(char.IsDigit) || Guid.TryParse(name, out id);
+        }
+
         /// <summary>
         /// Follows a '/' path of child names; where build is asked and the object is part of a
         /// prefab, a missing child is made.
@@ -197,7 +204,9 @@ namespace UnityEngine
 
                 if (ReferenceEquals(next, null))
                 {
-                    if (!build || !t.gameObject.SelfBuilding)
+                    // A name the game gives an object at run time (a number, an id) is never one
+                    // the editor made, so the prefab does not make it.
+                    if (!build || !t.gameObject.SelfBuilding || IsRuntimeName(part))
                     {
                         return null;
                     }

@@ -97,6 +97,59 @@ namespace Dalnolio.Daldedor.Tests.Client
             Assert.True(player.Entity.RealMoney < 100);
         }
 
+        /// <summary>
+        /// Another role robbed the player and holds island 8 (as the stand-in records a robbery):
+        /// the report's row opens the revenge, whose fight goes to the reward screen; then the next
+        /// area is unlocked and its islands show at once.
+        /// </summary>
+        [Fact]
+        public void ARevengeFromABattleReportIsFoughtToItsRewardAndAnUnlockedAreaShowsAtOnce()
+        {
+            PlayerState robber;
+            EnterSeaWar(out robber);
+            PlayerState player;
+            var game = Enter(out player, entity =>
+            {
+                entity.Level = 10;
+                entity.GameMoney = 1000;
+            });
+            game.Click(Menu + "ButtonSeaWar");
+            var report = new GlobalIslandHistory { Id = Guid.NewGuid(), Action = GlobalHistoryAction.Robbed, ActionTime = DateTime.Now, RobOrAttackPlayerId = robber.Entity.Id, Name = robber.Entity.Name, Count = 1 };
+            var island = game.Server.State.GlobalIslands[8];
+            lock (game.Server.State)
+            {
+                player.Islands.Histories.Add(report);
+                island.PlayerId = robber.Entity.Id;
+                island.PlayerName = robber.Entity.Name;
+            }
+            game.Click(Menu + "ButtonMainPage");
+            game.Click(Menu + "ButtonSeaWar");
+
+            game.Click(Global + "btn_grand");
+            var row = SeaWar + "IslandUI/pb_grand/grand_content/items/" + report.Id;
+            Assert.Equal("0时0分前 掠夺者:" + robber.Entity.Name, game.Label(row + "/label_info"));
+            game.Click(row);
+            Assert.Equal("被掠夺:\n1级宝石x1", game.Label(SeaWar + "IslandUI/pb_revenge_step1/bg3/info"));
+            game.Click(SeaWar + "IslandUI/pb_revenge_step1/btn_revenge");
+            var step2 = SeaWar + "IslandUI/pb_revenge_step2/";
+            Assert.Equal(robber.Entity.Name + "的海岛", game.Label(step2 + "title"));
+            game.Click(step2 + "bg3/" + island.Id);
+            game.Click(step2 + "btn_revenge");
+            game.Click(Pick + "Uwci/Item0/Texture");
+            game.Click(Pick + "BtnFinished");
+            Assert.True(game.RunUntil(() => game.Exists(Fight + "PassFightButton")));
+            game.Click(Fight + "PassFightButton");
+            Assert.True(game.RunUntil(() => game.Exists(Award + "BtnGetJump")));
+            Assert.Equal("战斗胜利，获得以下奖励", game.Label(Award + "LblStageAward"));
+            game.Click(Award + "BtnGetJump");
+            Assert.Equal(player.Entity.Id, island.PlayerId);
+            Assert.Equal(GlobalHistoryAction.Invalid, report.Action);
+
+            game.Click(Islands + "Clouds/islandcloud001");
+            Shows(game, Islands + "4/icon", "sprite=islandres004");
+            Shows(game, Islands + "10/icon", "sprite=islandres010");
+        }
+
         [Theory]
         [InlineData(0, 0, 100, "pb_diamondIsland_npc/btn_fight", "IslandActionNotEnough")]
         [InlineData(5, 0, 100, "GlobalUI/btn_power", "IslandActionIsFull")]

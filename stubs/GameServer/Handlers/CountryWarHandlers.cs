@@ -213,6 +213,11 @@ namespace Dalnolio.Daldedor.Server
                 response.Result = GameErrorCode.ArgumentInvalid;
                 return;
             }
+            if (war.WarStateType != WarStateType.Voting)
+            {
+                response.Result = GameErrorCode.VoteIsFinished;
+                return;
+            }
             var warrior = CurrentWarrior(session);
             if (!warrior.VoteHistory.Contains(request.ZoneId)) warrior.VoteHistory.Add(request.ZoneId);
             WarZoneVoteInfo votes;
@@ -246,13 +251,13 @@ namespace Dalnolio.Daldedor.Server
 
         /// <summary>
         /// A won fight: the zone's points go to the warrior and the force; a zone without a living
-        /// monster shows one.
+        /// monster shows one. Refused outside the fighting period and with no attack left.
         /// </summary>
         [Handles(CommandCodes.CAttackEnemy)]
         private static void AttackEnemy(Session session, AttackEnemyRequest request, AttackWarEnemyResponse response)
         {
             var state = session.State;
-            state.GetWar(DateTime.Now);
+            var war = state.GetWar(DateTime.Now);
             WarZoneEntity zone;
             PlayerState enemy;
             if (!state.WarZones.TryGetValue(request.ZoneId, out zone) || !state.Players.TryGetValue(request.EnemyId, out enemy))
@@ -261,6 +266,16 @@ namespace Dalnolio.Daldedor.Server
                 return;
             }
             var warrior = CurrentWarrior(session);
+            if (war.WarStateType != WarStateType.Fighting)
+            {
+                response.Result = GameErrorCode.WarIsNotFighting;
+                return;
+            }
+            if (warrior.RemainFightWithEnemyCount == 0)
+            {
+                response.Result = GameErrorCode.FightWithWarEnemyCountNotEnough;
+                return;
+            }
             var point = (int)TemplateData.Number(state.WarZoneRow(zone.Id), "point");
             warrior.WarPoint += point;
             zone.ArmyPoint[warrior.ForceType] = (zone.ArmyPoint.ContainsKey(warrior.ForceType) ? zone.ArmyPoint[warrior.ForceType] : 0) + point;
@@ -294,25 +309,36 @@ namespace Dalnolio.Daldedor.Server
 
         /// <summary>
         /// An attack takes a third of the monster's full HP, a brute-force attack (three attacks'
-        /// cost) all three thirds at once. Fight awards always, kill awards on the last blow.
+        /// cost) all three thirds at once. Fight awards always, kill awards on the last blow. A dead
+        /// monster, or fewer attacks left than the blow costs, is refused.
         /// </summary>
         [Handles(CommandCodes.CAttackMonster)]
         private static void AttackMonster(Session session, AttackMonsterRequest request, AttackWarMonsterResponse response)
         {
             var state = session.State;
             var monster = state.WarMonsters.FirstOrDefault(x => x.Id == request.MonsterId);
-            if (monster == null || monster.HP == 0)
+            if (monster == null)
             {
                 response.Result = GameErrorCode.ArgumentInvalid;
                 return;
             }
+            var warrior = CurrentWarrior(session);
+            var hits = request.IsBruteForceAttack ? 3 : 1;
+            if (monster.HP == 0)
+            {
+                response.Result = GameErrorCode.WarMonsterIsDead;
+                return;
+            }
+            if (warrior.RemainFightWithMonsterCount < hits)
+            {
+                response.Result = GameErrorCode.FightWithWarMonsterCountNotEnough;
+                return;
+            }
             var row = state.Templates.Row("WarMonster", monster.TemplateId);
             var fullHp = (ulong)Math.Max(1, TemplateData.Number(row, "hp"));
-            var hits = request.IsBruteForceAttack ? 3 : 1;
             var damage = Math.Min(monster.HP, (fullHp + 2) / 3 * (ulong)hits);
             monster.HP -= damage;
 
-            var warrior = CurrentWarrior(session);
             warrior.RemainFightWithMonsterCount = (byte)Math.Max(0, warrior.RemainFightWithMonsterCount - hits);
             warrior.LastRecoverFightWithMonsterTime = DateTime.Now;
             warrior.WarPoint += (int)TemplateData.Number(row, "fightwarpointaward");

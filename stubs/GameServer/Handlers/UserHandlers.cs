@@ -36,7 +36,7 @@ namespace Dalnolio.Daldedor.Server
                         RealMoneyForBuyFightWithBoss = 10,
                         QuickFightLevelLimited = 1,
                         GameMoneyInMinute = 1,
-                        RealMoneyUsedInByActionOrRefresh = 10,
+                        RealMoneyUsedInByActionOrRefresh = 50,
                         VoteSeconds = 600,
                         WarFightSeconds = 1200,
                         CalculatingFightSeconds = 300,
