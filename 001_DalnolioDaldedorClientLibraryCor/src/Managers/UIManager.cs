@@ -54,6 +54,8 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Managers
 
         private Transform _uiRoot;
 
+        private GameObject _tipBox;
+
         private UIManager()
         {
         }
@@ -212,12 +214,14 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Managers
 
         /// <summary>
         /// A short notice: UIRoot/TipBox with the text in its Label, gone after the given seconds.
+        /// One shows at a time: a new tip takes the place of the one showing.
         /// </summary>
         public void ShowTipBox(string text, float seconds)
         {
-            var box = CreateBox("TipBox");
-            CreateLabel(box, "Label", text);
-            StartCoroutine(CoCloseBoxAfter(box, seconds));
+            CloseBox(_tipBox);
+            _tipBox = CreateBox("TipBox");
+            CreateLabel(_tipBox, "Label", text);
+            StartCoroutine(CoCloseBoxAfter(_tipBox, seconds));
         }
 
         /// <summary>
