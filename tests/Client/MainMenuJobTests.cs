@@ -50,6 +50,8 @@ namespace Dalnolio.Daldedor.Tests.Client
             Assert.Equal("在礼包兑换中输入 welcome2015\n可领取新手礼包。", game.Label(Menu + "AnnounceGameObject/AnnounceTable/s1"));
             game.Click(Menu + "AnnounceGameObject/BtnAnnounceClose");
             Assert.False(game.Exists(Menu + "AnnounceGameObject"));
+            // A role with no side yet is asked for one once the announcement is closed.
+            Assert.True(game.Exists(GameDriver.Root + "UI_CountryWarSelectForce"));
 
             game.Click(Menu + "ButtonRank");
             Assert.True(game.Exists(GameDriver.Root + "UI_RankList"));

@@ -152,6 +152,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Networking
             GameManager.Instance.FriendLogic.SelectPlayerCallback(response);
             GameManager.Instance.DestinyTowerLogic.SelectPlayerCallback(response);
             GameManager.Instance.ActivityLogic.SelectPlayerCallback(response);
+            GameManager.Instance.CountryWarLogic.SelectPlayerCallback(response);
         }
 
         internal IEnumerator CoSendTutorialSerialNumber(int serialNumber)

@@ -249,6 +249,15 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         }
 
         /// <summary>
+        /// A role that has no side yet is asked to choose one when the main menu opens.
+        /// </summary>
+        internal void SelectPlayerCallback(SelectPlayerResponse response)
+        {
+            SelectForceInfo = response.SelectForceInfo;
+            IsOpenSelectForce = response.ForceType == ForceType.None;
+        }
+
+        /// <summary>
         /// 选择阵营
         /// </summary>
         /// <returns>是否选择成功</returns>
