@@ -86,6 +86,9 @@ namespace Dalnolio.Daldedor.Tests.Client
             Assert.Equal("+0", game.Label(Equips + "Item9/LblLevel"));
             Assert.True(Shows(game, "AttributeTipBox", "生命+10"));
             Assert.False(Marked(game, Equips + "Item9/RedTip"));
+            // The stats and the menu's fight point follow at once (10 hp make 2 points).
+            Assert.StartsWith("生命: 10\n", game.Label(Team + "PlayerInfoPanel/TeamInfo1UILabel"));
+            Assert.Equal("2", game.Label(GameDriver.Root + "UI_MainMenu/LblFightPoint"));
             Assert.Equal(hand.Id, entity.PlayerEquipments[PlayerEquipmentPart.Hand].Id);
 
             game.Click(Team + "PlayerInfoPanel/BtnAutoDressGameObject");

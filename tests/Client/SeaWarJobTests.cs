@@ -249,6 +249,8 @@ namespace Dalnolio.Daldedor.Tests.Client
 
             Assert.Equal("恭喜获得10钻石\n恭喜获得100金币\n恭喜获得Daldedor 1，已放入精灵仓库", game.Label(GameDriver.Root + "TipBox/Label"));
             Assert.False(game.Exists(Award + "BtnGetJump"));
+            Assert.True(game.Exists(Menu + "BossBtnBg1"));
+            Assert.False(game.Exists(Menu + "BossBtnBg2"));
             Assert.Equal(2, player.Entity.AwardedStageNum);
             Assert.Equal(diamonds + 10, player.Entity.RealMoney);
             Assert.Equal(2, player.Entity.DaldedorInventoryEntity.Daldedors.Count);

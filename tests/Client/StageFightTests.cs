@@ -14,6 +14,8 @@ namespace Dalnolio.Daldedor.Tests.Client
     [Collection("OperatorBase")]
     public class StageFightTests
     {
+        private const string Menu = GameDriver.Root + "UI_MainMenu/";
+
         private static GameDriver _game;
 
         [Fact]
@@ -30,11 +32,15 @@ namespace Dalnolio.Daldedor.Tests.Client
             Assert.Equal(GameErrorCode.Ok, Call(done => fight.FightWithStageBoss(1, false, done)));
             Assert.Equal(2, player.MaxStageNum);
             Assert.Equal(2, player.CurrentStageNum);
+            // The main menu follows: the stage on its fight button, the boss's reward to take.
+            Assert.Equal("Stage 2", _game.Label(Menu + "BottomArea/Bottom1/ButtonCircle/Label"));
+            Assert.True(_game.Exists(Menu + "BossBtnBg2"));
             Assert.Equal(GroupTypes.Boss, player.FightResultInfos[0].FightRecord.EnemyFightDaldedorsInfos[0].GroupType);
 
             Assert.Equal(GameErrorCode.Ok, Call(done => fight.ChangeStage(1, done)));
             Assert.Equal(GameErrorCode.ArgumentInvalid, Call(done => fight.ChangeStage(4, done)));
             Assert.Equal(1, player.CurrentStageNum);
+            Assert.Equal("Stage 1", _game.Label(Menu + "BottomArea/Bottom1/ButtonCircle/Label"));
 
             var money = player.GameMoney;
             Assert.Equal(GameErrorCode.Ok, Call(done => fight.GetOnlineStageFightRecord((hasRecord, err) => done(err))));

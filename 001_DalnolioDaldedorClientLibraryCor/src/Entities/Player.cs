@@ -97,8 +97,9 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
         }
 
         /// <summary>
-        /// The money and VIP level raise their change events, so the screens follow every change
-        /// whoever makes it (a reply, or the shared operator spending or adding).
+        /// The money, VIP level, stages, fight points, stats, team and worn pieces raise their
+        /// change events, so the screens follow every change whoever makes it (a reply, or the
+        /// shared operator spending, adding or dressing).
         /// </summary>
         public ulong GameMoney
         {
@@ -138,11 +139,38 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
 
         public List<Guid> DaldedorsInGenerateRoom { get { return _sharedPlayerEntity.DaldedorsInGenerateRoom; } set { _sharedPlayerEntity.DaldedorsInGenerateRoom = value; } }
 
-        public byte MaxStageNum { get { return _sharedPlayerEntity.MaxStageNum; } set { _sharedPlayerEntity.MaxStageNum = value; } }
+        public byte MaxStageNum
+        {
+            get { return _sharedPlayerEntity.MaxStageNum; }
+            set
+            {
+                if (_sharedPlayerEntity.MaxStageNum == value) return;
+                _sharedPlayerEntity.MaxStageNum = value;
+                RaiseChanged(holder => holder.OnMaxStageChanged());
+            }
+        }
 
-        public byte AwardedStageNum { get { return _sharedPlayerEntity.AwardedStageNum; } set { _sharedPlayerEntity.AwardedStageNum = value; } }
+        public byte AwardedStageNum
+        {
+            get { return _sharedPlayerEntity.AwardedStageNum; }
+            set
+            {
+                if (_sharedPlayerEntity.AwardedStageNum == value) return;
+                _sharedPlayerEntity.AwardedStageNum = value;
+                RaiseChanged(holder => holder.OnAwardStageChanged());
+            }
+        }
 
-        public byte CurrentStageNum { get { return _sharedPlayerEntity.CurrentStageNum; } set { _sharedPlayerEntity.CurrentStageNum = value; } }
+        public byte CurrentStageNum
+        {
+            get { return _sharedPlayerEntity.CurrentStageNum; }
+            set
+            {
+                if (_sharedPlayerEntity.CurrentStageNum == value) return;
+                _sharedPlayerEntity.CurrentStageNum = value;
+                RaiseChanged(holder => holder.OnChangePlayerCurrentStage());
+            }
+        }
 
         public int StageWinCount { get { return _sharedPlayerEntity.StageWinCount; } set { _sharedPlayerEntity.StageWinCount = value; } }
 
@@ -201,7 +229,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
             }
         }
 
-        private static void RaiseChanged(Action<ILogicEventHolder> raise)
+        internal static void RaiseChanged(Action<ILogicEventHolder> raise)
         {
             if (EventSenders.LogicEventHolder != null)
                 raise(EventSenders.LogicEventHolder);
@@ -213,7 +241,16 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
 
         public string Title { get { return _sharedPlayerEntity.Title; } set { _sharedPlayerEntity.Title = value; } }
 
-        public uint FightPoint { get { return _sharedPlayerEntity.FightPoint; } set { _sharedPlayerEntity.FightPoint = value; } }
+        public uint FightPoint
+        {
+            get { return _sharedPlayerEntity.FightPoint; }
+            set
+            {
+                if (_sharedPlayerEntity.FightPoint == value) return;
+                _sharedPlayerEntity.FightPoint = value;
+                RaiseChanged(holder => holder.OnPlayerFightPointChanged());
+            }
+        }
 
         public uint DaldedorCount { get { return _sharedPlayerEntity.DaldedorCount; } set { _sharedPlayerEntity.DaldedorCount = value; } }
 
@@ -225,7 +262,16 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
 
         public int FriendCount { get { return _sharedPlayerEntity.FriendCount; } set { _sharedPlayerEntity.FriendCount = value; } }
 
-        public uint PlayerFightPoint { get { return _sharedPlayerEntity.PlayerFightPoint; } set { _sharedPlayerEntity.PlayerFightPoint = value; } }
+        public uint PlayerFightPoint
+        {
+            get { return _sharedPlayerEntity.PlayerFightPoint; }
+            set
+            {
+                if (_sharedPlayerEntity.PlayerFightPoint == value) return;
+                _sharedPlayerEntity.PlayerFightPoint = value;
+                RaiseChanged(holder => holder.OnPlayerFightPointChanged());
+            }
+        }
 
         public uint MaxTotalFightPoint { get { return _sharedPlayerEntity.MaxTotalFightPoint; } set { _sharedPlayerEntity.MaxTotalFightPoint = value; } }
 
@@ -259,11 +305,13 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
         public void UpdateFightDaldedor(byte slot, Guid newId)
         {
             _sharedPlayerEntity.UpdateFightDaldedor(slot, newId);
+            RaiseChanged(holder => holder.OnFightDaldedorsChanged());
         }
 
         public void AddFightDaldedor(Guid newId)
         {
             _sharedPlayerEntity.AddFightDaldedor(newId);
+            RaiseChanged(holder => holder.OnFightDaldedorsChanged());
         }
 
         public void AddBlacklistPlayerId(Guid id)
@@ -294,6 +342,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
         public void SetPlayerAttribute(uint hp, uint attack, uint defense, uint spatk, uint apdef, uint speed, uint critical, uint avoidCritical)
         {
             _sharedPlayerEntity.SetPlayerAttribute(hp, attack, defense, spatk, apdef, speed, critical, avoidCritical);
+            RaiseChanged(holder => holder.OnPlayerAttributeChanged());
         }
 
         public void AddOrUpdateSkill(string templateId)
@@ -307,7 +356,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
         /// </summary>
         public void AddOrUpdatePlayerEquipments(PlayerEquipmentPart part, IPlayerEquipmentEntity equipment)
         {
+            var hadStronger = HasStrongerEquipmentFor(part);
             PlayerEquipments[part] = (PlayerEquipment)equipment;
+            RaiseChanged(holder => holder.OnPlayerEquipmentChanged(part));
+            RaiseStrongerChanged(part, hadStronger);
         }
 
         public bool ContainsPlayerEquipment(PlayerEquipmentPart part)
@@ -323,7 +375,25 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
 
         public bool DeletePlayerEquipments(PlayerEquipmentPart part)
         {
-            return PlayerEquipments.Remove(part);
+            var hadStronger = HasStrongerEquipmentFor(part);
+            if (!PlayerEquipments.Remove(part)) return false;
+            RaiseChanged(holder => holder.OnPlayerEquipmentChanged(part));
+            RaiseStrongerChanged(part, hadStronger);
+            return true;
+        }
+
+        /// <summary>
+        /// After a change of the worn pieces or of the bag: GotStrongerPlayerEquipment or
+        /// LostStrongerPlayerEquipment when it turned whether the bag betters part (hadStronger,
+        /// as it was before).
+        /// </summary>
+        internal static void RaiseStrongerChanged(PlayerEquipmentPart part, bool hadStronger)
+        {
+            if (GameManager.Instance.PlayerLogic.ExistBetterEquip(part) == hadStronger) return;
+            if (hadStronger)
+                RaiseChanged(holder => holder.OnLostStrongerPlayerEquipment(part));
+            else
+                RaiseChanged(holder => holder.OnGotStrongerPlayerEquipment(part));
         }
 
         public void ChangeRelics(RelicAttributeType type, short detaValue)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Dalnolio.Daldedor.ClientLibrary.Core.Managers;
 using Dalnolio.Daldedor.ServerClientShared.Definations;
 using Dalnolio.Daldedor.ServerClientShared.Entities;
 using Dalnolio.Daldedor.ServerClientShared.Entities.Entity;
@@ -44,13 +45,31 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
         {
             if (IsFull(1))
                 return GameErrorCode.PlayerEquipmentBagIsFull;
+            var hadStronger = GameManager.Instance.PlayerLogic.ExistBetterEquip(equipment.Template.Part);
             Equipments.Add(equipmentId, equipment);
+            RaiseChanged(equipment, true, hadStronger);
             return GameErrorCode.Ok;
         }
 
         public GameErrorCode DeleteEquipment(Guid equipmentId, LogEventTypes.PlayerEquipmentChangeReason reson)
         {
-            return Equipments.Remove(equipmentId) ? GameErrorCode.Ok : GameErrorCode.PlayerEquipmentNotFound;
+            PlayerEquipment equipment;
+            if (!Equipments.TryGetValue(equipmentId, out equipment))
+                return GameErrorCode.PlayerEquipmentNotFound;
+            var hadStronger = GameManager.Instance.PlayerLogic.ExistBetterEquip(equipment.Template.Part);
+            Equipments.Remove(equipmentId);
+            RaiseChanged(equipment, false, hadStronger);
+            return GameErrorCode.Ok;
+        }
+
+        /// <summary>
+        /// The current player's bag changed by equipment, put in (add) or taken out; also
+        /// Got/LostStrongerPlayerEquipment when that turned whether the bag betters its part.
+        /// </summary>
+        private static void RaiseChanged(PlayerEquipment equipment, bool add, bool hadStronger)
+        {
+            Player.RaiseChanged(holder => holder.OnPlayerEquipmentInventroyChanged(equipment, add));
+            Player.RaiseStrongerChanged(equipment.Template.Part, hadStronger);
         }
 
         public ushort EquipmentBagCellCount { get { return _sharedInventoryEntity.EquipmentBagCellCount; } set { _sharedInventoryEntity.EquipmentBagCellCount = value; } }

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Dalnolio.Daldedor.ClientLibrary.Core.Definations;
+using Dalnolio.Daldedor.ClientLibrary.Core.Entities;
 using Dalnolio.Daldedor.ClientLibrary.Core.Events.EventArgs;
 using Dalnolio.Daldedor.ClientLibrary.Core.Operations;
+using Dalnolio.Daldedor.ServerClientShared.Definations;
 
 namespace Dalnolio.Daldedor.ClientLibrary.Core.Events {
     /// <summary>
@@ -27,7 +29,29 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Events {
 
         void OnVipBoxBuyFinished(string vipBoxId);
 
+        void OnPlayerAttributeChanged();
+
+        void OnPlayerEquipmentChanged(PlayerEquipmentPart part);
+
+        void OnPlayerFightPointChanged();
+
+        void OnPlayerEquipmentInventroyChanged(PlayerEquipment equipment, bool add);
+
+        void OnGotStrongerPlayerEquipment(PlayerEquipmentPart part);
+
+        void OnLostStrongerPlayerEquipment(PlayerEquipmentPart part);
+
         void OnDaldedorInventroyChanged();
+
+        void OnFightDaldedorsChanged();
+
+        void OnMaxStageChanged();
+
+        void OnAwardStageChanged();
+
+        void OnChangePlayerCurrentStage();
+
+        void OnPlayerTreeRipe();
 
         void OnMailStateChanged();
 

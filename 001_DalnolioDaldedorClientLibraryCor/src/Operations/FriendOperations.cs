@@ -13,6 +13,8 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
     {
         private DateTime _treeRipeTime = DateTime.MaxValue;
 
+        private Guid _treeRipeEventId;
+
         internal override void Init()
         {
             base.Init();
@@ -44,6 +46,9 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         {
             NewApplyFriendCount = response.ApplyFriendCount;
             _treeRipeTime = Game.ServerTimerLogic.GetCaculatedServerTime() + response.RemainTreeRipeTime;
+            // PlayerTreeRipe once the tree is ripe (at the next frame when it already is).
+            Game.ServerTimerLogic.CancelEvent(_treeRipeEventId);
+            _treeRipeEventId = Game.ServerTimerLogic.RegisterServerTimerEvent(_treeRipeTime, TimeSpan.Zero, EventSenders.LogicEventHolder.OnPlayerTreeRipe);
         }
 
         void NewStatusChange(StatusChangeArgs args)

@@ -78,10 +78,76 @@ namespace Assets.Scripts.Events
                 VipBoxBuyFinished(vipBoxId);
         }
 
+        public void OnPlayerAttributeChanged()
+        {
+            if (PlayerAttributeChanged != null)
+                PlayerAttributeChanged();
+        }
+
+        public void OnPlayerEquipmentChanged(PlayerEquipmentPart part)
+        {
+            if (PlayerEquipmentChanged != null)
+                PlayerEquipmentChanged(part);
+        }
+
+        public void OnPlayerFightPointChanged()
+        {
+            if (PlayerFightPointChanged != null)
+                PlayerFightPointChanged();
+        }
+
+        public void OnPlayerEquipmentInventroyChanged(PlayerEquipment equipment, bool add)
+        {
+            if (PlayerEquipmentInventroyChanged != null)
+                PlayerEquipmentInventroyChanged(equipment, add);
+        }
+
+        public void OnGotStrongerPlayerEquipment(PlayerEquipmentPart part)
+        {
+            if (GotStrongerPlayerEquipment != null)
+                GotStrongerPlayerEquipment(part);
+        }
+
+        public void OnLostStrongerPlayerEquipment(PlayerEquipmentPart part)
+        {
+            if (LostStrongerPlayerEquipment != null)
+                LostStrongerPlayerEquipment(part);
+        }
+
         public void OnDaldedorInventroyChanged()
         {
             if (DaldedorInventroyChanged != null)
                 DaldedorInventroyChanged();
+        }
+
+        public void OnFightDaldedorsChanged()
+        {
+            if (FightDaldedorsChanged != null)
+                FightDaldedorsChanged();
+        }
+
+        public void OnMaxStageChanged()
+        {
+            if (MaxStageChanged != null)
+                MaxStageChanged();
+        }
+
+        public void OnAwardStageChanged()
+        {
+            if (AwardStageChanged != null)
+                AwardStageChanged();
+        }
+
+        public void OnChangePlayerCurrentStage()
+        {
+            if (ChangePlayerCurrentStage != null)
+                ChangePlayerCurrentStage();
+        }
+
+        public void OnPlayerTreeRipe()
+        {
+            if (PlayerTreeRipe != null)
+                PlayerTreeRipe();
         }
 
         public void OnMailStateChanged()
