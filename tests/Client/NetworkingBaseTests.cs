@@ -34,7 +34,7 @@ namespace Dalnolio.Daldedor.Tests.Client
         [Fact]
         public void TransportFailureIsRecordedAndCallbackGetsAHeader()
         {
-            ClientScene.EnsureSingletonParent();
+            GameDriver.Start();
             NetworkManager.Instance.ChangeServer(new ServerListTemplate { ServerUri = "tcp://127.0.0.1:" + FreePort() });
             var probe = new ProbeNetworking();
             var called = 0;

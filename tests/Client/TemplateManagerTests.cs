@@ -13,7 +13,7 @@ namespace Dalnolio.Daldedor.Tests.Client
         [Fact]
         public void ReadsTheRecordsOfATemplateFile()
         {
-            ClientScene.EnsureSingletonParent();
+            GameDriver.Start();
             var directory = Directory.CreateTempSubdirectory().FullName;
             File.WriteAllText(Path.Combine(directory, "ServerList.xml"),
                 "<ServerList>" +
