@@ -43,6 +43,10 @@ namespace Dalnolio.Daldedor.Tests.Client
             game.Type(Fields + "UserNameInputZone/txtUserName", name);
             game.Type(Fields + "PasswordInputZone/txtPassword", "secret1");
             game.Click(Popup + "LoginWindowButtons/btnLogin");
+            // Another server chosen after the login: the account enters it still logged in.
+            game.Click(Login + "FastLogin/btnChangeServer");
+            game.Click(Login + "ServerList/WindowZone/RightPanel/SingleServerItem1");
+            Assert.Equal("2服 Server 2 推荐", game.Label(Login + "FastLogin/lblCurrentServer"));
             game.Click(Login + "FastLogin/btnEnterGame");
 
             var state = game.Server.State;

@@ -107,11 +107,12 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Managers
         public TimeSpan RequestTimeout { get; set; }
 
         /// <summary>
-        /// Later requests go to server; a session with another server ends.
+        /// Later requests go to server; the session (the connection, with its login) ends only
+        /// when server is at another address.
         /// </summary>
         public void ChangeServer(ServerListTemplate server)
         {
-            if (CurrentServerTemplate != server)
+            if (CurrentServerTemplate != null && server != null && CurrentServerTemplate.ServerUri != server.ServerUri)
                 ClearSession();
             CurrentServerTemplate = server;
         }
