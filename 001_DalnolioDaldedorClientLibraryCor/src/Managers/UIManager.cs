@@ -34,6 +34,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Managers
             { "UI_SenkiConquest", typeof(Assets.Scripts.UI.UICountryWar.UISenkiConquest) },
             { "UI_SeaWar", typeof(Assets.Scripts.UI.SeaWar.UISeaWar) },
             { "UI_IslandDaldedor", typeof(Assets.Scripts.UI.IslandDaldedorSelect.UIIslandDaldedorSelect) },
+            { "UI_Fight", typeof(Assets.Scripts.UI.Fight.UIFight) },
             { "UI_FightWindow", typeof(Assets.Scripts.UI.Fight.UIFightWindow) },
             { "UI_FirstBlood", typeof(Assets.Scripts.UI.UIFirstBlood.UIFirstBlood) },
             { "UI_RechargeVip", typeof(Assets.Scripts.UI.RechargeVip.UIRecharge) },
