@@ -32,6 +32,11 @@ namespace Dalnolio.Daldedor.Server
                 response.Result = GameErrorCode.ArgumentInvalid;
                 return;
             }
+            if (request.Value > session.Player.Entity.MaxStageNum)
+            {
+                response.Result = GameErrorCode.TheStageIsLocked;
+                return;
+            }
             session.Player.Entity.CurrentStageNum = request.Value;
         }
 
@@ -52,7 +57,7 @@ namespace Dalnolio.Daldedor.Server
         }
 
         /// <summary>
-        /// Beating the boss of the highest stage reached opens the next stage.
+        /// Beating the boss of the highest stage reached opens the next stage and moves the player there.
         /// </summary>
         [Handles(CommandCodes.CFightWithStageBoss)]
         private static void FightWithStageBoss(Session session, SimpleByteRequest request, FightInStageResponse response)
@@ -78,7 +83,10 @@ namespace Dalnolio.Daldedor.Server
             entity.FightWithStageBossTime = DateTime.Now;
             entity.StageWinCount += 1;
             if (request.Value == entity.MaxStageNum && Stage(state, (byte)(request.Value + 1)) != null)
+            {
                 entity.MaxStageNum += 1;
+                entity.CurrentStageNum = entity.MaxStageNum;
+            }
             response.MaxStageNum = entity.MaxStageNum;
             response.GameMoney = entity.GameMoney;
         }
