@@ -160,12 +160,8 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         /// </summary>
         internal void ProcessAutoFightTrophy(ExpAndLevel exp, PlayerAddGameMoney money)
         {
-            uint outExp;
-            byte gainLevel;
-            int upLevel;
-            // Unlike LevelUp, this sends no level or exp events. Money is replaced with the
-            // server's total, not added to.
-            GameManager.Instance.PlayerLogic.SharedPlayerOperator.IncreasePlayerExperince(exp.AddExp, out outExp, out gainLevel, out upLevel);
+            // Money is replaced with the server's total, not added to.
+            LevelUp(exp.AddExp);
             Client.CurrentPlayer.GameMoney = money.GameMoney;
         }
 
