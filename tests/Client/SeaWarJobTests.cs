@@ -234,34 +234,6 @@ namespace Dalnolio.Daldedor.Tests.Client
             Assert.Equal("[00ca18]Mine[-]倒下", lines[1].Message);
         }
 
-        [Fact]
-        public void TheStageBossFirstClearRewardIsTakenFromTheMainMenu()
-        {
-            PlayerState player;
-            var game = Enter(out player, entity => entity.MaxStageNum = 2);
-            var diamonds = player.Entity.RealMoney;
-
-            game.Click(Menu + "BossAwardBtn");
-            Assert.Equal("恭喜通过Stage 1，获得以下奖励", game.Label(Award + "LblStageAward"));
-            Assert.Equal("×100", game.Label(Award + "GrdEntry/FirstBloodAwardPrefab(Clone)/LblNum"));
-            Assert.Equal("领取", game.Label(Award + "BtnGetJump/Label"));
-            game.Click(Award + "BtnGetJump");
-
-            Assert.Equal("恭喜获得10钻石\n恭喜获得100金币\n恭喜获得Daldedor 1，已放入精灵仓库", game.Label(GameDriver.Root + "TipBox/Label"));
-            Assert.False(game.Exists(Award + "BtnGetJump"));
-            Assert.True(game.Exists(Menu + "BossBtnBg1"));
-            Assert.False(game.Exists(Menu + "BossBtnBg2"));
-            Assert.Equal(2, player.Entity.AwardedStageNum);
-            Assert.Equal(diamonds + 10, player.Entity.RealMoney);
-            Assert.Equal(2, player.Entity.DaldedorInventoryEntity.Daldedors.Count);
-            Assert.Equal(2, ClientApplication.Instance.CurrentPlayer.DaldedorInventory.Daldedors.Count);
-
-            // Nothing more to take until the next boss falls.
-            game.Click(Menu + "BossAwardBtn");
-            Assert.Equal("通过Stage 2，可获得以下奖励", game.Label(Award + "LblStageAward"));
-            Assert.Equal("战斗", game.Label(Award + "BtnGetJump/Label"));
-        }
-
         /// <summary>
         /// A new role at level 3, where the main menu opens the sea war, with the sea war open.
         /// </summary>

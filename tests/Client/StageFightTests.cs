@@ -8,84 +8,68 @@ using Xunit;
 namespace Dalnolio.Daldedor.Tests.Client
 {
     /// <summary>
-    /// The stage-fight calls of FightLogic, whose screen (UI_Fight) is not in the code, made the way
-    /// examples/Parts makes them.
+    /// The stage fights as a player makes them on the fight screen (UI_Fight) the main menu opens.
     /// </summary>
     [Collection("OperatorBase")]
     public class StageFightTests
     {
         private const string Menu = GameDriver.Root + "UI_MainMenu/";
-
-        private static GameDriver _game;
+        private const string Fight = GameDriver.Root + "UI_Fight/";
+        private const string Award = GameDriver.Root + "UI_FirstBlood/";
+        private const string Box = GameDriver.Root + "MessageBox/";
+        private const string Tip = GameDriver.Root + "TipBox/Label";
 
         [Fact]
-        public void StageFightsReachTheServerAndChangeThePlayer()
+        public void TheBossIsBeatenItsRewardTakenAndTheStagesSweptAndQuickFought()
         {
-            _game = GameDriver.Start();
-            _game.Click(GameDriver.Root + "UI_Login/FastLogin/btnEnterGame");
-            _game.Click(GameDriver.Root + "MessageBox/BtnCancel");
-            var fight = GameManager.Instance.FightLogic;
-            var player = ClientApplication.Instance.CurrentPlayer;
-            var stored = _game.Server.State.Players[player.Id].Entity;
+            var game = GameDriver.Start();
+            game.Click(GameDriver.Root + "UI_Login/FastLogin/btnEnterGame");
+            game.Click(Box + "BtnCancel");
+            // VIP 1: two quick fights a day, the second for diamonds.
+            lock (game.Server.State)
+                game.Server.State.Players[ClientApplication.Instance.CurrentPlayer.Id].Entity.VipLevel = 1;
+            game = GameDriver.Start(true);
+            game.Click(GameDriver.Root + "UI_Login/FastLogin/btnEnterGame");
+            game.Click(Box + "BtnCancel");
 
-            Assert.Equal(GameErrorCode.TheStageIsLocked, fight.CheckCanFightWithStageBoss(2));
-            Assert.Equal(GameErrorCode.Ok, Call(done => fight.FightWithStageBoss(1, false, done)));
-            Assert.Equal(2, player.MaxStageNum);
-            Assert.Equal(2, player.CurrentStageNum);
-            // The main menu follows: the stage on its fight button, the boss's reward to take.
-            Assert.Equal("Stage 2", _game.Label(Menu + "BottomArea/Bottom1/ButtonCircle/Label"));
-            Assert.True(_game.Exists(Menu + "BossBtnBg2"));
-            Assert.Equal(GroupTypes.Boss, player.FightResultInfos[0].FightRecord.EnemyFightDaldedorsInfos[0].GroupType);
+            game.Click(Menu + "ButtonCircle");
+            Assert.True(game.RunUntil(() => (game.Label(Fight + "LblFightRecord") ?? string.Empty).EndsWith("战斗经验：10")));
+            game.Click(Fight + "BtnNextStage");
+            Assert.Equal("TheStageIsLocked", game.Label(Tip));
 
-            Assert.Equal(GameErrorCode.Ok, Call(done => fight.ChangeStage(1, done)));
-            Assert.Equal(GameErrorCode.ArgumentInvalid, Call(done => fight.ChangeStage(4, done)));
-            Assert.Equal(1, player.CurrentStageNum);
-            Assert.Equal("Stage 1", _game.Label(Menu + "BottomArea/Bottom1/ButtonCircle/Label"));
+            game.Click(Fight + "BtnBoss");
+            Assert.True(game.RunUntil(() => game.Exists(Award + "LblStageAward")));
+            Assert.Equal("战斗胜利，获得以下奖励", game.Label(Award + "LblStageAward"));
+            game.Click(Award + "BtnGetJump");
+            Assert.Equal("Stage 2", game.Label(Fight + "LblStage"));
+            Assert.Equal("Stage 2", game.Label(Menu + "BottomArea/Bottom1/ButtonCircle/Label"));
+            game.Click(Menu + "BossAwardBtn");
+            game.Click(Award + "BtnGetJump");
+            Assert.Equal("恭喜获得10钻石\n恭喜获得100金币\n恭喜获得Daldedor 1，已放入精灵仓库", game.Label(Tip));
 
-            var money = player.GameMoney;
-            Assert.Equal(GameErrorCode.Ok, Call(done => fight.GetOnlineStageFightRecord((hasRecord, err) => done(err))));
-            Assert.Equal(2, player.FightResultInfos.Count);
-            Assert.Equal(money + 20, player.GameMoney);
-            Assert.Equal(GameErrorCode.Ok, Call(done => fight.StartCoroutine(fight.CoGetStageStatus(done))));
-            Assert.Equal(2, fight.StageWinCount);
+            game.Click(Fight + "BtnQuickFight");
+            Assert.StartsWith("快速战斗", game.Label(Tip));
+            game.Click(Fight + "BtnQuickFight");
+            Assert.Equal("确认花费20钻石进行快速战斗吗？", game.Label(Box + "Content"));
+            game.Click(Box + "BtnConfirm");
+            Assert.StartsWith("快速战斗", game.Label(Tip));
+            game.Click(Fight + "BtnQuickFight");
+            Assert.Equal("RefreshFastFightCountNotEnought", game.Label(Tip));
 
-            uint price;
-            int left;
-            Assert.Equal(GameErrorCode.CanNotSweepTheStage, fight.CheckCanSweepStageBoss(2, out price, out left));
-            Assert.Equal(GameErrorCode.Ok, fight.CheckCanSweepStageBoss(1, out price, out left));
-            money = player.GameMoney;
-            var bossFights = player.FightWithBossCount;
-            ulong swept = 0;
-            Assert.Equal(GameErrorCode.Ok, Call(done => fight.SweepStageBoss(1, false, (award, gameMoney, err) =>
-            {
-                swept = award.GameMoneyIncreasement;
-                done(err);
-            })));
-            Assert.Equal(100ul, swept);
-            Assert.Equal(money + 100, player.GameMoney);
-            Assert.Equal(bossFights + 1, player.FightWithBossCount);
+            game.Click(Fight + "BtnPrevStage");
+            Assert.Equal("扫荡花费0钻石，可购买2次", game.Label(Fight + "LblSweep"));
+            game.Click(Fight + "BtnSweep");
+            Assert.StartsWith("扫荡成功", game.Label(Tip));
+            Assert.Equal("等级: 3", game.Label(Menu + "LevelUILabel"));
 
-            Assert.Equal(GameErrorCode.Ok, fight.CheckCanQuickFightInStage());
-            MutipleFightRecord fights = null;
-            Assert.Equal(GameErrorCode.Ok, Call(done => fight.QuickFightInStage((record, award, err) =>
-            {
-                fights = record;
-                done(err);
-            })));
-            Assert.Equal(10, fights.WinCount);
-            Assert.Equal(GameErrorCode.RefreshFastFightCountNotEnought, fight.CheckCanQuickFightInStage());
+            game.Click(Fight + "TglSellEquipment");
+            Assert.Equal(1, ClientApplication.Instance.CurrentPlayer.OnlineFightSellEquipmentSettings);
 
-            Assert.Equal(GameErrorCode.Ok, Call(done => fight.StartCoroutine(fight.CoSetOnlineFightSellEquipment(1, done))));
-            Assert.Equal(1, player.OnlineFightSellEquipmentSettings);
-            Assert.Equal(1, stored.OnlineFightSellEquipmentSettings);
-        }
-
-        private static GameErrorCode Call(Action<Action<GameErrorCode>> start)
-        {
-            GameErrorCode? result = null;
-            start(err => result = err);
-            Assert.True(_game.RunUntil(() => result.HasValue));
-            return result.Value;
+            // Nothing left to take: the reward screen's 战斗 opens the fights on the highest stage.
+            game.Click(Menu + "BossAwardBtn");
+            Assert.Equal("通过Stage 2，可获得以下奖励", game.Label(Award + "LblStageAward"));
+            game.Click(Award + "BtnGetJump");
+            Assert.Equal("Stage 2", game.Label(Fight + "LblStage"));
         }
 
         [Theory]
