@@ -1,19 +1,16 @@
-// An example, not the game's code: it does the part of the two screens the first commit does not
-// hold, the guild screen (UI_Guild) and the stage-fight screen (UI_Fight), and no more. It starts the
-// game server stand-in in this process, starts the game as the host does and enters as a guest, then
-// sets up the guild parts as their screen would and makes the stage-fight calls, printing what each
-// part shows (labels, tips, message boxes) and what each call answers.
+// An example, not the game's code: it does the part of the screen the first commit does not hold,
+// the guild screen (UI_Guild), and no more. It starts the game server stand-in in this process,
+// starts the game as the host does and enters as a guest, then sets up the guild parts as their
+// screen would, printing what each part shows (labels, tips, message boxes).
 using System;
 using System.IO;
 using System.Linq;
 using System.Text;
-using System.Text.RegularExpressions;
 using Assets.Scripts.UI.Guild;
 using Dalnolio.Daldedor.ClientLibrary.Core.Entities;
 using Dalnolio.Daldedor.ClientLibrary.Core.Managers;
 using Dalnolio.Daldedor.ClientLibrary.Core.Operations;
 using Dalnolio.Daldedor.Server;
-using Dalnolio.Daldedor.ServerClientShared.Definations;
 using Dalnolio.Daldedor.ServerClientShared.Entities.Entity;
 using UnityEngine;
 using Host = UnityHost.Host;
@@ -23,8 +20,6 @@ namespace Dalnolio.Daldedor.Examples.Parts
     public static class Program
     {
         private const string Root = Host.UIRootPath + "/";
-
-        private static readonly Regex ColorCode = new Regex(@"\[([0-9a-fA-F]{6}|-)\]");
 
         private static Host _host;
 
@@ -48,7 +43,6 @@ namespace Dalnolio.Daldedor.Examples.Parts
             Console.WriteLine("Entered the game as " + ClientApplication.Instance.CurrentPlayer.Name);
 
             Guild(server.State);
-            StageFights();
             server.Stop();
             return 0;
         }
@@ -179,86 +173,6 @@ namespace Dalnolio.Daldedor.Examples.Parts
             member.PlayerFightPoint = 100u * level;
             member.GuildContribution = contribution;
             return member;
-        }
-
-        private static void StageFights()
-        {
-            Console.WriteLine();
-            Console.WriteLine("== The stage-fight calls (their screen, UI_Fight, is not in the code) ==");
-            var fight = GameManager.Instance.FightLogic;
-            var player = ClientApplication.Instance.CurrentPlayer;
-
-            Report("change to stage 4", Call(done => fight.ChangeStage(4, done)));
-            Report("change to stage 1", Call(done => fight.ChangeStage(1, done)), "current stage " + player.CurrentStageNum);
-
-            var money = player.GameMoney;
-            Report("online fight record", Call(done => fight.GetOnlineStageFightRecord((hasRecord, err) => done(err))));
-            ShowFight(player, money);
-
-            Report("stage status", Call(done => GameManager.Instance.StartCoroutine(fight.CoGetStageStatus(done))),
-                string.Format("{0} won, {1} lost", fight.StageWinCount, fight.StageLossCount));
-
-            // The screen checks before it sends.
-            Report("boss of stage 2", fight.CheckCanFightWithStageBoss(2));
-            money = player.GameMoney;
-            Report("boss of stage 1", Call(done => fight.FightWithStageBoss(1, false, done)),
-                string.Format("highest stage {0}, current stage {1}", player.MaxStageNum, player.CurrentStageNum));
-            ShowFight(player, money);
-
-            uint price;
-            int left;
-            Report("sweep stage 2", fight.CheckCanSweepStageBoss(2, out price, out left));
-            Report("sweep check of stage 1", fight.CheckCanSweepStageBoss(1, out price, out left), "price " + price + " diamonds");
-            ulong sweepMoney = 0;
-            Report("sweep stage 1", Call(done => fight.SweepStageBoss(1, false, (award, gameMoney, err) =>
-            {
-                sweepMoney = award.GameMoneyIncreasement;
-                done(err);
-            })), string.Format("+{0} gold, {1} gold now", sweepMoney, player.GameMoney));
-
-            Report("quick fight check", fight.CheckCanQuickFightInStage(), "price " + fight.QuickFightRealMoney() + " diamonds");
-            MutipleFightRecord record = null;
-            Report("quick fight", Call(done => fight.QuickFightInStage((fights, award, err) =>
-            {
-                record = fights;
-                done(err);
-            })), record == null ? null : string.Format("{0} won, {1} lost in {2} s, {3} gold now", record.WinCount, record.LossCount, record.TimeInSecond, player.GameMoney));
-            Report("quick fight check", fight.CheckCanQuickFightInStage());
-
-            Report("sell equipment in online fights", Call(done => GameManager.Instance.StartCoroutine(fight.CoSetOnlineFightSellEquipment(1, done))),
-                "setting " + player.OnlineFightSellEquipmentSettings);
-        }
-
-        /// <summary>
-        /// The text the fight screen plays for the last fight queued, and the gold it brought.
-        /// </summary>
-        private static void ShowFight(Player player, ulong moneyBefore)
-        {
-            var result = player.FightResultInfos.Last();
-            foreach (var lines in GameManager.Instance.FightLogic.RecordToText(result.FightRecord, result.FightAward))
-                foreach (var line in lines.Where(x => !string.IsNullOrWhiteSpace(x.Message)))
-                    Console.WriteLine("  | " + ColorCode.Replace(line.Message.Trim().Replace("\n", " / "), string.Empty));
-            Console.WriteLine("  gold {0} -> {1}", moneyBefore, player.GameMoney);
-        }
-
-        /// <summary>
-        /// Starts a call and runs frames until its callback has the error code.
-        /// </summary>
-        private static GameErrorCode Call(Action<Action<GameErrorCode>> start)
-        {
-            GameErrorCode? result = null;
-            start(err => result = err);
-            _host.RunUntil(() => result.HasValue);
-            _host.Settle();
-            return result ?? GameErrorCode.NetworkError;
-        }
-
-        private static void Report(string what, GameErrorCode err, string shows = null)
-        {
-            if (err == GameErrorCode.Ok)
-                Console.WriteLine("{0}: ok{1}", what, shows == null ? string.Empty : ", " + shows);
-            else
-                Console.WriteLine("{0}: refused: {1}", what, GameManager.Instance.GetGameErrorCodeString(err));
         }
 
         private static void Click(string path)
