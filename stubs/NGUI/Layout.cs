@@ -30,8 +30,6 @@ public class UIGrid : MonoBehaviour
 {
     public float cellWidth = 200f;
 
-    public float cellHeight = 200f;
-
     /// <summary>
     /// True: inactive children take no cell.
     /// </summary>

@@ -6,7 +6,6 @@ namespace UnityEngine
     /// RunFrame(deltaTime) advances the game clock (Time) by deltaTime, calls Start on scripts
     /// not yet started, Update on every enabled script of an active object, resumes the
     /// coroutines whose wait is over, then carries out the Destroy calls of the frame.
-    /// ApplicationPause sends OnApplicationPause(paused) to every active script.
     /// Reset destroys every object (OnDisable/OnDestroy run), drops loaded prefabs, running
     /// coroutines and pending destroys, and sets the clock back to zero, so a game can be
     /// started again in the same process.
@@ -43,17 +42,6 @@ namespace UnityEngine
 
             Coroutines.RunFrame();
             Scene.EndOfFrame();
-        }
-
-        public static void ApplicationPause(bool paused)
-        {
-            foreach (var mb in Scene.Behaviours.ToArray())
-            {
-                if (!mb.IsDestroyed && mb.Owner.Live)
-                {
-                    Scene.Send(mb, "OnApplicationPause", paused);
-                }
-            }
         }
 
         public static void Reset()

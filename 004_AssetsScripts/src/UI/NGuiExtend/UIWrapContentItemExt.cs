@@ -82,11 +82,6 @@ namespace Assets.Scripts.UI.NGuiExtend
             return item < _itemCount ? item : -1;
         }
 
-        public int GetItemIndexMinInView()
-        {
-            return _itemCount == 0 ? -1 : _firstItem;
-        }
-
         public int GetItemIndexMaxInView()
         {
             return System.Math.Min(_firstItem + _cells.Count, _itemCount) - 1;
