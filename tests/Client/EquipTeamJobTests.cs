@@ -1,23 +1,19 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
-using Dalnolio.Daldedor.ClientLibrary.Core.Definations.UIParameters;
 using Dalnolio.Daldedor.ClientLibrary.Core.Entities;
-using Dalnolio.Daldedor.ClientLibrary.Core.Events.EventArgs;
 using Dalnolio.Daldedor.ClientLibrary.Core.Managers;
 using Dalnolio.Daldedor.ServerClientShared.Definations;
 using Dalnolio.Daldedor.ServerClientShared.Definations.LogEventTypes;
 using Dalnolio.Daldedor.ServerClientShared.Entities.Entity;
 using Xunit;
-using static Dalnolio.Daldedor.ClientLibrary.Core.Events.EventSenders;
 using ClientDaldedor = Dalnolio.Daldedor.ClientLibrary.Core.Entities.Daldedor;
 
 namespace Dalnolio.Daldedor.Tests.Client
 {
     /// <summary>
-    /// The team screen from the main menu: the team and its slots, the player's equipment, and the
-    /// rules it rests on. The screens it opens to pick a daldedor or a piece (UI_Depot,
-    /// UI_PlayerEquipmentGroup) are not in the first commit; the test raises what they raise.
+    /// The team screen from the main menu: the team and its slots, the player's equipment and
+    /// skills, through the screens it opens to pick a daldedor or a piece and to learn a skill, and
+    /// the rules it rests on.
     /// </summary>
     [Collection("OperatorBase")]
     public class EquipTeamJobTests
@@ -29,6 +25,9 @@ namespace Dalnolio.Daldedor.Tests.Client
         private const string Cells = Team + "TeamPanel/uwci/";
         private const string Equips = Team + "PlayerPanel/Middle/";
         private const string Buttons = Team + "DaldedorPanel/DaldedorBtnTable/";
+        private const string Depot = GameDriver.Root + "UI_Depot/Grid/";
+        private const string Pieces = GameDriver.Root + "UI_PlayerEquipmentGroup/Grid/";
+        private const string Skills = GameDriver.Root + "UI_PlayerSkill/Grid/";
 
         private static GameManager Game
         {
@@ -65,7 +64,6 @@ namespace Dalnolio.Daldedor.Tests.Client
                     entity.PlayerEquipmentInventory.AddEquipment(equipment.Id, equipment, PlayerEquipmentChangeReason.FightLoot);
             }
             var first = entity.FightDaldedors.Single();
-            var oldHead = entity.PlayerEquipmentInventory.Equipments.Keys.Except(new[] { head.Id, hand.Id }).Single();
             game = GameDriver.Start(true);
             game.Click(Login + "FastLogin/btnEnterGame");
             game.Click(GameDriver.Root + "UI_MainMenu/ButtonTeam");
@@ -79,10 +77,9 @@ namespace Dalnolio.Daldedor.Tests.Client
             Assert.True(Marked(game, Team + "PlayerInfoPanel/BtnSkillGameObject/BtnSkillRedTip"));
 
             // A piece picked for its empty part is put on; one for a part worn is refused.
-            var player = ClientApplication.Instance.CurrentPlayer;
             game.Click(Equips + "Item9");
-            UIEventHolder.OnSelectPlayerEquipFinished(player.PlayerEquipmentInventory.Equipments[hand.Id]);
-            game.Host.Settle();
+            Assert.Equal("生命+10", game.Label(Pieces + "Item0/LblAttribute"));
+            game.Click(Pieces + "Item0");
             Assert.Equal("+0", game.Label(Equips + "Item9/LblLevel"));
             Assert.True(Shows(game, "AttributeTipBox", "生命+10"));
             Assert.False(Marked(game, Equips + "Item9/RedTip"));
@@ -99,15 +96,14 @@ namespace Dalnolio.Daldedor.Tests.Client
             Assert.Equal(head.Id, entity.PlayerEquipments[PlayerEquipmentPart.Head].Id);
 
             game.Click(Equips + "Item2");
-            UIEventHolder.OnSelectPlayerEquipFinished(player.PlayerEquipmentInventory.Equipments[oldHead]);
-            game.Host.Settle();
+            game.Click(Pieces + "Item0");
             Assert.True(Shows(game, "TipBox", "HasEquipmentInThisPart"));
             Assert.Equal(head.Id, entity.PlayerEquipments[PlayerEquipmentPart.Head].Id);
 
             // A daldedor into the open slot, then one in place of the first.
             game.Click(Cells + "Item1");
-            UIEventHolder.OnSelectDaldedorFinished(player.DaldedorInventory.Daldedors[second.Id], OperationType.Add);
-            game.Host.Settle();
+            Assert.Equal("Daldedor 2", game.Label(Depot + "Item1/Name"));
+            game.Click(Depot + "Item1/Texture");
             Assert.Equal("Lv.1", game.Label(Cells + "Item1/LblLevel"));
             Assert.False(Marked(game, Cells + "Item1/NormalTip"));
             Assert.Equal(new[] { first, second.Id }, entity.FightDaldedors);
@@ -116,8 +112,7 @@ namespace Dalnolio.Daldedor.Tests.Client
             Assert.Equal("Daldedor 1", game.Label(Team + "DaldedorInfoPanel/DaldedorInfo/LblName"));
             Assert.Equal("替换", game.Label(Buttons + "BtnReplace/DaldedorBtnReplaceUILabel"));
             game.Click(Buttons + "BtnReplace");
-            UIEventHolder.OnSelectDaldedorFinished(player.DaldedorInventory.Daldedors[third.Id], OperationType.Replace);
-            game.Host.Settle();
+            game.Click(Depot + "Item2/Texture");
             Assert.True(Shows(game, "TipBox", "成功替换上阵"));
             Assert.Equal("Daldedor 3", game.Label(Team + "DaldedorInfoPanel/DaldedorInfo/LblName"));
             Assert.Equal(new[] { third.Id, second.Id }, entity.FightDaldedors);
@@ -125,34 +120,25 @@ namespace Dalnolio.Daldedor.Tests.Client
             game.Click(Team + "TeamPanel/PlayerIconUITexture");
             game.Click(Team + "PlayerInfoPanel/BtnSkillGameObject");
             Assert.False(Marked(game, Team + "PlayerInfoPanel/BtnSkillGameObject/BtnSkillRedTip"));
+            // The player's own skill, learned and raised a level.
+            Assert.Equal("学习", game.Label(Skills + "Item0/BtnLearn/Label"));
+            game.Click(Skills + "Item0/BtnLearn");
+            game.Click(Skills + "Item0/BtnLearn");
+            Assert.Equal("Lv.2", game.Label(Skills + "Item0/LblLevel"));
+            Assert.Equal("800", game.Label(GameDriver.Root + "UI_MainMenu/GoldUILabel"));
+            Assert.Equal(2, entity.PlayerSkills["skill005"]);
+            game.Click(GameDriver.Root + "UI_PlayerSkill/BtnClose");
 
-            // A daldedor shown alone (as the depot opens it) is locked and unlocked for the trade.
+            // A daldedor browsed in the depot is locked and unlocked for the trade.
             game.Click(Team + "BtnClose");
-            var alone = new PlayerEquipTeamParameter
-            {
-                TeamEnter = PlayerEquipTeamEnterType.FromDaldedorPropety,
-                DaldedorData = new List<ClientDaldedor> { player.DaldedorInventory.Daldedors[first] }
-            };
-            UIManager.Instance.StartCoroutine(UIManager.Instance.CoShowUI("UI_EquipTeam", null, alone));
-            game.Host.Settle();
+            game.Click(GameDriver.Root + "UI_MainMenu/ButtonPet");
+            game.Click(Depot + "Item0/Texture");
             Assert.Equal("锁定", game.Label(Buttons + "BtnReplace/DaldedorBtnReplaceUILabel"));
             game.Click(Buttons + "BtnReplace");
             Assert.True(entity.DaldedorInventoryEntity.Daldedors[first].ForbiddenWonder);
             Assert.Equal("解锁", game.Label(Buttons + "BtnReplace/DaldedorBtnReplaceUILabel"));
             game.Click(Buttons + "BtnReplace");
             Assert.False(entity.DaldedorInventoryEntity.Daldedors[first].ForbiddenWonder);
-
-            // The player's own skill, as the skill screen learns and raises it.
-            var skills = Game.PlayerSkillLogic;
-            Assert.Equal(GameErrorCode.Ok, skills.CanLearnPlayerSkill("skill005"));
-            skills.StartCoroutine(skills.CoLearnPlayerSkill("skill005"));
-            game.Host.Settle();
-            Assert.Equal(GameErrorCode.Ok, skills.CanLevelUpPlayerSkill("skill005"));
-            skills.StartCoroutine(skills.CoLevelUpPlayerSkill("skill005", 2));
-            game.Host.Settle();
-            Assert.Equal(2, entity.PlayerSkills["skill005"]);
-            Assert.Equal(2, player.PlayerSkills["skill005"]);
-            Assert.Equal(entity.GameMoney, player.GameMoney);
         }
 
         [Theory]

@@ -40,6 +40,9 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Managers
             { "UI_RankList", typeof(Assets.Scripts.UI.RankList.UIRankList) },
             { "UIActivity", typeof(Assets.Scripts.UI.Activity.UIActivity) },
             { "UI_EquipTeam", typeof(Assets.Scripts.UI.EquipTeam.UIEquipTeam) },
+            { "UI_Depot", typeof(Assets.Scripts.UI.UIDepot.UIDepot) },
+            { "UI_PlayerEquipmentGroup", typeof(Assets.Scripts.UI.EquipTeam.UIPlayerEquipmentGroup) },
+            { "UI_PlayerSkill", typeof(Assets.Scripts.UI.EquipTeam.UIPlayerSkill) },
         };
 
         /// <summary>
