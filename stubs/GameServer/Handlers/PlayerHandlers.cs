@@ -96,11 +96,16 @@ namespace Dalnolio.Daldedor.Server
             entity.PlayerEquipmentInventory.EquipmentBagCellCount = BagCellCount;
 
             var player = new PlayerState(session.User, entity);
-            var daldedor = AddDaldedor(state, player, TemplateData.Text(template, "initdaldedorid"), (byte)TemplateData.Number(template, "initdaldedorlevel"));
-            if (daldedor != null) entity.FightDaldedors.Add(daldedor.Id);
-            var equipmentId = TemplateData.Text(template, "initplayerequipment");
-            if (state.Templates.Row("PlayerEquipment", equipmentId) != null)
+            // Each id of a list is given (the first daldedor goes into the team): a typed session's
+            // data gives new roles more this way (README, the team and its equipment).
+            foreach (var daldedorId in TemplateData.Text(template, "initdaldedorid").Split(','))
             {
+                var daldedor = AddDaldedor(state, player, daldedorId, (byte)TemplateData.Number(template, "initdaldedorlevel"));
+                if (daldedor != null && entity.FightDaldedors.Count == 0) entity.FightDaldedors.Add(daldedor.Id);
+            }
+            foreach (var equipmentId in TemplateData.Text(template, "initplayerequipment").Split(','))
+            {
+                if (state.Templates.Row("PlayerEquipment", equipmentId) == null) continue;
                 var equipment = PlayerEquipmentEntity.CreateForNet();
                 equipment.Id = Guid.NewGuid();
                 equipment.TemplateId = equipmentId;
