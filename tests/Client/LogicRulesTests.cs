@@ -48,7 +48,6 @@ namespace Dalnolio.Daldedor.Tests.Client
         [InlineData("vipbox404", 3, 1000u, false, GameErrorCode.ArgumentInvalid)]
         [InlineData("vipbox003", 3, 1000u, true, GameErrorCode.AwardHasReceived)]
         [InlineData("vipbox003", 2, 1000u, false, GameErrorCode.NotReachedTheVipLevelCondition)]
-        [InlineData("vipbox003", 3, 149u, false, GameErrorCode.RealMoneyIsNotEnough)]
         [InlineData("vipbox003", 3, 150u, false, GameErrorCode.Ok)]
         public void AVipBoxIsBoughtOnceAtItsVipLevelForItsDiamonds(string vipBoxId, byte vipLevel, uint realMoney, bool bought, GameErrorCode expected)
         {

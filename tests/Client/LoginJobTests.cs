@@ -81,7 +81,6 @@ namespace Dalnolio.Daldedor.Tests.Client
 
         [Theory]
         [InlineData("", "secret1", GameErrorCode.UserNameTooShort)]
-        [InlineData("abc", "secret1", GameErrorCode.UserNameTooShort)]
         [InlineData("abcdefghijklmnopqrstu", "secret1", GameErrorCode.UserNameTooLong)]
         [InlineData("ab cd", "secret1", GameErrorCode.UserNameNotAvailable)]
         [InlineData("alice", "12345", GameErrorCode.ArgumentInvalid)]

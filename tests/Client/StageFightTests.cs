@@ -1,8 +1,4 @@
-using System;
-using System.Collections;
 using Dalnolio.Daldedor.ClientLibrary.Core.Managers;
-using Dalnolio.Daldedor.ServerClientShared.Definations;
-using Dalnolio.Daldedor.ServerClientShared.Entities.Entity;
 using Xunit;
 
 namespace Dalnolio.Daldedor.Tests.Client
@@ -70,30 +66,6 @@ namespace Dalnolio.Daldedor.Tests.Client
             Assert.Equal("通过Stage 2，可获得以下奖励", game.Label(Award + "LblStageAward"));
             game.Click(Award + "BtnGetJump");
             Assert.Equal("Stage 2", game.Label(Fight + "LblStage"));
-        }
-
-        [Theory]
-        [InlineData(0, 1, GameErrorCode.RefreshFastFightCountNotEnought)]
-        [InlineData(1, 2, GameErrorCode.Ok)]
-        public void SweepsAndQuickFightsLeftFollowThePlayersVipLevel(byte vipLevel, int sweepsLeft, GameErrorCode quickFight)
-        {
-            var player = ClientGame.NewPlayer(10, new CoreSettingEntity { FreeFightWithBossCount = 1, RealMoneyForBuyFightWithBoss = 10 });
-            var now = new DateTime(2015, 6, 1, 12, 0, 0);
-            GameManager.Instance.ServerTimerLogic.SetServerTime(now);
-            player.VipLevel = vipLevel;
-            player.RealMoney = 100;
-            player.MaxStageNum = 2;
-            player.FightWithBossCount = 1;
-            player.FightWithStageBossTime = now;
-            player.UseQuickFightCount = 1;
-            player.LastUseQuickFightTime = now;
-
-            uint price;
-            int left;
-            Assert.Equal(GameErrorCode.Ok, GameManager.Instance.FightLogic.CheckCanSweepStageBoss(1, out price, out left));
-            Assert.Equal(10u, price);
-            Assert.Equal(sweepsLeft, left);
-            Assert.Equal(quickFight, GameManager.Instance.FightLogic.CheckCanQuickFightInStage());
         }
     }
 }

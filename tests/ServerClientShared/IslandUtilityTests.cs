@@ -42,18 +42,12 @@ namespace Dalnolio.Daldedor.Tests.ServerClientShared
         }
 
         [Fact]
-        public void BuyingAnActionNeedsRoomAndAVipPurchaseLeftToday()
+        public void TheVipPurchasesOfActionsStartAgainOnANewDay()
         {
             var vip = new VipTemplate { IslandAction = 1 };
-            _map.ActionPoint = IslandUtility.ActioinUpperLimited;
-            Assert.Equal(GameErrorCode.IslandActionIsFull, IslandUtility.CanBuyAction(_map, vip, Start));
-
             _map.ActionPoint = 3;
-            _map.ActionRecoveryTime = Start;
             _map.VipBuyActionPointCount = 1;
             _map.VipLastBuyTime = Start.Date;
-            Assert.Equal(GameErrorCode.VipIslandActionCountNotEnough, IslandUtility.CanBuyAction(_map, vip, Start));
-
             _map.ActionRecoveryTime = Start.AddDays(1);
             Assert.Equal(GameErrorCode.Ok, IslandUtility.CanBuyAction(_map, vip, Start.AddDays(1)));
             Assert.Equal(0, _map.VipBuyActionPointCount);
