@@ -23,12 +23,6 @@ namespace UnityEngine
             get { return Owner.transform; }
         }
 
-        public string tag
-        {
-            get { return Owner.tag; }
-            set { Owner.tag = value; }
-        }
-
         public T GetComponent<T>()
         {
             return Owner.GetComponent<T>();

@@ -179,15 +179,5 @@ namespace UnityEngine
                 }
             }
         }
-
-        internal static void Clear()
-        {
-            foreach (var c in Running)
-            {
-                c.Done = true;
-            }
-
-            Running.Clear();
-        }
     }
 }

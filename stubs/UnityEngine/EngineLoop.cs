@@ -1,4 +1,4 @@
-// Host-side entry of the engine stand-in (not a Unity API): runs frames and resets the engine.
+// Host-side entry of the engine stand-in (not a Unity API): runs frames.
 namespace UnityEngine
 {
     /// <summary>
@@ -6,9 +6,6 @@ namespace UnityEngine
     /// RunFrame(deltaTime) advances the game clock (Time) by deltaTime, calls Start on scripts
     /// not yet started, Update on every enabled script of an active object, resumes the
     /// coroutines whose wait is over, then carries out the Destroy calls of the frame.
-    /// Reset destroys every object (OnDisable/OnDestroy run), drops loaded prefabs, running
-    /// coroutines and pending destroys, and sets the clock back to zero, so a game can be
-    /// started again in the same process.
     /// </summary>
     public static class EngineLoop
     {
@@ -42,24 +39,6 @@ namespace UnityEngine
 
             Coroutines.RunFrame();
             Scene.EndOfFrame();
-        }
-
-        public static void Reset()
-        {
-            foreach (var root in Scene.Roots.ToArray())
-            {
-                Object.DestroyImmediate(root);
-            }
-
-            Scene.EndOfFrame();
-            Resources.Clear();
-            Scene.Roots.Clear();
-            Scene.Behaviours.Clear();
-            Coroutines.Clear();
-            Time.FrameCount = 0;
-            Time.deltaTime = 0f;
-            Time.time = 0f;
-            Time.timeSinceLevelLoad = 0f;
         }
     }
 }

@@ -69,8 +69,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// No scene is ever unloaded here, so every object already survives; only
-        /// EngineLoop.Reset ends them all.
+        /// No scene is ever unloaded here, so every object already survives.
         /// </summary>
         public static void DontDestroyOnLoad(Object target)
         {

@@ -63,15 +63,5 @@ namespace UnityEngine
                 }
             }
         }
-
-        internal static void Clear()
-        {
-            foreach (var asset in Loaded.Values)
-            {
-                Object.DestroyImmediate(asset);
-            }
-
-            Loaded.Clear();
-        }
     }
 }

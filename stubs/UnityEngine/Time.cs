@@ -6,7 +6,7 @@ namespace UnityEngine
         internal static int FrameCount;
 
         /// <summary>
-        /// Game seconds since the start (or since EngineLoop.Reset).
+        /// Game seconds since the start.
         /// </summary>
         public static float time { get; internal set; }
 

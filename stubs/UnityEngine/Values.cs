@@ -48,9 +48,6 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        public float x;
-        public float y;
-        public float z;
         public float w;
 
         public static Quaternion identity
@@ -105,6 +102,5 @@ namespace UnityEngine
         public byte r;
         public byte g;
         public byte b;
-        public byte a;
     }
 }
