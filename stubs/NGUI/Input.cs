@@ -77,14 +77,6 @@ public class UIEventListener : MonoBehaviour
         }
     }
 
-    private void OnPress(bool isPressed)
-    {
-        if (onPress != null)
-        {
-            onPress(gameObject, isPressed);
-        }
-    }
-
     /// <summary>
     /// The object's listener, added if it has none.
     /// </summary>
