@@ -5,10 +5,6 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
     /// </summary>
     public class MonsterInfo
     {
-        public MonsterInfo()
-        {
-        }
-
         public MonsterInfo(MonsterInfo monster)
         {
         }
