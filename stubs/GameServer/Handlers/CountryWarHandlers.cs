@@ -399,14 +399,22 @@ namespace Dalnolio.Daldedor.Server
         [Handles(CommandCodes.CBuyAttackEnemyCount)]
         private static void BuyAttackEnemyCount(Session session, ErrorCodeResponse response)
         {
-            PlayerHandlers.UseGameMoney(session.Player, (ulong)session.State.CoreSetting.BuyFightWithWarEnemyGameMoneyCost);
+            var cost = (ulong)session.State.CoreSetting.BuyFightWithWarEnemyGameMoneyCost;
+            response.Result = session.Player.Operator.HaveEnoughGameMoney(cost);
+            if (response.Result != GameErrorCode.Ok)
+                return;
+            session.Player.Operator.UseGameMoney(cost, cost, GameMoneyChangeReasons.BuyAttackWarEnemyCount);
             CurrentWarrior(session).RemainFightWithEnemyCount += 1;
         }
 
         [Handles(CommandCodes.CBuyAttackMonsterCount)]
         private static void BuyAttackMonsterCount(Session session, ErrorCodeResponse response)
         {
-            PlayerHandlers.UseRealMoney(session.Player, (uint)session.State.CoreSetting.BuyFightWithWarMonsterRealMoneyCost);
+            var cost = (uint)session.State.CoreSetting.BuyFightWithWarMonsterRealMoneyCost;
+            response.Result = session.Player.Operator.HaveEnoughRealMoney(cost);
+            if (response.Result != GameErrorCode.Ok)
+                return;
+            session.Player.Operator.UseRealMoney(cost, cost, RealMoneyChangeReasons.BuyAttackMonsterCount);
             CurrentWarrior(session).RemainFightWithMonsterCount += 1;
         }
 

@@ -74,8 +74,6 @@ namespace Dalnolio.Daldedor.Server
             response.PlayerChangesAfterFight = Award(state, player, stage.Element("BossInfo"), 1);
 
             var entity = player.Entity;
-            entity.FightWithBossCount += 1;
-            entity.FightWithStageBossTime = DateTime.Now;
             entity.StageWinCount += 1;
             if (request.Value == entity.MaxStageNum && Stage(state, (byte)(request.Value + 1)) != null)
                 entity.MaxStageNum += 1;
@@ -83,6 +81,10 @@ namespace Dalnolio.Daldedor.Server
             response.GameMoney = entity.GameMoney;
         }
 
+        /// <summary>
+        /// A sweep is free while the day's free boss fights last, then costs what the shared rule
+        /// prices, up to the VIP level's buys.
+        /// </summary>
         [Handles(CommandCodes.CSweepStageBoss)]
         private static void SweepStageBoss(Session session, SimpleByteRequest request, SweepStageBossResponse response)
         {
@@ -92,22 +94,38 @@ namespace Dalnolio.Daldedor.Server
                 response.Result = GameErrorCode.ArgumentInvalid;
                 return;
             }
+            var rules = session.Player.Operator;
+            uint price;
+            int leftCount;
+            response.Result = rules.CanSweepStageBoss(request.Value, PlayerHandlers.Vip(session.State, session.Player), out price, DateTime.Now, out leftCount);
+            if (response.Result != GameErrorCode.Ok)
+                return;
+            rules.UseRealMoney(price, price, RealMoneyChangeReasons.BuyFightWithBossCount);
             response.PlayerChangesAfterFight = Award(session.State, session.Player, stage.Element("BossInfo"), 1);
-            session.Player.Entity.FightWithBossCount += 1;
+            rules.SweepFightWinBoss();
             response.GameMoney = session.Player.Entity.GameMoney;
         }
 
+        /// <summary>
+        /// The day's first quick fight is free, a later one costs what the shared rule prices, up to
+        /// the VIP level's count.
+        /// </summary>
         [Handles(CommandCodes.CQuickFightInStage)]
         private static void QuickFightInStage(Session session, QuickFightResponse response)
         {
             var entity = session.Player.Entity;
+            var rules = session.Player.Operator;
+            response.Result = rules.CanQuickFight(PlayerHandlers.Vip(session.State, session.Player), DateTime.Now);
+            if (response.Result != GameErrorCode.Ok)
+                return;
+            response.UseRealMoney = rules.QuickFightMoney();
+            rules.UseRealMoney(response.UseRealMoney, response.UseRealMoney, RealMoneyChangeReasons.QuickFightInStage);
             var stage = Stage(session.State, entity.CurrentStageNum);
             response.PlayerChangesAfterFight = Award(session.State, session.Player, stage == null ? null : stage.Element("Minion"), QuickFightCount);
             response.MutipleFightRecord = new MutipleFightRecord { WinCount = QuickFightCount, LossCount = 0, TimeInSecond = QuickFightCount * 60 };
             entity.StageWinCount += QuickFightCount;
             entity.UseQuickFightCount += 1;
             entity.LastUseQuickFightTime = DateTime.Now;
-            response.UseRealMoney = 0;
             response.RealMoney = entity.RealMoney;
             response.UseQuickFightCount = entity.UseQuickFightCount;
             response.LastUseQuickFightTime = entity.LastUseQuickFightTime;

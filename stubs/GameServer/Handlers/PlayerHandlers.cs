@@ -4,12 +4,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using Dalnolio.Daldedor.ServerClientShared.Core;
 using Dalnolio.Daldedor.ServerClientShared.Definations;
 using Dalnolio.Daldedor.ServerClientShared.Definations.LogEventTypes;
+using Dalnolio.Daldedor.ServerClientShared.Entities;
 using Dalnolio.Daldedor.ServerClientShared.Entities.Entity;
 using Dalnolio.Daldedor.ServerClientShared.Net;
 using Dalnolio.Daldedor.ServerClientShared.Net.Request;
 using Dalnolio.Daldedor.ServerClientShared.Net.Response;
+using Dalnolio.Daldedor.ServerClientShared.Templates;
 
 namespace Dalnolio.Daldedor.Server
 {
@@ -17,6 +21,7 @@ namespace Dalnolio.Daldedor.Server
     {
         private TutorialEntity _tutorial;
         private GalleryEntity _gallery;
+        private PlayerOperator _operator;
         private readonly HashSet<string> _usedCdKeys = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
         public TutorialEntity Tutorial
@@ -30,11 +35,40 @@ namespace Dalnolio.Daldedor.Server
         }
 
         /// <summary>
+        /// The shared rules (prices, money, daily counts) on this player's entity.
+        /// </summary>
+        public PlayerOperator Operator
+        {
+            get { return _operator ?? (_operator = new PlayerOperator(ClientPlayerEntity.Of(Entity))); }
+        }
+
+        /// <summary>
         /// The gift codes this player has redeemed.
         /// </summary>
         public ISet<string> UsedCdKeys
         {
             get { return _usedCdKeys; }
+        }
+    }
+
+    /// <summary>
+    /// The shared rules take client-side entities only: this shows a stored player entity as one,
+    /// every other member being the entity's own.
+    /// </summary>
+    public class ClientPlayerEntity : DispatchProxy
+    {
+        private IPlayerEntity _entity;
+
+        public static IPlayerEntity Of(IPlayerEntity entity)
+        {
+            var view = Create<IPlayerEntity, ClientPlayerEntity>();
+            ((ClientPlayerEntity)(object)view)._entity = entity;
+            return view;
+        }
+
+        protected override object Invoke(MethodInfo targetMethod, object[] args)
+        {
+            return targetMethod.Name == "get_IsClientEntity" ? true : targetMethod.Invoke(_entity, args);
         }
     }
 
@@ -274,16 +308,13 @@ namespace Dalnolio.Daldedor.Server
         }
 
         /// <summary>
-        /// Takes money the client has already checked; never goes below zero.
+        /// The template of the player's VIP level (the Vip row of that level), as the shared rules
+        /// take it.
         /// </summary>
-        internal static void UseGameMoney(PlayerState player, ulong amount)
+        internal static VipTemplate Vip(ServerState state, PlayerState player)
         {
-            player.Entity.GameMoney -= Math.Min(amount, player.Entity.GameMoney);
-        }
-
-        internal static void UseRealMoney(PlayerState player, uint amount)
-        {
-            player.Entity.RealMoney -= Math.Min(amount, player.Entity.RealMoney);
+            var row = state.Templates.Rows("Vip").FirstOrDefault(x => TemplateData.Number(x, "level") == player.Entity.VipLevel);
+            return OperatorBase.TemplateManager.FindTemplateFromCache<VipTemplate>(TemplateData.Text(row, "id"));
         }
 
         /// <summary>

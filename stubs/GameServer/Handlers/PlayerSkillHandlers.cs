@@ -1,7 +1,4 @@
 // Stand-in for the game server: learning and levelling up the player's own skills.
-using System;
-using System.Collections.Generic;
-using System.Globalization;
 using Dalnolio.Daldedor.ServerClientShared.Definations;
 using Dalnolio.Daldedor.ServerClientShared.Net;
 using Dalnolio.Daldedor.ServerClientShared.Net.Request;
@@ -10,8 +7,8 @@ using Dalnolio.Daldedor.ServerClientShared.Net.Response;
 namespace Dalnolio.Daldedor.Server
 {
     /// <summary>
-    /// The client checks level limits and money first (PlayerOperator); the server records the
-    /// skill and takes the cost the Player and DaldedorSkill data give.
+    /// The shared rules (PlayerOperator) check level limits and money and take the cost the Player
+    /// and DaldedorSkill data give, on the client first and again here.
     /// </summary>
     internal static class PlayerSkillHandlers
     {
@@ -19,20 +16,17 @@ namespace Dalnolio.Daldedor.Server
         private static void LearnPlayerSkill(Session session, SimpleStringRequest request, SimpleGameMoneyResponse response)
         {
             var player = session.Player;
-            var template = session.State.Templates.Row("Player", player.Entity.TemplateId);
             ulong cost;
-            if (!LearnCosts(TemplateData.Text(template, "learnskillconsume")).TryGetValue(request.Value ?? string.Empty, out cost))
-            {
-                response.Result = GameErrorCode.PlayerCannotLearnThisSkill;
+            response.Result = player.Operator.CanLearnPlayerSkill(request.Value ?? string.Empty, out cost);
+            if (response.Result != GameErrorCode.Ok)
                 return;
-            }
-            PlayerHandlers.UseGameMoney(player, cost);
-            player.Entity.AddOrUpdateSkill(request.Value);
+            player.Operator.LearnPlayerSkill(request.Value, cost);
             response.GameMoney = player.Entity.GameMoney;
         }
 
         /// <summary>
-        /// Each step from level n costs the skill's playerlevelupparameter times n.
+        /// Each step up to the level asked is checked and paid as the shared rule prices it, all
+        /// or none.
         /// </summary>
         [Handles(CommandCodes.CLevelUpPlayerSkill)]
         private static void LevelUpPlayerSkill(Session session, LevelUpPlayerSkillRequest request, ErrorCodeResponse response)
@@ -44,26 +38,23 @@ namespace Dalnolio.Daldedor.Server
                 response.Result = GameErrorCode.PlayerHasNotLearnThisSkill;
                 return;
             }
-            var parameter = (ulong)TemplateData.Number(session.State.Templates.Row("DaldedorSkill", request.TemplateId), "playerlevelupparameter");
+            var gameMoney = player.Entity.GameMoney;
+            var fromLevel = level;
             for (; level < request.ReachLevel; level++)
             {
-                PlayerHandlers.UseGameMoney(player, parameter * level);
-                player.Entity.AddOrUpdateSkill(request.TemplateId);
+                ulong cost;
+                response.Result = player.Operator.CanLevelUpPlayerSkill(request.TemplateId, out cost);
+                if (response.Result != GameErrorCode.Ok)
+                {
+                    // The client raises none of the steps on a refusal: none are kept.
+                    player.Entity.GameMoney = gameMoney;
+                    player.Entity.PlayerSkills[request.TemplateId] = fromLevel;
+                    return;
+                }
+                player.Operator.LevelUpPlayerSkill(cost);
+                player.Operator.LevelUpPlayerSkillOnSuccess(request.TemplateId);
             }
-        }
-
-        /// <summary>
-        /// "skillId-cost,..." as PlayerTemplate.LearnSkillConsume reads it.
-        /// </summary>
-        private static Dictionary<string, ulong> LearnCosts(string text)
-        {
-            var costs = new Dictionary<string, ulong>();
-            foreach (var pair in text.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-            {
-                var parts = pair.Split(new[] { '-' }, StringSplitOptions.RemoveEmptyEntries);
-                if (parts.Length == 2) costs[parts[0]] = ulong.Parse(parts[1], CultureInfo.InvariantCulture);
-            }
-            return costs;
+            player.Operator.PlayerSkillChange();
         }
     }
 }

@@ -96,12 +96,12 @@ namespace Dalnolio.Daldedor.Server
                 response.Result = GameErrorCode.AwardHasReceived;
             else if (player.Entity.VipLevel < TemplateData.Number(row, "requireviplevel"))
                 response.Result = GameErrorCode.NotReachedTheVipLevelCondition;
-            else if (player.Entity.RealMoney < cost)
-                response.Result = GameErrorCode.RealMoneyIsNotEnough;
+            else
+                response.Result = player.Operator.HaveEnoughRealMoney(cost);
             if (response.Result != GameErrorCode.Ok)
                 return;
 
-            player.Entity.RealMoney -= cost;
+            player.Operator.UseRealMoney(cost, cost, RealMoneyChangeReasons.BuyVipBox);
             var items = row.Element("items");
             if (items != null)
             {

@@ -136,17 +136,21 @@ namespace Dalnolio.Daldedor.Server
         private static void RefreshGlobalIsland(Session session, GetGlobalIslandResponse response)
         {
             var map = Map(session);
+            var free = map.FreeRefreshTime < DateTime.Now.Date;
+            var price = free ? 0 : session.State.CoreSetting.RealMoneyUsedInByActionOrRefresh;
+            response.Result = session.Player.Operator.HaveEnoughRealMoney(price);
+            if (response.Result != GameErrorCode.Ok)
+                return;
             var islands = session.State.GlobalIslands;
             foreach (var mapNumber in islands.Keys.ToList())
             {
                 if (islands[mapNumber].PlayerId == Guid.Empty)
                     islands[mapNumber] = FreeGlobalIsland(session.State, mapNumber);
             }
-            var free = map.FreeRefreshTime < DateTime.Now.Date;
             if (free) map.FreeRefreshTime = DateTime.Now;
             response.FreeRefreshTime = map.FreeRefreshTime;
-            response.UseRealMoney = free ? 0 : session.State.CoreSetting.RealMoneyUsedInByActionOrRefresh;
-            PlayerHandlers.UseRealMoney(session.Player, response.UseRealMoney);
+            response.UseRealMoney = price;
+            session.Player.Operator.UseRealMoney(price, price, RealMoneyChangeReasons.RefreshGlobalIsland);
             response.GlobalIslandEntities = VisibleGlobalIslands(session, map);
             response.AllDaldedorsInGlobalIsland = DaldedorsOn(session.State, response.GlobalIslandEntities.Values);
         }
@@ -197,9 +201,14 @@ namespace Dalnolio.Daldedor.Server
                 response.Result = GameErrorCode.ArgumentInvalid;
                 return;
             }
-            history.Action = GlobalHistoryAction.Invalid;
-            PlayerHandlers.UseRealMoney(session.Player, IslandUtility.RevengeUseRealMoney);
+            response.Result = session.Player.Operator.HaveEnoughRealMoney(IslandUtility.RevengeUseRealMoney);
+            if (response.Result != GameErrorCode.Ok)
+                return;
             FightForGlobalIsland(session, island.Key, request.DaldedorIds, true, response);
+            if (response.Result != GameErrorCode.Ok)
+                return;
+            history.Action = GlobalHistoryAction.Invalid;
+            session.Player.Operator.UseRealMoney(IslandUtility.RevengeUseRealMoney, IslandUtility.RevengeUseRealMoney, RealMoneyChangeReasons.RevengeIsland);
         }
 
         /// <summary>
@@ -283,7 +292,7 @@ namespace Dalnolio.Daldedor.Server
         }
 
         /// <summary>
-        /// Opens the next IslandArea for its game money (the client checks level and money).
+        /// Opens the next IslandArea for its game money (the client checks the level).
         /// </summary>
         [Handles(CommandCodes.CUnlockIslandMap)]
         private static void UnlockIslandMap(Session session, UnlockIslandMapResponse response)
@@ -295,10 +304,13 @@ namespace Dalnolio.Daldedor.Server
                 response.Result = GameErrorCode.InvalidOperation;
                 return;
             }
+            response.UseGameMoney = (uint)TemplateData.Number(area, "gamemoney");
+            response.Result = session.Player.Operator.HaveEnoughGameMoney(response.UseGameMoney);
+            if (response.Result != GameErrorCode.Ok)
+                return;
             var before = map.PrivateIslands.Keys.ToList();
             Unlock(session, map, area);
-            response.UseGameMoney = (uint)TemplateData.Number(area, "gamemoney");
-            PlayerHandlers.UseGameMoney(session.Player, response.UseGameMoney);
+            session.Player.Operator.UseGameMoney(response.UseGameMoney, response.UseGameMoney, GameMoneyChangeReasons.UnlockIslandMap);
             response.UnlockId = map.UnlockId;
             response.TreasureShowTime = map.TreasureShowTime;
             response.TreasureDiggingTime = map.TreasureDiggingTime;
@@ -363,7 +375,8 @@ namespace Dalnolio.Daldedor.Server
         }
 
         /// <summary>
-        /// A won fight with the master for its awards; the next master of the data takes its place.
+        /// A won fight with the master for its awards, for an action point; the next master of the
+        /// data takes its place.
         /// </summary>
         [Handles(CommandCodes.CFightWithMaster)]
         private static void FightWithMaster(Session session, FightWithMasterResponse response)
@@ -376,7 +389,9 @@ namespace Dalnolio.Daldedor.Server
                 response.Result = GameErrorCode.InvalidOperation;
                 return;
             }
-            IslandUtility.UseAction(map, DateTime.Now);
+            response.Result = IslandUtility.UseAction(map, DateTime.Now);
+            if (response.Result != GameErrorCode.Ok)
+                return;
             response.FightRecord = FightHandlers.Win(state, session.Player, TemplateData.Text(master, "name"), GroupTypes.IslandBoss,
                 string.Empty, (byte)TemplateData.Number(master, "lowerlevel"), DefenderHp);
             response.AddExp = (uint)TemplateData.Number(master, "addexp");
@@ -403,12 +418,16 @@ namespace Dalnolio.Daldedor.Server
         {
             var map = Map(session);
             var now = DateTime.Now;
-            if (map.VipLastBuyTime.Date < now.Date) map.VipBuyActionPointCount = 0;
+            response.UsedRealMoney = session.State.CoreSetting.RealMoneyUsedInByActionOrRefresh;
+            response.Result = IslandUtility.CanBuyAction(map, PlayerHandlers.Vip(session.State, session.Player), now);
+            if (response.Result == GameErrorCode.Ok)
+                response.Result = session.Player.Operator.HaveEnoughRealMoney(response.UsedRealMoney);
+            if (response.Result != GameErrorCode.Ok)
+                return;
             IslandUtility.AddAction(map, 1);
             map.VipBuyActionPointCount += 1;
             map.VipLastBuyTime = now;
-            response.UsedRealMoney = session.State.CoreSetting.RealMoneyUsedInByActionOrRefresh;
-            PlayerHandlers.UseRealMoney(session.Player, response.UsedRealMoney);
+            session.Player.Operator.UseRealMoney(response.UsedRealMoney, response.UsedRealMoney, RealMoneyChangeReasons.BuyIslandAction);
             response.ActionPoint = map.ActionPoint;
             response.VipBuyActionPointCount = map.VipBuyActionPointCount;
             response.ActionRecoveryTime = map.ActionRecoveryTime;
@@ -416,8 +435,9 @@ namespace Dalnolio.Daldedor.Server
         }
 
         /// <summary>
-        /// A won fight for a global island: robbing takes its items, attacking takes the island
-        /// with the creatures sent. The holder, if another player, finds it in its history.
+        /// A won fight for a global island, for an action point: robbing takes its items, attacking
+        /// takes the island with the creatures sent. The holder, if another player, finds it in its
+        /// history.
         /// </summary>
         private static void FightForGlobalIsland(Session session, byte mapNumber, List<Guid> daldedorIds, bool attack, FightInGlobalIslandResponse response)
         {
@@ -431,7 +451,9 @@ namespace Dalnolio.Daldedor.Server
                 return;
             }
             var template = state.Templates.Row("GlobalIsland", island.TypeId);
-            IslandUtility.UseAction(map, DateTime.Now);
+            response.Result = IslandUtility.UseAction(map, DateTime.Now);
+            if (response.Result != GameErrorCode.Ok)
+                return;
 
             PlayerState holder;
             var holderDaldedor = state.Players.TryGetValue(island.PlayerId, out holder)

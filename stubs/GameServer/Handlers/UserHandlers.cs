@@ -47,9 +47,11 @@ namespace Dalnolio.Daldedor.Server
                         BuyFightWithWarEnemyGameMoneyCost = 100,
                         BuyFightWithWarMonsterRealMoneyCost = 10
                     };
-                    // The shared rules (IslandUtility) read the settings from here; a client in the
-                    // same process sets the same values from the greeting.
+                    // The shared rules (IslandUtility, PlayerOperator) read the settings and
+                    // templates from here; a client in the same process sets the same from the
+                    // greeting and its template files.
                     if (OperatorBase.CoreSetting == null) OperatorBase.CoreSetting = _coreSetting;
+                    if (OperatorBase.TemplateManager == null) OperatorBase.TemplateManager = new RuleTemplates(Templates);
                 }
                 return _coreSetting;
             }
