@@ -53,12 +53,6 @@ namespace Dalnolio.Daldedor.ServerClientShared.Net
         /// </summary>
         public int CompressThreshold { get; set; }
 
-        public ProtocolStatusCodes StatusCode
-        {
-            get { return Header.StatusCode; }
-            set { Header.StatusCode = value; }
-        }
-
         /// <summary>
         /// Writes the packet into buffer and returns the number of bytes written.
         /// </summary>

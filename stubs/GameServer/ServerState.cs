@@ -93,13 +93,10 @@ namespace Dalnolio.Daldedor.Server
     /// </summary>
     public partial class PlayerState
     {
-        public PlayerState(Account account, PlayerEntity entity)
+        public PlayerState(PlayerEntity entity)
         {
-            Account = account;
             Entity = entity;
         }
-
-        public Account Account { get; private set; }
 
         public PlayerEntity Entity { get; private set; }
     }

@@ -54,7 +54,8 @@ namespace Dalnolio.Daldedor.Tests.ServerClientShared
             response.CoreSetting.ServerId = "s12";
             response.CoreSetting.RefreshArenaShopHours.AddRange(new byte[] { 9, 21 });
             response.CoreSetting.RecoverFightCountSeconds = 600;
-            var packet = new Packet(CommandCodes.CHello) { StatusCode = ProtocolStatusCodes.VersionError };
+            var packet = new Packet(CommandCodes.CHello);
+            packet.Header.StatusCode = ProtocolStatusCodes.VersionError;
             packet.SetBody(response);
             var bytes = packet.ToBytes();
 

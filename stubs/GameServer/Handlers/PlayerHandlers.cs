@@ -129,7 +129,7 @@ namespace Dalnolio.Daldedor.Server
             entity.PlayerEquipmentInventory = PlayerEquipmentInventoryEntity.CreateForNet();
             entity.PlayerEquipmentInventory.EquipmentBagCellCount = BagCellCount;
 
-            var player = new PlayerState(session.User, entity);
+            var player = new PlayerState(entity);
             // Each id of a list is given (the first daldedor goes into the team): a typed session's
             // data gives new roles more this way (README, the team and its equipment).
             foreach (var daldedorId in TemplateData.Text(template, "initdaldedorid").Split(','))
