@@ -121,9 +121,9 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
             if (daldedor == null)
                 return GameErrorCode.YouNotHaveAddThisDaldedorInGenerateRoom;
 
-            // Only the creator's removals touch SelfDaldedors; any other player must own exactly
-            // the daldedor stored under their key.
-            if (IsCreator(iBasePlayerEntity.Id))
+            // The creator's and the current player's removals touch SelfDaldedors; any other player
+            // must own exactly the daldedor stored under their key.
+            if (IsCreator(iBasePlayerEntity.Id) || playerId == ClientApplication.Instance.CurrentPlayer.Id)
             {
                 if (SelfDaldedors == null)
                     return GameErrorCode.YouNotHaveAddThisDaldedorInGenerateRoom;
