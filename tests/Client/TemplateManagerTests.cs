@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Dalnolio.Daldedor.ClientLibrary.Core.Managers;
@@ -30,6 +31,27 @@ namespace Dalnolio.Daldedor.Tests.Client
             Assert.Equal(12, second.ServerId);
             Assert.Null(TemplateManager.Instance.FindTemplateFromCache<ServerListTemplate>("s3"));
             Assert.Empty(TemplateManager.Instance.FindTemplateFromCache<StageTemplate>());
+        }
+
+        [Fact]
+        public void ReadsDecimalsWithADotUnderACultureWithADecimalComma()
+        {
+            GameDriver.Start();
+            var directory = Directory.CreateTempSubdirectory().FullName;
+            File.WriteAllText(Path.Combine(directory, "Forge.xml"),
+                "<Forge><Row id=\"f1\" level=\"1\" doubleattributesrate=\"0.25\" /></Forge>");
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                TemplateManager.Instance.LoadTemplates(directory);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+
+            Assert.Equal(0.25f, TemplateManager.Instance.FindTemplateFromCache<ForgeTemplate>("f1").DoubleAttributesRate);
         }
     }
 }

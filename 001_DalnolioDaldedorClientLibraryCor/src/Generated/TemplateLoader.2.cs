@@ -6,6 +6,7 @@
 
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Dalnolio.Daldedor.ClientLibrary.Core.Utilities;
 using Dalnolio.Daldedor.ClientLibrary.Core.DebugTools;
@@ -213,7 +214,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated
         private static PassDestinyTowerAward ReadPassDestinyTowerAwardFromXml(NanoXMLNode node)
         {
             var passDestinyTowerAward = new PassDestinyTowerAward();
-            passDestinyTowerAward.Probability = float.Parse(TryGetXmlAttributeValue(node, "probability"));
+            passDestinyTowerAward.Probability = float.Parse(TryGetXmlAttributeValue(node, "probability"), CultureInfo.InvariantCulture);
             passDestinyTowerAward.Count = byte.Parse(TryGetXmlAttributeValue(node, "count"));
             passDestinyTowerAward.ItemsStr = TryGetXmlAttributeValue(node, "itemsstr");
             return passDestinyTowerAward;
@@ -253,7 +254,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated
                     {
                         var forgeEquipmentInfo = new ForgeEquipmentInfo();
                         forgeEquipmentInfo.Rarity = byte.Parse(TryGetXmlAttributeValue(subNode, "rarity"));
-                        forgeEquipmentInfo.Rate = float.Parse(TryGetXmlAttributeValue(subNode, "rate"));
+                        forgeEquipmentInfo.Rate = float.Parse(TryGetXmlAttributeValue(subNode, "rate"), CultureInfo.InvariantCulture);
                         forgeEquipmentInfoList.Add(forgeEquipmentInfo);
                     }
                     catch(Exception e)
@@ -269,7 +270,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated
             var forgeTemplate = new ForgeTemplate();
             forgeTemplate.Id = TryGetXmlAttributeValue(node, "id");
             forgeTemplate.Level = byte.Parse(TryGetXmlAttributeValue(node, "level"));
-            forgeTemplate.DoubleAttributesRate = float.Parse(TryGetXmlAttributeValue(node, "doubleattributesrate"));
+            forgeTemplate.DoubleAttributesRate = float.Parse(TryGetXmlAttributeValue(node, "doubleattributesrate"), CultureInfo.InvariantCulture);
             var forgeInfosNode = node.SubNodes.SingleOrDefault(m => m.Name == "Forge_ForgeInfos");
             forgeTemplate.ForgeInfos = ReadForgeEquipmentInfoListFromXml(forgeInfosNode);
             return forgeTemplate;
