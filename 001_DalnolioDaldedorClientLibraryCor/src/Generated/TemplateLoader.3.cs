@@ -2,6 +2,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.Linq;
     using Dalnolio.Daldedor.ClientLibrary.Core.Network;
     using Dalnolio.Daldedor.ClientLibrary.Core.Utilities;
@@ -251,9 +252,9 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated
             template.LevelUpperLimit = Byte.Parse(TryGetXmlAttributeValue(node, "levelupperlimit"));
             template.NormalForgeStr = TryGetXmlAttributeValue(node, "normalforgestr");
             template.HonorForgestr = TryGetXmlAttributeValue(node, "honorforgestr");
-            // Single.Parse uses the current thread culture. A value like "0.5" depends on the
-            // culture using a dot as the decimal separator.
-            template.HonorForgeDoubleRelicRate = Single.Parse(TryGetXmlAttributeValue(node, "honorforgedoublerelicrate"));
+            // Single.Parse uses the invariant culture, so a value like "0.5" reads the same
+            // whatever the thread culture is.
+            template.HonorForgeDoubleRelicRate = Single.Parse(TryGetXmlAttributeValue(node, "honorforgedoublerelicrate"), CultureInfo.InvariantCulture);
 
             return template;
         }
@@ -279,9 +280,9 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated
             template.LootMedalTotalCount = Int32.Parse(TryGetXmlAttributeValue(node, "lootmedaltotalcount"));
             template.LootItemCount = Byte.Parse(TryGetXmlAttributeValue(node, "lootitemcount"));
             template.MedalGameMoneyAward = Int32.Parse(TryGetXmlAttributeValue(node, "medalgamemoneyaward"));
-            // This value is also parsed with the current culture, like every Single.Parse in this
+            // This value is also parsed with the invariant culture, like every Single.Parse in this
             // file.
-            template.MedalHonorAward = Single.Parse(TryGetXmlAttributeValue(node, "medalhonoraward"));
+            template.MedalHonorAward = Single.Parse(TryGetXmlAttributeValue(node, "medalhonoraward"), CultureInfo.InvariantCulture);
             template.LootItemStr = TryGetXmlAttributeValue(node, "lootitemstr");
             template.Level = Int32.Parse(TryGetXmlAttributeValue(node, "level"));
             // A missing AwardByRankList gives an empty rank list, not null.
@@ -393,9 +394,9 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated
                         temp = new AwardItem();
                         temp.Id = TryGetXmlAttributeValue(s, "id");
                         temp.Count = Int32.Parse(TryGetXmlAttributeValue(s, "count"));
-                        // The rate is parsed with the current culture, so the decimal separator
-                        // has to match it.
-                        temp.Rate = Single.Parse(TryGetXmlAttributeValue(s, "rate"));
+                        // The rate is parsed with the invariant culture, so the decimal separator
+                        // is a dot.
+                        temp.Rate = Single.Parse(TryGetXmlAttributeValue(s, "rate"), CultureInfo.InvariantCulture);
 
                         awardItems.Add(temp);
                     }
