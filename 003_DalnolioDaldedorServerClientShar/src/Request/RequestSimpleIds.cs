@@ -31,8 +31,9 @@ namespace Dalnolio.Daldedor.ServerClientShared.Net.Request
 		}
 		protected override void PackBody(IByteStreamSerializer writer)
 		{
-			// The cast keeps only the low 8 bits. For example, 300 ids would announce 44 but still
-			// write all 300.
+			// The count is a single byte, so more than 255 ids cannot be announced and are refused.
+			if (this.Ids.Count > byte.MaxValue)
+				throw new InvalidOperationException("At most 255 ids can be packed in one request.");
 			writer.Write((byte)this.Ids.Count);
 			foreach (var id in this.Ids)
 				writer.Write(id);
