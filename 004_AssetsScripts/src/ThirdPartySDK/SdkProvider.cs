@@ -19,9 +19,11 @@ namespace Assets.Scripts.ThirdPartySDK
             Debug.Log(obj.name);
 
             var config = SDKConfigHelper.GetConfig();
+#if UNITY_ANDROID
             CallSdkInitApi(config.CpId, config.AppId, config.AppKey, config.ClientSecret
                 , config.ServerId, config.ServerName, config.Orientation,
                 config.IsDebugMode, config.LogLevel);
+#endif
         }
 
         public void Pay(PayParams payParams)
