@@ -100,21 +100,24 @@ namespace Dalnolio.Daldedor.Tests.Client
             Assert.True(Shows(game, "TipBox", "HasEquipmentInThisPart"));
             Assert.Equal(head.Id, entity.PlayerEquipments[PlayerEquipmentPart.Head].Id);
 
-            // A daldedor into the open slot, then one in place of the first.
+            // A daldedor in place of the first, still the one shown after a tap on the open slot
+            // is put off, then one into the open slot.
+            game.Click(Cells + "Item0");
+            Assert.Equal("Daldedor 1", game.Label(Team + "DaldedorInfoPanel/DaldedorInfo/LblName"));
+            Assert.Equal("替换", game.Label(Buttons + "BtnReplace/DaldedorBtnReplaceUILabel"));
+            game.Click(Cells + "Item1");
+            game.Click(GameDriver.Root + "UI_Depot/BtnClose");
+            game.Click(Buttons + "BtnReplace");
+            game.Click(Depot + "Item2/Texture");
+            Assert.True(Shows(game, "TipBox", "成功替换上阵"));
+            Assert.Equal("Daldedor 3", game.Label(Team + "DaldedorInfoPanel/DaldedorInfo/LblName"));
+            Assert.Equal(new[] { third.Id }, entity.FightDaldedors);
+
             game.Click(Cells + "Item1");
             Assert.Equal("Daldedor 2", game.Label(Depot + "Item1/Name"));
             game.Click(Depot + "Item1/Texture");
             Assert.Equal("Lv.1", game.Label(Cells + "Item1/LblLevel"));
             Assert.False(Marked(game, Cells + "Item1/NormalTip"));
-            Assert.Equal(new[] { first, second.Id }, entity.FightDaldedors);
-
-            game.Click(Cells + "Item0");
-            Assert.Equal("Daldedor 1", game.Label(Team + "DaldedorInfoPanel/DaldedorInfo/LblName"));
-            Assert.Equal("替换", game.Label(Buttons + "BtnReplace/DaldedorBtnReplaceUILabel"));
-            game.Click(Buttons + "BtnReplace");
-            game.Click(Depot + "Item2/Texture");
-            Assert.True(Shows(game, "TipBox", "成功替换上阵"));
-            Assert.Equal("Daldedor 3", game.Label(Team + "DaldedorInfoPanel/DaldedorInfo/LblName"));
             Assert.Equal(new[] { third.Id, second.Id }, entity.FightDaldedors);
 
             game.Click(Team + "TeamPanel/PlayerIconUITexture");

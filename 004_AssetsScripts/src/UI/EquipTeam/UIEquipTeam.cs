@@ -990,9 +990,8 @@ namespace Assets.Scripts.UI.EquipTeam
             {
                 return;
             }
-            _selectedTeamSlot = itemIndex;
-            // _selectedTeamSlot is already set to the empty slot here, and stays set when viewing
-            // another player's team.
+            // _selectedTeamSlot is only moved to slots that hold a creature, so an empty slot
+            // leaves the previous selection in place.
             if (itemIndex >= _teamDaldedors.Count )
             {
                 if(_enterType == PlayerEquipTeamEnterType.FromSkillUIOther)
@@ -1009,6 +1008,7 @@ namespace Assets.Scripts.UI.EquipTeam
             }
             else
             {
+                _selectedTeamSlot = itemIndex;
                 _currentDaldedor = _teamDaldedors[itemIndex];
                 _curPage = EquipUIPage.DaldedorPage;
 
@@ -1830,9 +1830,9 @@ namespace Assets.Scripts.UI.EquipTeam
                 // After a successful add the new creature is last in the team list, so only that
                 // cell needs new data.
                 UpdateTeamItemByIndex(_teamDaldedors.Count - 1);
-                // _selectedTeamSlot is still the empty slot that was tapped to open the depot; it
-                // is read here before being reset to -1.
-                _teamItems[_selectedTeamSlot].ShowEmptySlotTip(false);
+                // The cell that now holds the new creature loses its empty marker, and the
+                // selection is reset to -1.
+                _teamItems[_teamDaldedors.Count - 1].ShowEmptySlotTip(false);
                 _selectedTeamSlot = -1;
 
                 uint fValue = GetDaldedorFightValue(_selectedDaldedor);
