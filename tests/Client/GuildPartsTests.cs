@@ -131,6 +131,13 @@ namespace Dalnolio.Daldedor.Tests.Client
                 reported = null;
                 row.gameObject.SendMessage("OnClick");
                 Assert.Equal(canKick ? "True True" : null, reported);
+
+                // A row reused for another member takes that member's selection without reporting
+                // it (the toggle now holds canKick).
+                reported = null;
+                row.SetData(BasePlayer.FromServer(BasePlayerEntity.CreateForNet()), GuildOperations.Positions.Member, !canKick, true,
+                    positionChangeMode, canKick, canPromote, canRevoke, singleSelection);
+                Assert.Null(reported);
             }
             finally
             {

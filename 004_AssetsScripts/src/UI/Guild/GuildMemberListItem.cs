@@ -149,12 +149,13 @@ namespace Assets.Scripts.UI.Guild
             _isSelectionMode = on;
             // Leaving selection mode clears the toggle without telling the parent, so the parent
             // keeps its own selection list.
+            var wasSuppressed = _dontSendSelectEvent;
             _dontSendSelectEvent = true;
             if (!on)
             {
                 _tglSelected.value = false;
             }
-            _dontSendSelectEvent = false;
+            _dontSendSelectEvent = wasSuppressed;
             _tglSelected.gameObject.SetActive(on);
         }
 
