@@ -30,18 +30,18 @@ namespace UnityEngine
 
         /// <summary>
         /// Components of type T on this object and its descendants, depth first, skipping
-        /// inactive objects.
+        /// inactive objects unless includeInactive is set.
         /// </summary>
-        public T[] GetComponentsInChildren<T>()
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var found = new List<T>();
-            Collect(Owner.transform, found);
+            Collect(Owner.transform, found, includeInactive);
             return found.ToArray();
         }
 
-        private static void Collect<T>(Transform t, List<T> found)
+        private static void Collect<T>(Transform t, List<T> found, bool includeInactive)
         {
-            if (!t.gameObject.activeInHierarchy)
+            if (!includeInactive && !t.gameObject.activeInHierarchy)
             {
                 return;
             }
@@ -56,7 +56,7 @@ namespace UnityEngine
 
             for (int i = 0; i < t.childCount; i++)
             {
-                Collect(t.GetChild(i), found);
+                Collect(t.GetChild(i), found, includeInactive);
             }
         }
     }

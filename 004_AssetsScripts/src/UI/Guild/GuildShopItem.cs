@@ -66,7 +66,7 @@ namespace Assets.Scripts.UI.Guild
             UIGrid rarityGrid = transform.Find("Stars").GetComponent<UIGrid>();
             rarityGrid.hideInactive = true;
 
-            UISprite[] starSprites = rarityGrid.GetComponentsInChildren<UISprite>();
+            UISprite[] starSprites = rarityGrid.GetComponentsInChildren<UISprite>(true);
 
             // Shows the first rarity stars in child order; rarity 3 with 5 stars shows 3. A rarity
             // above the star count shows them all.
