@@ -831,6 +831,7 @@ namespace Assets.Scripts.UI.SeaWar
                     _sprite_head.spriteName = "bigisland_mark_npc";
                     _sprite_lv.spriteName = "bigisland_mark_lv_enemy";
                     _label_name.text = _("闪光团");
+                    _go_label_name.SetActive(true);
                     GlobalIslandTemplate _globalIslandTemplate = GameLogic.SeaWarLogic.GetBigIslandTemplateBySn(_bigIslandSn);
                     _label_lv.text = _globalIslandTemplate.Level.ToString();
                 }
@@ -849,6 +850,7 @@ namespace Assets.Scripts.UI.SeaWar
                     _sprite_lv.spriteName = "bigisland_mark_lv_enemy";
                     _label_lv.text = _globalIsland.PlayerLevel.ToString();
                     _label_name.text = _globalIsland.PlayerName;
+                    _go_label_name.SetActive(true);
                 }
             }
         }
@@ -935,6 +937,8 @@ namespace Assets.Scripts.UI.SeaWar
                 _label_name.text = _privateIsland.PlayerName;
                 UILabel _label_lv = _go_bg_lv.GetComponent<UILabel>();
                 _label_lv.text = _privateIsland.Level.ToString();
+                _go_bg_lv.SetActive(true);
+                _go_bg_name.SetActive(true);
             }
             else
             {
@@ -2704,16 +2708,14 @@ namespace Assets.Scripts.UI.SeaWar
             {
                 _in_scene = false;
             }
-            else
+            else if (_in_data)
             {
                 RefreshAnyIslandMark(sn);
             }
 
             if (_in_scene && !_in_data)
             {
-                // The mark has already been refreshed against data that no longer exists. That
-                // call happens before this Destroy and must stay ahead of it only if the mark
-                // refresh can cope with missing data.
+                // The mark is not refreshed here, because the island's data no longer exists.
                 Destroy(_curr_island.gameObject);
             }
 
