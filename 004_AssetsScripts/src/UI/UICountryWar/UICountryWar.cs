@@ -227,7 +227,8 @@ namespace Assets.Scripts.UI.UICountryWar
             // timer is cancelled.
             if (GameLogic.CountryWarLogic.MyWarriorInfo.RemainFightWithEnemyCount < CoreSetting.MaxFightWithWarEnemyCount)
             {
-                // The previous guid is overwritten without being cancelled here.
+                // The previous timer is cancelled before a new one is stored.
+                GameLogic.ServerTimerLogic.CancelEvent(_addRemainFightWithEnemyCountChangedEventGuid);
                 _addRemainFightWithEnemyCountChangedEventGuid = GameLogic.ServerTimerLogic.RegisterServerTimerEvent
                     (GameLogic.CountryWarLogic.MyWarriorInfo.LastRecoverFightWithEnemyTime.AddSeconds(CoreSetting.RecoverFightCountSeconds + 0.5),
                         new TimeSpan(0, 0, 0, CoreSetting.RecoverFightCountSeconds), () => UpdateLblStrength());
