@@ -173,9 +173,8 @@ namespace Assets.Scripts.UI.UIFirstBlood
                 {
                     InstantiatePrefab(AwardType.RealMoney, null, null, 0, 0, template.FristAwardRealMoney, 0, 0, 0);
                 }
-                // The daldedor entry is skipped only for an exact empty string; a null field still
-                // passes this test.
-                if (template.FristAwardDaldedor != string.Empty)
+                // The daldedor entry is skipped for an empty or missing field.
+                if (!string.IsNullOrEmpty(template.FristAwardDaldedor))
                 {
                     DaldedorTemplate temp = TemplateManager.Instance.FindTemplateFromCache<DaldedorTemplate>(template.FristAwardDaldedor);
                     InstantiatePrefab(AwardType.Daldedor, temp, null, 0, 0, 0, 0, 0, 0);
@@ -290,7 +289,7 @@ namespace Assets.Scripts.UI.UIFirstBlood
                 StageTemplate template = GetStageTemplateByStageNum(ClientApplication.Instance.CurrentPlayer.AwardedStageNum);
                 // Counts the comma-separated daldedor names in the first-clear reward; "a,,b"
                 // counts 2 because empty parts are dropped.
-                int daldedorNum = template.FristAwardDaldedor.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Length;
+                int daldedorNum = string.IsNullOrEmpty(template.FristAwardDaldedor) ? 0 : template.FristAwardDaldedor.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Length;
                 bool daldedorInventoryFull = ClientApplication.Instance.CurrentPlayer.DaldedorInventory.IsFull(daldedorNum);
                 // The full-storage check applies only when the reward includes daldedor; otherwise
                 // the claim goes ahead.
