@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Dalnolio.Daldedor.ClientLibrary.Core.Templates;
 using Dalnolio.Daldedor.ClientLibrary.Core.Utilities;
@@ -34,7 +35,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated
                 DailyRealMoneyGiftDays = uint.Parse(TryGetXmlAttributeValue(node,"dailyrealmoneygiftdays")),
                 DailyRealMoneyGiftCount = uint.Parse(TryGetXmlAttributeValue(node,"dailyrealmoneygiftcount")),
                 DailyItemGiftStr = TryGetXmlAttributeValue(node,"dailyitemgiftstr"),
-                ExtraExpRate = float.Parse(TryGetXmlAttributeValue(node,"extraexprate")),
+                ExtraExpRate = float.Parse(TryGetXmlAttributeValue(node,"extraexprate"), CultureInfo.InvariantCulture),
                 RedEnvelopeType = (ServerClientShared.Definations.RedEnvelopeTriggers)Enum.Parse(typeof(ServerClientShared.Definations.RedEnvelopeTriggers), TryGetXmlAttributeValue(node,"redenvelopetype")),
                 GuildRedEnvelopeType = (ServerClientShared.Definations.RedEnvelopeTriggers)Enum.Parse(typeof(ServerClientShared.Definations.RedEnvelopeTriggers), TryGetXmlAttributeValue(node,"guildredenvelopetype"))
 			};
@@ -159,7 +160,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated
 				    {
 				        template =  new ServerClientShared.Templates.PlayerEquipmentLevelUpInfo();
 				        template.Level = byte.Parse(TryGetXmlAttributeValue(item,"level"));
-                        template.Rate = float.Parse(TryGetXmlAttributeValue(item,"rate"));
+                        template.Rate = float.Parse(TryGetXmlAttributeValue(item,"rate"), CultureInfo.InvariantCulture);
                         template.ConsumeMaterial  = int.Parse(TryGetXmlAttributeValue(item,"consumematerial"));
                         template.ConsumeGameMoney  = uint.Parse(TryGetXmlAttributeValue(item,"consumegamemoney"));
                         templatelist.Add(template);
@@ -183,7 +184,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated
             template.IsFusionLoot =  int.Parse(TryGetXmlAttributeValue(node,"isfusionloot")) == 1;
             template.Part = (ServerClientShared.Definations.PlayerEquipmentPart)Enum.Parse(typeof(ServerClientShared.Definations.PlayerEquipmentPart), TryGetXmlAttributeValue(node,"part"));
             template.RandomAttributeCount = byte.Parse(TryGetXmlAttributeValue(node,"randomattributecount"));
-            template.RelicAttributeRate = float.Parse(TryGetXmlAttributeValue(node,"relicattributerate"));
+            template.RelicAttributeRate = float.Parse(TryGetXmlAttributeValue(node,"relicattributerate"), CultureInfo.InvariantCulture);
             template.RelicAttributeListStr = TryGetXmlAttributeValue(node,"relicattributeliststr");
             template.SellGameMoney = uint.Parse(TryGetXmlAttributeValue(node,"sellgamemoney"));
             template.BuyGameMoney = uint.Parse(TryGetXmlAttributeValue(node,"buygamemoney"));
@@ -195,7 +196,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated
             template.PictureBig = TryGetXmlAttributeValue(node,"picturebig");
             template.PictureSmall = TryGetXmlAttributeValue(node,"picturesmall");
             template.MaxLevel = byte.Parse(TryGetXmlAttributeValue(node,"maxlevel"));
-            template.LevelUpIncreasement = float.Parse(TryGetXmlAttributeValue(node,"levelupincreasement"));
+            template.LevelUpIncreasement = float.Parse(TryGetXmlAttributeValue(node,"levelupincreasement"), CultureInfo.InvariantCulture);
             var RandomAttributeListNode = node.SubNodes.SingleOrDefault(x => x.Name == "RandomAttributeList");
             template.RandomAttributes = ReadRandomAttributeInfoListFromXml(RandomAttributeListNode);
             var LevelUpInfoListNode = node.SubNodes.SingleOrDefault(x => x.Name == "LevelUpInfoList");
@@ -243,11 +244,11 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated
             {
 				Id = TryGetXmlAttributeValue(node,"id"),
                 AttackAttribute = (ServerClientShared.Definations.DaldedorAttributes)Enum.Parse(typeof(ServerClientShared.Definations.DaldedorAttributes), TryGetXmlAttributeValue(node,"attackattribute")),
-                FireCoefficient = float.Parse(TryGetXmlAttributeValue(node,"firecoefficient")),
-                WaterCoefficient = float.Parse(TryGetXmlAttributeValue(node,"watercoefficient")),
-                GrassCoefficient = float.Parse(TryGetXmlAttributeValue(node,"grasscoefficient")),
-                LightCoefficient = float.Parse(TryGetXmlAttributeValue(node,"lightcoefficient")),
-                DarknessCoefficient = float.Parse(TryGetXmlAttributeValue(node,"darknesscoefficient")),
+                FireCoefficient = float.Parse(TryGetXmlAttributeValue(node,"firecoefficient"), CultureInfo.InvariantCulture),
+                WaterCoefficient = float.Parse(TryGetXmlAttributeValue(node,"watercoefficient"), CultureInfo.InvariantCulture),
+                GrassCoefficient = float.Parse(TryGetXmlAttributeValue(node,"grasscoefficient"), CultureInfo.InvariantCulture),
+                LightCoefficient = float.Parse(TryGetXmlAttributeValue(node,"lightcoefficient"), CultureInfo.InvariantCulture),
+                DarknessCoefficient = float.Parse(TryGetXmlAttributeValue(node,"darknesscoefficient"), CultureInfo.InvariantCulture),
                 AdvantageAttribute = (ServerClientShared.Definations.DaldedorAttributes)Enum.Parse(typeof(ServerClientShared.Definations.DaldedorAttributes), TryGetXmlAttributeValue(node,"advantageattribute")),
                 DisadvantageAttribute = (ServerClientShared.Definations.DaldedorAttributes)Enum.Parse(typeof(ServerClientShared.Definations.DaldedorAttributes), TryGetXmlAttributeValue(node,"disadvantageattribute"))
 			};
@@ -322,7 +323,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated
 				Id = TryGetXmlAttributeValue(node,"id"),
                 ItemId = TryGetXmlAttributeValue(node,"itemid"),
                 ItemCount = byte.Parse(TryGetXmlAttributeValue(node,"itemcount")),
-                ItemDiscount = float.Parse(TryGetXmlAttributeValue(node,"itemdiscount")),
+                ItemDiscount = float.Parse(TryGetXmlAttributeValue(node,"itemdiscount"), CultureInfo.InvariantCulture),
                 PlayerLevelLowerLimit = byte.Parse(TryGetXmlAttributeValue(node,"playerlevellowerlimit")),
                 PlayerLevelUpperLimit = byte.Parse(TryGetXmlAttributeValue(node,"playerlevelupperlimit")),
                 PlayerVipLowerLimit = byte.Parse(TryGetXmlAttributeValue(node,"playerviplowerlimit")),
@@ -355,7 +356,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated
 				    {
 				        template =  new ServerClientShared.Definations.TreasureDropInfo();
 				        template.Id = TryGetXmlAttributeValue(item,"id");
-                        template.TreasureLootRate = float.Parse(TryGetXmlAttributeValue(item,"treasurelootrate"));
+                        template.TreasureLootRate = float.Parse(TryGetXmlAttributeValue(item,"treasurelootrate"), CultureInfo.InvariantCulture);
                         template.TreasureLootCount = byte.Parse(TryGetXmlAttributeValue(item,"treasurelootcount"));
                         templatelist.Add(template);
                     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 using Dalnolio.Daldedor.ClientLibrary.Core.Utilities;
@@ -41,7 +42,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated
                     PlayerExp = uint.Parse(TryGetXmlAttributeValue(node, "playerexp")),
                     GameMoney = ulong.Parse(TryGetXmlAttributeValue(node, "gamemoney")),
                     LootItemsStr = TryGetXmlAttributeValue(node, "lootitemsstr"),
-                    LootRate = float.Parse(TryGetXmlAttributeValue(node, "lootrate")),
+                    LootRate = float.Parse(TryGetXmlAttributeValue(node, "lootrate"), CultureInfo.InvariantCulture),
                     LootCount = byte.Parse(TryGetXmlAttributeValue(node, "lootcount"))
                 };
         }
@@ -59,7 +60,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated
                     PlayerExp = uint.Parse(TryGetXmlAttributeValue(node, "playerexp")),
                     GameMoney = ulong.Parse(TryGetXmlAttributeValue(node, "gamemoney")),
                     LootItemsStr = TryGetXmlAttributeValue(node, "lootitemsstr"),
-                    LootRate = float.Parse(TryGetXmlAttributeValue(node, "lootrate")),
+                    LootRate = float.Parse(TryGetXmlAttributeValue(node, "lootrate"), CultureInfo.InvariantCulture),
                     LootCount = byte.Parse(TryGetXmlAttributeValue(node, "lootcount")),
                     EnhanceMaterialId = TryGetXmlAttributeValue(node, "enhancematerialid"),
                     EnhanceMaterialCount = int.Parse(TryGetXmlAttributeValue(node, "enhancematerialcount"))
@@ -214,7 +215,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated
             ret.BaseBerryCount = byte.Parse(TryGetXmlAttributeValue(node, "baseberrycount"));
             ret.GameMoneyUpperLimit = int.Parse(TryGetXmlAttributeValue(node, "gamemoneyupperlimit"));
             ret.GameMoneyLowerLimit = int.Parse(TryGetXmlAttributeValue(node, "gamemoneylowerlimit"));
-            ret.BerryLootRate = float.Parse(TryGetXmlAttributeValue(node, "berrylootrate"));
+            ret.BerryLootRate = float.Parse(TryGetXmlAttributeValue(node, "berrylootrate"), CultureInfo.InvariantCulture);
             ret.BerryListStr = TryGetXmlAttributeValue(node, "berryliststr");
             return ret;
         }
@@ -230,12 +231,12 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated
             ret.Level = byte.Parse(TryGetXmlAttributeValue(node, "level"));
             ret.TotalExp = uint.Parse(TryGetXmlAttributeValue(node, "totalexp"));
             ret.CurrentLevelMaxExp = uint.Parse(TryGetXmlAttributeValue(node, "currentlevelmaxexp"));
-            ret.Hp = float.Parse(TryGetXmlAttributeValue(node, "hp"));
-            ret.Attack = float.Parse(TryGetXmlAttributeValue(node, "attack"));
-            ret.Defense = float.Parse(TryGetXmlAttributeValue(node, "defense"));
-            ret.SpAtk = float.Parse(TryGetXmlAttributeValue(node, "spatk"));
-            ret.SpDef = float.Parse(TryGetXmlAttributeValue(node, "spdef"));
-            ret.Speed = float.Parse(TryGetXmlAttributeValue(node, "speed"));
+            ret.Hp = float.Parse(TryGetXmlAttributeValue(node, "hp"), CultureInfo.InvariantCulture);
+            ret.Attack = float.Parse(TryGetXmlAttributeValue(node, "attack"), CultureInfo.InvariantCulture);
+            ret.Defense = float.Parse(TryGetXmlAttributeValue(node, "defense"), CultureInfo.InvariantCulture);
+            ret.SpAtk = float.Parse(TryGetXmlAttributeValue(node, "spatk"), CultureInfo.InvariantCulture);
+            ret.SpDef = float.Parse(TryGetXmlAttributeValue(node, "spdef"), CultureInfo.InvariantCulture);
+            ret.Speed = float.Parse(TryGetXmlAttributeValue(node, "speed"), CultureInfo.InvariantCulture);
             ret.GuildCheckInContribution =ulong.Parse(TryGetXmlAttributeValue(node, "guildcheckincontribution"));
             return ret;
         }
@@ -283,12 +284,12 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated
             ret.Rarity = byte.Parse(TryGetXmlAttributeValue(node, "rarity"));
             // float.Parse uses the current culture, so decimal points in the file must match that
             // culture's separator.
-            ret.RarityUpRate = float.Parse(TryGetXmlAttributeValue(node, "rarityuprate"));
-            ret.Rarity1Rate = float.Parse(TryGetXmlAttributeValue(node, "rarity1rate"));
-            ret.Rarity2Rate = float.Parse(TryGetXmlAttributeValue(node, "rarity2rate"));
-            ret.Rarity3Rate = float.Parse(TryGetXmlAttributeValue(node, "rarity3rate"));
-            ret.Rarity4Rate = float.Parse(TryGetXmlAttributeValue(node, "rarity4rate"));
-            ret.Rarity5Rate = float.Parse(TryGetXmlAttributeValue(node, "rarity5rate"));
+            ret.RarityUpRate = float.Parse(TryGetXmlAttributeValue(node, "rarityuprate"), CultureInfo.InvariantCulture);
+            ret.Rarity1Rate = float.Parse(TryGetXmlAttributeValue(node, "rarity1rate"), CultureInfo.InvariantCulture);
+            ret.Rarity2Rate = float.Parse(TryGetXmlAttributeValue(node, "rarity2rate"), CultureInfo.InvariantCulture);
+            ret.Rarity3Rate = float.Parse(TryGetXmlAttributeValue(node, "rarity3rate"), CultureInfo.InvariantCulture);
+            ret.Rarity4Rate = float.Parse(TryGetXmlAttributeValue(node, "rarity4rate"), CultureInfo.InvariantCulture);
+            ret.Rarity5Rate = float.Parse(TryGetXmlAttributeValue(node, "rarity5rate"), CultureInfo.InvariantCulture);
             ret.ConsumeGameMoney = ulong.Parse(TryGetXmlAttributeValue(node, "consumegamemoney"));
             // A missing LevelUp child gives an empty level list, because the list reader accepts
             // null. A duplicate LevelUp child throws InvalidOperationException.
@@ -314,7 +315,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated
                         var v = new SkillLevelUp();
                         v.Level = byte.Parse(TryGetXmlAttributeValue(e, "level"));
                         v.ConsumeGameMoney = ulong.Parse(TryGetXmlAttributeValue(e, "consumegamemoney"));
-                        v.SuccessRate = float.Parse(TryGetXmlAttributeValue(e, "successrate"));
+                        v.SuccessRate = float.Parse(TryGetXmlAttributeValue(e, "successrate"), CultureInfo.InvariantCulture);
                         v.ItemId = TryGetXmlAttributeValue(e, "itemid");
                         v.ItemCount = int.Parse(TryGetXmlAttributeValue(e, "itemcount"));
                         ret.Add(v);
@@ -338,13 +339,13 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated
         {
             return new SkillAttributeChange()
                 {
-                    Rate = float.Parse(TryGetXmlAttributeValue(node, "rate")),
-                    Hp = float.Parse(TryGetXmlAttributeValue(node, "hp")),
-                    Attack = float.Parse(TryGetXmlAttributeValue(node, "attack")),
-                    Defense = float.Parse(TryGetXmlAttributeValue(node, "defense")),
-                    SpAtk = float.Parse(TryGetXmlAttributeValue(node, "spatk")),
-                    SpDef = float.Parse(TryGetXmlAttributeValue(node, "spdef")),
-                    Speed = float.Parse(TryGetXmlAttributeValue(node, "speed"))
+                    Rate = float.Parse(TryGetXmlAttributeValue(node, "rate"), CultureInfo.InvariantCulture),
+                    Hp = float.Parse(TryGetXmlAttributeValue(node, "hp"), CultureInfo.InvariantCulture),
+                    Attack = float.Parse(TryGetXmlAttributeValue(node, "attack"), CultureInfo.InvariantCulture),
+                    Defense = float.Parse(TryGetXmlAttributeValue(node, "defense"), CultureInfo.InvariantCulture),
+                    SpAtk = float.Parse(TryGetXmlAttributeValue(node, "spatk"), CultureInfo.InvariantCulture),
+                    SpDef = float.Parse(TryGetXmlAttributeValue(node, "spdef"), CultureInfo.InvariantCulture),
+                    Speed = float.Parse(TryGetXmlAttributeValue(node, "speed"), CultureInfo.InvariantCulture)
                 };
         }
 
@@ -355,8 +356,8 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated
         {
             return new SelfEffect()
                 {
-                    Leech = float.Parse(TryGetXmlAttributeValue(node, "leech")),
-                    Recoil = float.Parse(TryGetXmlAttributeValue(node, "recoil")),
+                    Leech = float.Parse(TryGetXmlAttributeValue(node, "leech"), CultureInfo.InvariantCulture),
+                    Recoil = float.Parse(TryGetXmlAttributeValue(node, "recoil"), CultureInfo.InvariantCulture),
                 };
         }
 
@@ -369,14 +370,14 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated
         {
             return new TargetEffect()
                 {
-                    Confused = float.Parse(TryGetXmlAttributeValue(node, "confused")),
-                    Paralysis = float.Parse(TryGetXmlAttributeValue(node, "paralysis")),
-                    Sleep = float.Parse(TryGetXmlAttributeValue(node, "sleep")),
-                    Flinch = float.Parse(TryGetXmlAttributeValue(node, "flinch")),
-                    Burn = float.Parse(TryGetXmlAttributeValue(node, "burn")),
-                    Freeze = float.Parse(TryGetXmlAttributeValue(node, "freeze")),
-                    Poison = float.Parse(TryGetXmlAttributeValue(node, "poison")),
-                    Infatuated = float.Parse(TryGetXmlAttributeValue(node, "infatuated"))
+                    Confused = float.Parse(TryGetXmlAttributeValue(node, "confused"), CultureInfo.InvariantCulture),
+                    Paralysis = float.Parse(TryGetXmlAttributeValue(node, "paralysis"), CultureInfo.InvariantCulture),
+                    Sleep = float.Parse(TryGetXmlAttributeValue(node, "sleep"), CultureInfo.InvariantCulture),
+                    Flinch = float.Parse(TryGetXmlAttributeValue(node, "flinch"), CultureInfo.InvariantCulture),
+                    Burn = float.Parse(TryGetXmlAttributeValue(node, "burn"), CultureInfo.InvariantCulture),
+                    Freeze = float.Parse(TryGetXmlAttributeValue(node, "freeze"), CultureInfo.InvariantCulture),
+                    Poison = float.Parse(TryGetXmlAttributeValue(node, "poison"), CultureInfo.InvariantCulture),
+                    Infatuated = float.Parse(TryGetXmlAttributeValue(node, "infatuated"), CultureInfo.InvariantCulture)
                 };
         }
 
@@ -404,12 +405,12 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated
             // non-integer such as "true" throws FormatException.
             ret.FirstStrike = int.Parse(TryGetXmlAttributeValue(node, "firststrike")) == 1;
             ret.AlwaysHit = int.Parse(TryGetXmlAttributeValue(node, "alwayshit")) == 1;
-            ret.SelfHpChange = float.Parse(TryGetXmlAttributeValue(node, "selfhpchange"));
+            ret.SelfHpChange = float.Parse(TryGetXmlAttributeValue(node, "selfhpchange"), CultureInfo.InvariantCulture);
             ret.ConfusedSkill = int.Parse(TryGetXmlAttributeValue(node, "confusedskill")) == 1;
             ret.TargetType =
                 (DaldedorTargetTypes)
                 Enum.Parse(typeof(DaldedorTargetTypes), TryGetXmlAttributeValue(node, "targettype"));
-            ret.LevelUpIncreasement = float.Parse(TryGetXmlAttributeValue(node, "levelupincreasement"));
+            ret.LevelUpIncreasement = float.Parse(TryGetXmlAttributeValue(node, "levelupincreasement"), CultureInfo.InvariantCulture);
             // Turn is kept as the raw attribute string and not parsed here.
             ret.Turn = TryGetXmlAttributeValue(node, "turn");
             ret.OneHitKo = int.Parse(TryGetXmlAttributeValue(node, "onehitko")) == 1;

@@ -2,6 +2,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.Linq;
     using Dalnolio.Daldedor.ClientLibrary.Core.Utilities;
     using Dalnolio.Daldedor.ServerClientShared.Definations;
@@ -85,10 +86,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated
 				Type = (ZoneType)System.Enum.Parse(typeof(ZoneType), TryGetXmlAttributeValue(node, "type")), 
 				RedArmyDaldedorScope = (DaldedorAttributes)System.Enum.Parse(typeof(DaldedorAttributes), TryGetXmlAttributeValue(node, "redarmydaldedorscope")), 
 				RedArmyBuffType = (WarBuffType)System.Enum.Parse(typeof(WarBuffType), TryGetXmlAttributeValue(node, "redarmybufftype")), 
-				RedArmyChangedPercentValue = float.Parse(TryGetXmlAttributeValue(node, "redarmychangedpercentvalue")), 
+				RedArmyChangedPercentValue = float.Parse(TryGetXmlAttributeValue(node, "redarmychangedpercentvalue"), CultureInfo.InvariantCulture), 
 				BlueArmyDaldedorScope = (DaldedorAttributes)System.Enum.Parse(typeof(DaldedorAttributes), TryGetXmlAttributeValue(node, "bluearmydaldedorscope")), 
 				BlueArmyBuffType = (WarBuffType)System.Enum.Parse(typeof(WarBuffType), TryGetXmlAttributeValue(node, "bluearmybufftype")), 
-				BlueArmyChangedPercentValue = float.Parse(TryGetXmlAttributeValue(node, "bluearmychangedpercentvalue")), 
+				BlueArmyChangedPercentValue = float.Parse(TryGetXmlAttributeValue(node, "bluearmychangedpercentvalue"), CultureInfo.InvariantCulture), 
 				Point = int.Parse(TryGetXmlAttributeValue(node, "point")), 
 				WinAwardItemId = TryGetXmlAttributeValue(node, "winawarditemid"), 
 				WinAwardItemCount = int.Parse(TryGetXmlAttributeValue(node, "winawarditemcount")), 
@@ -99,7 +100,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated
 				ZoneBuffType = (WarBuffType)System.Enum.Parse(typeof(WarBuffType), TryGetXmlAttributeValue(node, "zonebufftype")), 
 				ZoneBuffProvideArmy = (ForceType)System.Enum.Parse(typeof(ForceType), TryGetXmlAttributeValue(node, "zonebuffprovidearmy")), 
 				ZoneBuffProvideZoneId = int.Parse(TryGetXmlAttributeValue(node, "zonebuffprovidezoneid")), 
-				ZoneBuffChangedPercentValue = float.Parse(TryGetXmlAttributeValue(node, "zonebuffchangedpercentvalue")), 
+				ZoneBuffChangedPercentValue = float.Parse(TryGetXmlAttributeValue(node, "zonebuffchangedpercentvalue"), CultureInfo.InvariantCulture), 
             };
             return template;
         }
