@@ -63,8 +63,8 @@ namespace Dalnolio.Daldedor.ServerClientShared.Net.Response
 			this.FightRecord = PacketUnity.ReadRecord(reader);
 			// Awards arrive as a one-byte count, each with a one-byte Count. They are appended to
 			// the list made in the constructor.
-			byte num = reader.ReadByte();
-			for (int i = 0; i < num; i++)
+			byte count = reader.ReadByte();
+			for (int i = 0; i < count; i++)
 				this.Awards.Add(new TemplateWithCount()
 				{
 					TemplateId = reader.ReadString(),

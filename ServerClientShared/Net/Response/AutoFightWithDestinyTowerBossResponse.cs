@@ -61,8 +61,8 @@ namespace Dalnolio.Daldedor.ServerClientShared.Net.Response
 				// byte makes Add throw.
 				var lay = reader.ReadByte();
                 this.Items.Add(lay, new List<string>());
-				var num = reader.ReadInt32();
-				for (int j = 0; j < num; j++)
+				var count = reader.ReadInt32();
+				for (int j = 0; j < count; j++)
                     this.Items[lay].Add(reader.ReadString());
 			}
 

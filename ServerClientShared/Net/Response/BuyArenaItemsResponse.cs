@@ -44,16 +44,16 @@ namespace Dalnolio.Daldedor.ServerClientShared.Net.Response
 		protected override void UnpackResponseBody(IByteStreamSerializer reader)
 		{
 			this.Honor = reader.ReadUInt32();
-			byte num = reader.ReadByte();
+			byte count = reader.ReadByte();
 			// Each shop item carries a one-byte count, so values range from 0 to 255.
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < count; i++)
 				this.ShopItems.Add(new TemplateWithCount()
 				{
 					TemplateId = reader.ReadString(),
 					Count = reader.ReadByte(),
 				});
-			num = reader.ReadByte();
-			for (int i = 0; i < num; i++)
+			count = reader.ReadByte();
+			for (int i = 0; i < count; i++)
 				this.Daldedors.Add(PacketUnity.ReadDaldedorEntity(reader));
 		}
 		protected override void PackResponseBody(IByteStreamSerializer writer)

@@ -33,8 +33,8 @@ namespace Dalnolio.Daldedor.ServerClientShared.Net.Response
 		{
 			this.GameMoney = reader.ReadUInt64();
 			this.RealMoney=reader.ReadUInt32();
-			byte num=reader.ReadByte();
-			for (int i = 0; i < num; i++)
+			byte count=reader.ReadByte();
+			for (int i = 0; i < count; i++)
 			{
 				// Each record's fields are read in the order PackBody writes them: critical count,
 				// money gained, money spent.

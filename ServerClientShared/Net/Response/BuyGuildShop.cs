@@ -40,8 +40,8 @@ namespace Dalnolio.Daldedor.ServerClientShared.Net.Response
 			this.Contribution=reader.ReadUInt64();
 			// Reading appends to any existing list and creates one when the list is null.
 			this.AddDaldedors = this.AddDaldedors ?? new List<DaldedorEntity>();
-			byte num =reader.ReadByte();
-			for (int i = 0; i < num; i++)
+			byte count =reader.ReadByte();
+			for (int i = 0; i < count; i++)
 				this.AddDaldedors.Add(PacketUnity.ReadDaldedorEntity(reader));
 		}
 		protected override void PackResponseBody(IByteStreamSerializer writer)

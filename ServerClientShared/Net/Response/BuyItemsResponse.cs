@@ -65,16 +65,16 @@ namespace Dalnolio.Daldedor.ServerClientShared.Net.Response
             this.RealMoney = reader.ReadUInt32();
             this.GameMoney = reader.ReadUInt64();
             // Each count is one byte. Item counts are also stored in a single byte each.
-            byte num = (byte)reader.ReadByte();
-            for (int i = 0; i < num; i++)
+            byte count = (byte)reader.ReadByte();
+            for (int i = 0; i < count; i++)
                 this.ShopItems.Add(new TemplateWithCount()
                 {
                     TemplateId = reader.ReadString(),
                     Count = (int)reader.ReadByte(),
                 });
 
-            num = (byte)reader.ReadByte();
-            for (int i = 0; i < num; i++)
+            count = (byte)reader.ReadByte();
+            for (int i = 0; i < count; i++)
                 this.PlayerEquipments.Add(PacketUnity.ReadPlayerEquipmentEntity(reader));
             // The shop entity is present only when the flag is true. Otherwise ShopEntity keeps
             // its previous value, which is null on a new instance.
