@@ -20,7 +20,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
         /// </summary>
         public GameErrorCode CanCreateGenerateRoom(PlayerOperator playerOperator, DaldedorOperator daldedorOperator, IItemInventoryEntity itemInventory, out Boolean buyGenerateCount, out UInt32 useRealMoney, out Boolean useItem, DateTime serverNow)
         {
-            if (!((IEntity)itemInventory).IsClientEntity)
+            if (!itemInventory.IsClientEntity)
                 throw new InvalidOperationException("Cannot use shared entities in Client.");
             buyGenerateCount = false;
             useRealMoney = 0;
@@ -42,7 +42,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
         /// </summary>
         private GameErrorCode CanAddDaldedor(DaldedorOperator daldedorOperator, PlayerOperator playerOperator, IItemInventoryEntity itemInventory, out Boolean buyGenerateCount, out UInt32 useRealMoney, out Boolean userItem, DateTime serverNow)
         {
-            if (!((IEntity)itemInventory).IsClientEntity)
+            if (!itemInventory.IsClientEntity)
                 throw new InvalidOperationException("Cannot use shared entities in Client.");
             buyGenerateCount = false;
             useRealMoney = 0;
@@ -81,7 +81,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
 
         public GameErrorCode CanRealCreateGenerateRoom(PlayerOperator playerOperator, DaldedorOperator daldedorOperator, IItemInventoryEntity itemInventory, out Boolean userItem, DateTime serverNow)
         {
-            if (!((IEntity)itemInventory).IsClientEntity)
+            if (!itemInventory.IsClientEntity)
                 throw new InvalidOperationException("Cannot use shared entities in Client.");
             userItem = false;
             if (!playerOperator.CanCreateGenerateRoom())
@@ -95,7 +95,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
         /// </summary>
         private GameErrorCode VerifyCreateDaldedor(DaldedorOperator daldedorOperator, IItemInventoryEntity itemInventory, out Boolean userItem, DateTime serverNow)
         {
-            if (!((IEntity)itemInventory).IsClientEntity)
+            if (!itemInventory.IsClientEntity)
                 throw new InvalidOperationException("Cannot use shared entities in Client.");
             userItem = false;
             if (daldedorOperator.IsVariant())
@@ -118,7 +118,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
 
         public void UseMaleEquipment(IItemInventoryEntity itemInventory)
         {
-            if (!((IEntity)itemInventory).IsClientEntity)
+            if (!itemInventory.IsClientEntity)
                 throw new InvalidOperationException("Cannot use shared entities in Client.");
             // Exactly one item is consumed. CancelDaldedor and CancelRoom give one back for each
             // male daldedor, so the two sides must stay at one.
@@ -127,9 +127,9 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
 
         public void ChangeDaldedorAndPlayerWhenRealCreateSuccess(IPlayerEntity player, IDaldedorEntity daldedor, UInt64 roomId)
         {
-            if (!((IEntity)player).IsClientEntity)
+            if (!player.IsClientEntity)
                 throw new InvalidOperationException("Cannot use shared entities in Client.");
-            if (!((IEntity)daldedor).IsClientEntity)
+            if (!daldedor.IsClientEntity)
                 throw new InvalidOperationException("Cannot use shared entities in Client.");
             daldedor.IsLock = true;
             player.GenerateRoomId = roomId;
@@ -141,9 +141,9 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
         /// </summary>
         public GameErrorCode CanAddRequestDaldedor(IGenerateRoomEntity generateRoomEntity, PlayerOperator playerOperator, DaldedorOperator daldedorOperator, IItemInventoryEntity itemInventory, out Boolean buyGenerateCount, out UInt32 useRealMoney, out Boolean userItem, DateTime serverNow)
         {
-            if (!((IEntity)generateRoomEntity).IsClientEntity)
+            if (!generateRoomEntity.IsClientEntity)
                 throw new InvalidOperationException("Cannot use shared entities in Client.");
-            if (!((IEntity)itemInventory).IsClientEntity)
+            if (!itemInventory.IsClientEntity)
                 throw new InvalidOperationException("Cannot use shared entities in Client.");
             buyGenerateCount = false;
             useRealMoney = 0;
@@ -168,7 +168,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
         /// </summary>
         public void ResumeResourceForGenerateRoom(PlayerOperator playerOperator, DaldedorOperator daldedorOperator, IItemInventoryEntity itemInventory, Boolean buyGenerateCount, UInt32 useRealMoney, Boolean userItem)
         {
-            if (!((IEntity)itemInventory).IsClientEntity)
+            if (!itemInventory.IsClientEntity)
                 throw new InvalidOperationException("Cannot use shared entities in Client.");
             if (buyGenerateCount)
                 daldedorOperator.BuyGenerateCount(playerOperator, useRealMoney);
@@ -193,9 +193,9 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
         }
         public void CancelDaldedor(IPlayerEntity player, IDaldedorEntity daldedorEntity, IItemInventoryEntity itemInventoryEntity)
         {
-            if (!((IEntity)daldedorEntity).IsClientEntity)
+            if (!daldedorEntity.IsClientEntity)
                 throw new InvalidOperationException("Cannot use shared entities in Client.");
-            if (!((IEntity)itemInventoryEntity).IsClientEntity)
+            if (!itemInventoryEntity.IsClientEntity)
                 throw new InvalidOperationException("Cannot use shared entities in Client.");
             
             // The room id is cleared only when the last daldedor leaves, so a player with other
@@ -216,7 +216,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
 
         public Boolean CanCancelRoom(Guid playerId, IGenerateRoomEntity generateRoomEntity)
         {
-            if (!((IEntity)generateRoomEntity).IsClientEntity)
+            if (!generateRoomEntity.IsClientEntity)
                 throw new InvalidOperationException("Cannot use shared entities in Client.");
             return generateRoomEntity.IsCreator(playerId);
         }
@@ -227,7 +227,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
         /// </summary>
         public void CancelRoom(IPlayerEntity player, IEnumerable<IDaldedorEntity> selfDaldedorEntities, IItemInventoryEntity itemInventoryEntity)
         {
-            if (!((IEntity)itemInventoryEntity).IsClientEntity)
+            if (!itemInventoryEntity.IsClientEntity)
                 throw new InvalidOperationException("Cannot use shared entities in Client.");
             player.GenerateRoomId = 0;
             foreach (IDaldedorEntity daldedorEntity in selfDaldedorEntities)
