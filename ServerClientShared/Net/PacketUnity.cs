@@ -1127,7 +1127,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Net
             // The layout is a FriendEntity's (player block, then date) followed by IsNew.
             // ReadApplyFriendEntity reads the three in that order.
             writer.Write(entity.PlayerEntity);
-            writer.Write(((FriendEntity)entity).Date);
+            writer.Write(entity.Date);
             writer.Write(entity.IsNew);
         }
 

@@ -68,7 +68,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Net.Response
 				this.Awards.Add(new TemplateWithCount()
 				{
 					TemplateId = reader.ReadString(),
-					Count = (int)reader.ReadByte(),
+					Count = reader.ReadByte(),
 				});
 		}
 

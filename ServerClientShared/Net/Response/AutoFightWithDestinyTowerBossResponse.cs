@@ -81,7 +81,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Net.Response
                 // A missing layer is added to Items as an empty list, so packing changes Items.
                 if(!this.Items.ContainsKey(i))
                     this.Items.Add(i, new List<string>());
-				writer.Write((int)this.Items[i].Count);
+				writer.Write(this.Items[i].Count);
 				foreach (var f in this.Items[i])
 					writer.Write(f);
 			}

@@ -65,15 +65,15 @@ namespace Dalnolio.Daldedor.ServerClientShared.Net.Response
             this.RealMoney = reader.ReadUInt32();
             this.GameMoney = reader.ReadUInt64();
             // Each count is one byte. Item counts are also stored in a single byte each.
-            byte count = (byte)reader.ReadByte();
+            byte count = reader.ReadByte();
             for (int i = 0; i < count; i++)
                 this.ShopItems.Add(new TemplateWithCount()
                 {
                     TemplateId = reader.ReadString(),
-                    Count = (int)reader.ReadByte(),
+                    Count = reader.ReadByte(),
                 });
 
-            count = (byte)reader.ReadByte();
+            count = reader.ReadByte();
             for (int i = 0; i < count; i++)
                 this.PlayerEquipments.Add(PacketUnity.ReadPlayerEquipmentEntity(reader));
             // The shop entity is present only when the flag is true. Otherwise ShopEntity keeps
