@@ -128,8 +128,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Entities.Entity
         /// </summary>
         public static FightWithPlayerEntity CreateForNet()
         {
-            var info = new FightWithPlayerEntity();
-            return info;
+            return new FightWithPlayerEntity();
         }
     }
 }

@@ -34,8 +34,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Entities.Entity
 
         public static GachaEntity CreateForNet()
         {
-            var entity = new GachaEntity();
-            return entity;
+            return new GachaEntity();
         }
 
         #region ITransactable 成员

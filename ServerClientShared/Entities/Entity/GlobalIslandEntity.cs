@@ -129,8 +129,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Entities.Entity
 
         public static GlobalIslandEntity CreateForNet()
         {
-            var entity = new GlobalIslandEntity();
-            return entity;
+            return new GlobalIslandEntity();
         }
     }
 }

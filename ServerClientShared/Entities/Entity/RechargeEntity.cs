@@ -29,8 +29,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Entities.Entity
 
         public static RechargeEntity CreateForNet()
         {
-            var entity = new RechargeEntity();
-            return entity;
+            return new RechargeEntity();
         }
 
         public bool IsClientEntity
