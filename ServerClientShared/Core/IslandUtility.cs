@@ -153,14 +153,13 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
             {
                 // One extra jewel is added once EndTime has passed.
                 int extraPoint = (now < globalIsland.EndTime) ? 0 : 1;
-                int totaoPoint = GetTotalPointByTime(globalIslandTemplate, (int)now.Subtract(globalIsland.PlayerFristOccuppyTime).TotalMinutes, globalIsland.LostPoint);
+                int totalPoint = GetTotalPointByTime(globalIslandTemplate, (int)now.Subtract(globalIsland.PlayerFristOccuppyTime).TotalMinutes, globalIsland.LostPoint);
                 
-                if (totaoPoint > 0)
+                if (totalPoint > 0)
                 {
                     // For example, 250 points with ItemNeedPoint of 100 after EndTime gives 2 + 1
                     // = 3.
-                    int integer = (int)Math.Floor(1.0 * totaoPoint / globalIslandTemplate.ItemNeedPoint) + extraPoint;
-                    return integer;
+                    return (int)Math.Floor(1.0 * totalPoint / globalIslandTemplate.ItemNeedPoint) + extraPoint;
                 }
 
             }
