@@ -97,8 +97,7 @@ namespace Dalnolio.Daldedor.ServerClientShared.Core
 
         public void PlayerSkillChange()
         {
-            int detaPlayerFightPoint;
-            CalculateFightPoint(out detaPlayerFightPoint);
+            CalculateFightPoint(out _);
         }
 
         #endregion
