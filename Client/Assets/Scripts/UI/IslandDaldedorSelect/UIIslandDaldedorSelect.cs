@@ -61,11 +61,11 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 			// throughout.
 			this.TipUILabel.text = ExtendedMonoBehaviour._("最多可派出3只精灵出战，占领后精灵将自动驻守。");
 			this.FinisehUILabel.text = ExtendedMonoBehaviour._("出战");
-			Transform transform = base.transform.Find("Bg/TeamTitle");
+			Transform teamTitle = base.transform.Find("Bg/TeamTitle");
 			for (int i = 0; i < 3; i++)
 			{
-				this._slotUISprites.Add(transform.Find("Bg" + i).GetComponent<UISprite>());
-				this._slotGameObjects.Add(transform.Find(string.Concat(new object[]
+				this._slotUISprites.Add(teamTitle.Find("Bg" + i).GetComponent<UISprite>());
+				this._slotGameObjects.Add(teamTitle.Find(string.Concat(new object[]
 				{
 					"Bg",
 					i,
@@ -137,9 +137,9 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 		{
 			for (int i = 0; i < this.Uwci.GetCellNum(); i++)
 			{
-				DepotContentItem component = this.Uwci.GetChildItem(i).GetComponent<DepotContentItem>();
+				DepotContentItem cellItem = this.Uwci.GetChildItem(i).GetComponent<DepotContentItem>();
 				int itemIndexByCell = this.Uwci.GetItemIndexByCell(i);
-				component.SetItemIsSelect(this._selectIndexs.Contains(itemIndexByCell));
+				cellItem.SetItemIsSelect(this._selectIndexs.Contains(itemIndexByCell));
 			}
 		}
 
@@ -149,24 +149,24 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 		/// </summary>
 		private void OnClickItemsUp(GameObject go)
 		{
-			int num = -1;
+			int freeSlot = -1;
 			for (int i = 0; i < 3; i++)
 			{
 				if (this._selectIndexs[i] == -1)
 				{
-					num = i;
+					freeSlot = i;
 					break;
 				}
 			}
-			if (num == -1)
+			if (freeSlot == -1)
 			{
 				return;
 			}
-			GameObject gameObject = go.transform.parent.gameObject;
+			GameObject cell = go.transform.parent.gameObject;
 			// The cell number is taken from the parent object's name, e.g. "Item4" gives cell 4,
 			// so cells must keep that naming.
-			int cellIndex = int.Parse(gameObject.name.Replace("Item", string.Empty));
-			DepotContentItem component = gameObject.GetComponent<DepotContentItem>();
+			int cellIndex = int.Parse(cell.name.Replace("Item", string.Empty));
+			DepotContentItem cellItem = cell.GetComponent<DepotContentItem>();
 			int itemIndexByCell = this.Uwci.GetItemIndexByCell(cellIndex);
 			for (int j = 0; j < 3; j++)
 			{
@@ -181,11 +181,11 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 				Manager.ShowTipBox(ExtendedMonoBehaviour._("该精灵已在其他岛屿驻守"), 2f);
 				return;
 			}
-			this._selectIndexs[num] = this.Uwci.GetItemIndexByCell(cellIndex);
-			component.SetItemIsSelect(true);
-			this._slotGameObjects[num].SetActive(true);
-			DepotContentItem component2 = this._slotGameObjects[num].GetComponent<DepotContentItem>();
-			component2.SetItemInfo(this._depotDaldedorsList[itemIndexByCell], false, true, this._depotDaldedorsList[itemIndexByCell].GlobalIslandId != Guid.Empty);
+			this._selectIndexs[freeSlot] = this.Uwci.GetItemIndexByCell(cellIndex);
+			cellItem.SetItemIsSelect(true);
+			this._slotGameObjects[freeSlot].SetActive(true);
+			DepotContentItem slotItem = this._slotGameObjects[freeSlot].GetComponent<DepotContentItem>();
+			slotItem.SetItemInfo(this._depotDaldedorsList[itemIndexByCell], false, true, this._depotDaldedorsList[itemIndexByCell].GlobalIslandId != Guid.Empty);
 		}
 
 		/// <summary>
@@ -194,12 +194,12 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 		/// </summary>
 		private void OnClickItemDown(GameObject go)
 		{
-			GameObject gameObject = go.transform.parent.gameObject;
-			int num = int.Parse(gameObject.name.Replace("Item", string.Empty));
-			DepotContentItem component = gameObject.GetComponent<DepotContentItem>();
-			component.FreeRes();
-			gameObject.SetActive(false);
-			this._selectIndexs[num] = -1;
+			GameObject slot = go.transform.parent.gameObject;
+			int slotIndex = int.Parse(slot.name.Replace("Item", string.Empty));
+			DepotContentItem slotItem = slot.GetComponent<DepotContentItem>();
+			slotItem.FreeRes();
+			slot.SetActive(false);
+			this._selectIndexs[slotIndex] = -1;
 			// The freed depot item may be visible in any cell, so every cell's highlight is
 			// refreshed.
 			this.UpdateSelectTags();
@@ -218,23 +218,23 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 				Manager.ShowTipBox(ExtendedMonoBehaviour._("请选择至少一只精灵！"), 2f);
 				return;
 			}
-			List<Guid> list = new List<Guid>();
+			List<Guid> daldedorIds = new List<Guid>();
 			// Ids are collected in slot order, skipping empty slots; e.g. slots {-1, 5, 2} send
 			// the ids of items 5 and 2.
-			foreach (int current in this._selectIndexs)
+			foreach (int itemIndex in this._selectIndexs)
 			{
-				if (current > -1)
+				if (itemIndex > -1)
 				{
-					list.Add(this._depotDaldedorsList[current].Id);
+					daldedorIds.Add(this._depotDaldedorsList[itemIndex].Id);
 				}
 			}
 			if (this._revenge)
 			{
-				base.StartCoroutine(GameLogic.SeaWarLogic.CoRevengeIsland(this._hid, this._iid, list, new Action<GameErrorCode>(this.RobAttackCallBack)));
+				base.StartCoroutine(GameLogic.SeaWarLogic.CoRevengeIsland(this._hid, this._iid, daldedorIds, new Action<GameErrorCode>(this.RobAttackCallBack)));
 			}
 			else
 			{
-				base.StartCoroutine(GameLogic.SeaWarLogic.CoSendRobAndAttackIslandMsg(this._mapId, this._rob, list, new Action<GameErrorCode>(this.RobAttackCallBack)));
+				base.StartCoroutine(GameLogic.SeaWarLogic.CoSendRobAndAttackIslandMsg(this._mapId, this._rob, daldedorIds, new Action<GameErrorCode>(this.RobAttackCallBack)));
 			}
 		}
 
@@ -263,10 +263,10 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 			{
 				return;
 			}
-			DepotContentItem component = this.Uwci.GetChildItem(cellindex).GetComponent<DepotContentItem>();
-			component.SetItemInfo(this._depotDaldedorsList[itemindex], true, false, true);
+			DepotContentItem cellItem = this.Uwci.GetChildItem(cellindex).GetComponent<DepotContentItem>();
+			cellItem.SetItemInfo(this._depotDaldedorsList[itemindex], true, false, true);
 			base.StartCoroutine(this.CoLoadIcon(this._depotDaldedorsList[itemindex].Temeplate.PictureLittle, itemindex, cellindex));
-			component.SetItemIsSelect(this._selectIndexs.Contains(itemindex));
+			cellItem.SetItemIsSelect(this._selectIndexs.Contains(itemindex));
 		}
 
 		private IEnumerator CoLoadIcon(string assetId, int itemIndex, int cellIndex)
