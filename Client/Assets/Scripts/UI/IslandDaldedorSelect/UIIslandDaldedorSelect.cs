@@ -65,13 +65,7 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 			for (int i = 0; i < 3; i++)
 			{
 				this._slotUISprites.Add(teamTitle.Find("Bg" + i).GetComponent<UISprite>());
-				this._slotGameObjects.Add(teamTitle.Find(string.Concat(new object[]
-				{
-					"Bg",
-					i,
-					"/Item",
-					i
-				})).gameObject);
+				this._slotGameObjects.Add(teamTitle.Find("Bg" + i + "/Item" + i).gameObject);
 				// Slot views start hidden and are shown only once a creature fills them.
 				this._slotGameObjects[i].SetActive(false);
 			}
@@ -120,8 +114,8 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 
 		protected override void InitializeComponents()
 		{
-			base.transform.Find("BtnClose").GetComponent<UIButton>().onClick.Add(new EventDelegate(new EventDelegate.Callback(this.OnClickBtnClose)));
-			base.transform.Find("BtnFinished").GetComponent<UIButton>().onClick.Add(new EventDelegate(new EventDelegate.Callback(this.OnClickBtnFinished)));
+			base.transform.Find("BtnClose").GetComponent<UIButton>().onClick.Add(new EventDelegate(this.OnClickBtnClose));
+			base.transform.Find("BtnFinished").GetComponent<UIButton>().onClick.Add(new EventDelegate(this.OnClickBtnFinished));
 		}
 
 		public override IEnumerator CoOnLoad(IUIParameter paramter)
@@ -230,11 +224,11 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 			}
 			if (this._revenge)
 			{
-				base.StartCoroutine(GameLogic.SeaWarLogic.CoRevengeIsland(this._hid, this._iid, daldedorIds, new Action<GameErrorCode>(this.RobAttackCallBack)));
+				base.StartCoroutine(GameLogic.SeaWarLogic.CoRevengeIsland(this._hid, this._iid, daldedorIds, this.RobAttackCallBack));
 			}
 			else
 			{
-				base.StartCoroutine(GameLogic.SeaWarLogic.CoSendRobAndAttackIslandMsg(this._mapId, this._rob, daldedorIds, new Action<GameErrorCode>(this.RobAttackCallBack)));
+				base.StartCoroutine(GameLogic.SeaWarLogic.CoSendRobAndAttackIslandMsg(this._mapId, this._rob, daldedorIds, this.RobAttackCallBack));
 			}
 		}
 
@@ -242,7 +236,7 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 		{
 			if (geCode != GameErrorCode.Ok)
 			{
-				Manager.ShowTipBox(GameManager.Instance.GetGameErrorCodeString(geCode, new object[0]), 2f);
+				Manager.ShowTipBox(GameManager.Instance.GetGameErrorCodeString(geCode), 2f);
 				return;
 			}
 			// The battle window is opened first and this screen hidden only after it has loaded.
@@ -253,7 +247,6 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 		{
 			yield return base.StartCoroutine(Manager.CoShowUI("UI_FightWindow", this.Parent, null, false));
 			Manager.HideUI(base.Id);
-			yield break;
 		}
 
 		private void ItemUpdateEvent(int cellindex, int itemindex)
@@ -284,7 +277,6 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 			}
 			DepotContentItem item = this.Uwci.GetChildItem(cellIndex).GetComponent<DepotContentItem>();
 			item.SetIcon(tex);
-			yield break;
 		}
 
 		private void BindEvent()
@@ -293,20 +285,20 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 			{
 				// Slot clicks clear a selection, list clicks add one; both listen on the "Texture"
 				// child.
-				this._slotGameObjects[i].transform.Find("Texture").GetComponent<UIEventListener>().onClick += new UIEventListener.VoidDelegate(this.OnClickItemDown);
+				this._slotGameObjects[i].transform.Find("Texture").GetComponent<UIEventListener>().onClick += this.OnClickItemDown;
 			}
 			for (int j = 0; j < this.Uwci.GetCellNum(); j++)
 			{
-				this.Uwci.GetChildItem(j).transform.Find("Texture").GetComponent<UIEventListener>().onClick += new UIEventListener.VoidDelegate(this.OnClickItemsUp);
+				this.Uwci.GetChildItem(j).transform.Find("Texture").GetComponent<UIEventListener>().onClick += this.OnClickItemsUp;
 			}
-			this.Uwci.ItemUpdateEvent += new UIWrapContentItemExt.ItemUpdateHandler(this.ItemUpdateEvent);
+			this.Uwci.ItemUpdateEvent += this.ItemUpdateEvent;
 		}
 
 		private void UnBindEvent()
 		{
 			// Only the list update handler is removed; the click handlers live on child objects
 			// destroyed with this screen.
-			this.Uwci.ItemUpdateEvent -= new UIWrapContentItemExt.ItemUpdateHandler(this.ItemUpdateEvent);
+			this.Uwci.ItemUpdateEvent -= this.ItemUpdateEvent;
 		}
 	}
 }
