@@ -59,26 +59,26 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 		{
 			// The tip text states the cap of three, which matches the fixed slot count used
 			// throughout.
-			this.TipUILabel.text = ExtendedMonoBehaviour._("最多可派出3只精灵出战，占领后精灵将自动驻守。");
-			this.FinisehUILabel.text = ExtendedMonoBehaviour._("出战");
-			Transform teamTitle = base.transform.Find("Bg/TeamTitle");
+			TipUILabel.text = ExtendedMonoBehaviour._("最多可派出3只精灵出战，占领后精灵将自动驻守。");
+			FinisehUILabel.text = ExtendedMonoBehaviour._("出战");
+			Transform teamTitle = transform.Find("Bg/TeamTitle");
 			for (int i = 0; i < 3; i++)
 			{
-				this._slotUISprites.Add(teamTitle.Find("Bg" + i).GetComponent<UISprite>());
-				this._slotGameObjects.Add(teamTitle.Find("Bg" + i + "/Item" + i).gameObject);
+				_slotUISprites.Add(teamTitle.Find("Bg" + i).GetComponent<UISprite>());
+				_slotGameObjects.Add(teamTitle.Find("Bg" + i + "/Item" + i).gameObject);
 				// Slot views start hidden and are shown only once a creature fills them.
-				this._slotGameObjects[i].SetActive(false);
+				_slotGameObjects[i].SetActive(false);
 			}
-			this._selectIndexs.Clear();
+			_selectIndexs.Clear();
 			for (int j = 0; j < 3; j++)
 			{
-				this._selectIndexs.Add(-1);
+				_selectIndexs.Add(-1);
 			}
-			this.BindEvent();
+			BindEvent();
 			// The list must be loaded before Uwci.Init, since the item count comes from it and
 			// ItemUpdateEvent indexes into it.
-			this._depotDaldedorsList = GameManager.Instance.DepotLogic.GetDepotDataForIslandDaldedors();
-			this.Uwci.Init(this._depotDaldedorsList.Count);
+			_depotDaldedorsList = GameManager.Instance.DepotLogic.GetDepotDataForIslandDaldedors();
+			Uwci.Init(_depotDaldedorsList.Count);
 		}
 
 		protected override void OnEnableInternal()
@@ -94,13 +94,13 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 			RobAttackIslandUIParameter robAttackIslandUIParameter = param as RobAttackIslandUIParameter;
 			if (robAttackIslandUIParameter != null)
 			{
-				this._mapId = robAttackIslandUIParameter.MapId;
-				this._rob = robAttackIslandUIParameter.Rob;
-				this._revenge = robAttackIslandUIParameter.Revenge;
-				this._hid = robAttackIslandUIParameter.HistoryID;
-				this._iid = robAttackIslandUIParameter.IslandID;
+				_mapId = robAttackIslandUIParameter.MapId;
+				_rob = robAttackIslandUIParameter.Rob;
+				_revenge = robAttackIslandUIParameter.Revenge;
+				_hid = robAttackIslandUIParameter.HistoryID;
+				_iid = robAttackIslandUIParameter.IslandID;
 			}
-			this.InitData();
+			InitData();
 		}
 
 		protected override void OnDisableInternal()
@@ -109,13 +109,13 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 
 		protected override void OnDestroyInternal()
 		{
-			this.UnBindEvent();
+			UnBindEvent();
 		}
 
 		protected override void InitializeComponents()
 		{
-			base.transform.Find("BtnClose").GetComponent<UIButton>().onClick.Add(new EventDelegate(this.OnClickBtnClose));
-			base.transform.Find("BtnFinished").GetComponent<UIButton>().onClick.Add(new EventDelegate(this.OnClickBtnFinished));
+			transform.Find("BtnClose").GetComponent<UIButton>().onClick.Add(new EventDelegate(OnClickBtnClose));
+			transform.Find("BtnFinished").GetComponent<UIButton>().onClick.Add(new EventDelegate(OnClickBtnFinished));
 		}
 
 		public override IEnumerator CoOnLoad(IUIParameter paramter)
@@ -129,11 +129,11 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 		/// </summary>
 		private void UpdateSelectTags()
 		{
-			for (int i = 0; i < this.Uwci.GetCellNum(); i++)
+			for (int i = 0; i < Uwci.GetCellNum(); i++)
 			{
-				DepotContentItem cellItem = this.Uwci.GetChildItem(i).GetComponent<DepotContentItem>();
-				int itemIndexByCell = this.Uwci.GetItemIndexByCell(i);
-				cellItem.SetItemIsSelect(this._selectIndexs.Contains(itemIndexByCell));
+				DepotContentItem cellItem = Uwci.GetChildItem(i).GetComponent<DepotContentItem>();
+				int itemIndexByCell = Uwci.GetItemIndexByCell(i);
+				cellItem.SetItemIsSelect(_selectIndexs.Contains(itemIndexByCell));
 			}
 		}
 
@@ -146,7 +146,7 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 			int freeSlot = -1;
 			for (int i = 0; i < 3; i++)
 			{
-				if (this._selectIndexs[i] == -1)
+				if (_selectIndexs[i] == -1)
 				{
 					freeSlot = i;
 					break;
@@ -161,25 +161,25 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 			// so cells must keep that naming.
 			int cellIndex = int.Parse(cell.name.Replace("Item", string.Empty));
 			DepotContentItem cellItem = cell.GetComponent<DepotContentItem>();
-			int itemIndexByCell = this.Uwci.GetItemIndexByCell(cellIndex);
+			int itemIndexByCell = Uwci.GetItemIndexByCell(cellIndex);
 			for (int j = 0; j < 3; j++)
 			{
-				if (this._selectIndexs[j] == itemIndexByCell)
+				if (_selectIndexs[j] == itemIndexByCell)
 				{
 					return;
 				}
 			}
 			// Creatures already stationed on an island cannot be picked again.
-			if (this._depotDaldedorsList[itemIndexByCell].GlobalIslandId != Guid.Empty)
+			if (_depotDaldedorsList[itemIndexByCell].GlobalIslandId != Guid.Empty)
 			{
 				Manager.ShowTipBox(ExtendedMonoBehaviour._("该精灵已在其他岛屿驻守"), 2f);
 				return;
 			}
-			this._selectIndexs[freeSlot] = this.Uwci.GetItemIndexByCell(cellIndex);
+			_selectIndexs[freeSlot] = Uwci.GetItemIndexByCell(cellIndex);
 			cellItem.SetItemIsSelect(true);
-			this._slotGameObjects[freeSlot].SetActive(true);
-			DepotContentItem slotItem = this._slotGameObjects[freeSlot].GetComponent<DepotContentItem>();
-			slotItem.SetItemInfo(this._depotDaldedorsList[itemIndexByCell], false, true, this._depotDaldedorsList[itemIndexByCell].GlobalIslandId != Guid.Empty);
+			_slotGameObjects[freeSlot].SetActive(true);
+			DepotContentItem slotItem = _slotGameObjects[freeSlot].GetComponent<DepotContentItem>();
+			slotItem.SetItemInfo(_depotDaldedorsList[itemIndexByCell], false, true, _depotDaldedorsList[itemIndexByCell].GlobalIslandId != Guid.Empty);
 		}
 
 		/// <summary>
@@ -193,21 +193,21 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 			DepotContentItem slotItem = slot.GetComponent<DepotContentItem>();
 			slotItem.FreeRes();
 			slot.SetActive(false);
-			this._selectIndexs[slotIndex] = -1;
+			_selectIndexs[slotIndex] = -1;
 			// The freed depot item may be visible in any cell, so every cell's highlight is
 			// refreshed.
-			this.UpdateSelectTags();
+			UpdateSelectTags();
 		}
 
 		public void OnClickBtnClose()
 		{
-			Manager.HideUI(base.Id);
+			Manager.HideUI(Id);
 		}
 
 		public void OnClickBtnFinished()
 		{
 			// At least one slot must be filled before sending.
-			if (this._selectIndexs[0] == -1 && this._selectIndexs[1] == -1 && this._selectIndexs[2] == -1)
+			if (_selectIndexs[0] == -1 && _selectIndexs[1] == -1 && _selectIndexs[2] == -1)
 			{
 				Manager.ShowTipBox(ExtendedMonoBehaviour._("请选择至少一只精灵！"), 2f);
 				return;
@@ -215,20 +215,20 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 			List<Guid> daldedorIds = new List<Guid>();
 			// Ids are collected in slot order, skipping empty slots; e.g. slots {-1, 5, 2} send
 			// the ids of items 5 and 2.
-			foreach (int itemIndex in this._selectIndexs)
+			foreach (int itemIndex in _selectIndexs)
 			{
 				if (itemIndex > -1)
 				{
-					daldedorIds.Add(this._depotDaldedorsList[itemIndex].Id);
+					daldedorIds.Add(_depotDaldedorsList[itemIndex].Id);
 				}
 			}
-			if (this._revenge)
+			if (_revenge)
 			{
-				base.StartCoroutine(GameLogic.SeaWarLogic.CoRevengeIsland(this._hid, this._iid, daldedorIds, this.RobAttackCallBack));
+				StartCoroutine(GameLogic.SeaWarLogic.CoRevengeIsland(_hid, _iid, daldedorIds, RobAttackCallBack));
 			}
 			else
 			{
-				base.StartCoroutine(GameLogic.SeaWarLogic.CoSendRobAndAttackIslandMsg(this._mapId, this._rob, daldedorIds, this.RobAttackCallBack));
+				StartCoroutine(GameLogic.SeaWarLogic.CoSendRobAndAttackIslandMsg(_mapId, _rob, daldedorIds, RobAttackCallBack));
 			}
 		}
 
@@ -240,13 +240,13 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 				return;
 			}
 			// The battle window is opened first and this screen hidden only after it has loaded.
-			base.StartCoroutine(this.CoShowFightWindowAndCloseMe());
+			StartCoroutine(CoShowFightWindowAndCloseMe());
 		}
 
 		private IEnumerator CoShowFightWindowAndCloseMe()
 		{
-			yield return base.StartCoroutine(Manager.CoShowUI("UI_FightWindow", this.Parent, null, false));
-			Manager.HideUI(base.Id);
+			yield return StartCoroutine(Manager.CoShowUI("UI_FightWindow", Parent, null, false));
+			Manager.HideUI(Id);
 		}
 
 		private void ItemUpdateEvent(int cellindex, int itemindex)
@@ -256,26 +256,26 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 			{
 				return;
 			}
-			DepotContentItem cellItem = this.Uwci.GetChildItem(cellindex).GetComponent<DepotContentItem>();
-			cellItem.SetItemInfo(this._depotDaldedorsList[itemindex], true, false, true);
-			base.StartCoroutine(this.CoLoadIcon(this._depotDaldedorsList[itemindex].Temeplate.PictureLittle, itemindex, cellindex));
-			cellItem.SetItemIsSelect(this._selectIndexs.Contains(itemindex));
+			DepotContentItem cellItem = Uwci.GetChildItem(cellindex).GetComponent<DepotContentItem>();
+			cellItem.SetItemInfo(_depotDaldedorsList[itemindex], true, false, true);
+			StartCoroutine(CoLoadIcon(_depotDaldedorsList[itemindex].Temeplate.PictureLittle, itemindex, cellindex));
+			cellItem.SetItemIsSelect(_selectIndexs.Contains(itemindex));
 		}
 
 		private IEnumerator CoLoadIcon(string assetId, int itemIndex, int cellIndex)
 		{
 			Texture2D tex = null;
-			yield return base.StartCoroutine(ResourceManager.Instance.CoLoadResource<Texture2D, string>(assetId, delegate(string id, Texture2D o, string v, ResourceLoadResult result, string data)
+			yield return StartCoroutine(ResourceManager.Instance.CoLoadResource<Texture2D, string>(assetId, delegate(string id, Texture2D o, string v, ResourceLoadResult result, string data)
 			{
 				tex = o;
 			}, true, false, false, null));
 			// The cell may have scrolled to another item while the icon loaded; a stale texture is
 			// dropped rather than shown on the wrong entry.
-			if (this.Uwci.GetItemIndexByCell(cellIndex) != itemIndex)
+			if (Uwci.GetItemIndexByCell(cellIndex) != itemIndex)
 			{
 				yield break;
 			}
-			DepotContentItem item = this.Uwci.GetChildItem(cellIndex).GetComponent<DepotContentItem>();
+			DepotContentItem item = Uwci.GetChildItem(cellIndex).GetComponent<DepotContentItem>();
 			item.SetIcon(tex);
 		}
 
@@ -285,20 +285,20 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 			{
 				// Slot clicks clear a selection, list clicks add one; both listen on the "Texture"
 				// child.
-				this._slotGameObjects[i].transform.Find("Texture").GetComponent<UIEventListener>().onClick += this.OnClickItemDown;
+				_slotGameObjects[i].transform.Find("Texture").GetComponent<UIEventListener>().onClick += OnClickItemDown;
 			}
-			for (int j = 0; j < this.Uwci.GetCellNum(); j++)
+			for (int j = 0; j < Uwci.GetCellNum(); j++)
 			{
-				this.Uwci.GetChildItem(j).transform.Find("Texture").GetComponent<UIEventListener>().onClick += this.OnClickItemsUp;
+				Uwci.GetChildItem(j).transform.Find("Texture").GetComponent<UIEventListener>().onClick += OnClickItemsUp;
 			}
-			this.Uwci.ItemUpdateEvent += this.ItemUpdateEvent;
+			Uwci.ItemUpdateEvent += ItemUpdateEvent;
 		}
 
 		private void UnBindEvent()
 		{
 			// Only the list update handler is removed; the click handlers live on child objects
 			// destroyed with this screen.
-			this.Uwci.ItemUpdateEvent -= this.ItemUpdateEvent;
+			Uwci.ItemUpdateEvent -= ItemUpdateEvent;
 		}
 	}
 }
