@@ -59,8 +59,8 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 		{
 			// The tip text states the cap of three, which matches the fixed slot count used
 			// throughout.
-			TipUILabel.text = ExtendedMonoBehaviour._("最多可派出3只精灵出战，占领后精灵将自动驻守。");
-			FinisehUILabel.text = ExtendedMonoBehaviour._("出战");
+			TipUILabel.text = _("最多可派出3只精灵出战，占领后精灵将自动驻守。");
+			FinisehUILabel.text = _("出战");
 			Transform teamTitle = transform.Find("Bg/TeamTitle");
 			for (int i = 0; i < 3; i++)
 			{
@@ -172,7 +172,7 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 			// Creatures already stationed on an island cannot be picked again.
 			if (_depotDaldedorsList[itemIndexByCell].GlobalIslandId != Guid.Empty)
 			{
-				Manager.ShowTipBox(ExtendedMonoBehaviour._("该精灵已在其他岛屿驻守"), 2f);
+				Manager.ShowTipBox(_("该精灵已在其他岛屿驻守"), 2f);
 				return;
 			}
 			_selectIndexs[freeSlot] = Uwci.GetItemIndexByCell(cellIndex);
@@ -209,7 +209,7 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 			// At least one slot must be filled before sending.
 			if (_selectIndexs[0] == -1 && _selectIndexs[1] == -1 && _selectIndexs[2] == -1)
 			{
-				Manager.ShowTipBox(ExtendedMonoBehaviour._("请选择至少一只精灵！"), 2f);
+				Manager.ShowTipBox(_("请选择至少一只精灵！"), 2f);
 				return;
 			}
 			List<Guid> daldedorIds = new List<Guid>();
