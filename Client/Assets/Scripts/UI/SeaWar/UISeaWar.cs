@@ -1099,7 +1099,7 @@ namespace Assets.Scripts.UI.SeaWar
                         DateTime _calc_diggingTime = GameLogic.SeaWarLogic.TreasureDiggingTime;
                         // Digging ends DiggingTimeInSecond after the start. For example, a start
                         // at 10:00 with 5400 seconds finishes at 11:30. At or past that moment the
-                        // reward can be collected (flag 2); before it, a countdown shows (flag 1).
+                        // reward can be collected (state 2); before it, a countdown shows (state 1).
                         _calc_diggingTime = _calc_diggingTime.AddSeconds(_template.DiggingTimeInSecond);
                         if (_calc_diggingTime <= _now)
                         {
@@ -1123,11 +1123,11 @@ namespace Assets.Scripts.UI.SeaWar
         }
 
         /// <summary>
-        /// Flag 0 means the map can be dug, 1 means digging is in progress until _endTime, and 2
+        /// State 0 means the map can be dug, 1 means digging is in progress until _endTime, and 2
         /// means the reward can be collected. Any previous treasure object is destroyed first, so
-        /// at most one exists. Only flag 1 registers the label with the 30-second tick.
+        /// at most one exists. Only state 1 registers the label with the 30-second tick.
         /// </summary>
-        private void CreateTreasure(int flag, DateTime _endTime)
+        private void CreateTreasure(int state, DateTime _endTime)
         {
             int _map_sn = GameLogic.SeaWarLogic.TreasureMapNumber;
             IslandDataTemplate _template = GameLogic.SeaWarLogic.GetIslandDataTemplateBySn(_map_sn);
@@ -1153,7 +1153,7 @@ namespace Assets.Scripts.UI.SeaWar
                 _label_treasure_info = _tr_label.GetComponent<UILabel>();
             }
 
-            if (flag == 0)
+            if (state == 0)
             {
                 // 可以挖
                 UIEventListener.Get(_go_treasure).onClick = OnClickDigTreasure;
@@ -1161,7 +1161,7 @@ namespace Assets.Scripts.UI.SeaWar
                 _tiem_for_treasure_end = DateTime.MaxValue;
                 _label_for_treasure_end = null;
             }
-            else if (flag == 1)
+            else if (state == 1)
             {
                 // 已挖掘，等待到期
                 DateTime _now = GameLogic.ServerTimerLogic.GetCaculatedServerTime();
@@ -1179,7 +1179,7 @@ namespace Assets.Scripts.UI.SeaWar
                 _tiem_for_treasure_end = _endTime;
                 _label_for_treasure_end = _label_treasure_info;
             }
-            else if (flag == 2)
+            else if (state == 2)
             {
                 // 收集
                 UIEventListener.Get(_go_treasure).onClick = OnClickGetAwardFromTreasure;
@@ -2249,33 +2249,33 @@ namespace Assets.Scripts.UI.SeaWar
         }
 
         #region 弹出框UI
-        private void OpenSmallIslandUI_Own(bool flag = true)
+        private void OpenSmallIslandUI_Own(bool show = true)
         {
-            if (flag)
+            if (show)
             {
                 uint _award_numebr = IslandUtility.GetPrivateIslandAwardPerHour();
                 string _msg = string.Format(_("产出量：{0}金币/小时"), _award_numebr);
                 _label_smallIsland_own_chanliang.text = _msg;
             }
 
-            _root_smallIsland_own.SetActive(flag);
+            _root_smallIsland_own.SetActive(show);
         }
 
-        private void OpenSmallIslandUI_Normal(bool flag = true)
+        private void OpenSmallIslandUI_Normal(bool show = true)
         {
-            if (flag)
+            if (show)
             {
                 uint _award_numebr = IslandUtility.GetPrivateIslandAwardPerHour();
                 string _msg = string.Format(_("产出量：{0}金币/小时"), _award_numebr);
                 _label_smallIsland_normal_chanliang.text = _msg;
             }
 
-            _root_smallIsland_normal.SetActive(flag);
+            _root_smallIsland_normal.SetActive(show);
         }
 
-        private void OpenDiamondIslandUI_Own(bool flag = true)
+        private void OpenDiamondIslandUI_Own(bool show = true)
         {
-            if (flag)
+            if (show)
             {
                 GlobalIslandTemplate _globalIslandTemplate = GameLogic.SeaWarLogic.GetBigIslandTemplateBySn(byte.Parse(_currIslandSn));
                 GlobalIslandEntity _globalIsland = GameLogic.SeaWarLogic.GetBigIslandBySn(byte.Parse(_currIslandSn));
@@ -2339,12 +2339,12 @@ namespace Assets.Scripts.UI.SeaWar
                 _label_for_bigisland_end = null;
             }
 
-            _root_diamondIsland_own.SetActive(flag);
+            _root_diamondIsland_own.SetActive(show);
         }
 
-        private void OpenDiamondIslandUI_Npc(bool flag = true)
+        private void OpenDiamondIslandUI_Npc(bool show = true)
         {
-            if (flag)
+            if (show)
             {
                 GlobalIslandTemplate _globalIslandTemplate = GameLogic.SeaWarLogic.GetBigIslandTemplateBySn(byte.Parse(_currIslandSn));
                 byte _rarity = _globalIslandTemplate.Rarity;
@@ -2356,12 +2356,12 @@ namespace Assets.Scripts.UI.SeaWar
                 _label_diamondIsland_npc_lv.text = string.Format(_("当前驻守队伍等级:{0}"), _globalIsland_lv);
             }
 
-            _root_diamondIsland_npc.SetActive(flag);
+            _root_diamondIsland_npc.SetActive(show);
         }
 
-        private void OpenDiamondIslandUI_Enemy(bool flag = true)
+        private void OpenDiamondIslandUI_Enemy(bool show = true)
         {
-            if (flag)
+            if (show)
             {
                 GlobalIslandTemplate _globalIslandTemplate = GameLogic.SeaWarLogic.GetBigIslandTemplateBySn(byte.Parse(_currIslandSn));
                 GlobalIslandEntity _globalIsland = GameLogic.SeaWarLogic.GetBigIslandBySn(byte.Parse(_currIslandSn));
@@ -2417,12 +2417,12 @@ namespace Assets.Scripts.UI.SeaWar
                 _label_for_bigisland_end = null;
             }
 
-            _root_diamondIsland_enemy.SetActive(flag);
+            _root_diamondIsland_enemy.SetActive(show);
         }
 
-        private void OpenSpriteIslandUI_Own(bool flag = true)
+        private void OpenSpriteIslandUI_Own(bool show = true)
         {
-            if (flag)
+            if (show)
             {
                 GlobalIslandTemplate _globalIslandTemplate = GameLogic.SeaWarLogic.GetBigIslandTemplateBySn(byte.Parse(_currIslandSn));
                 GlobalIslandEntity _globalIsland = GameLogic.SeaWarLogic.GetBigIslandBySn(byte.Parse(_currIslandSn));
@@ -2490,12 +2490,12 @@ namespace Assets.Scripts.UI.SeaWar
                 _label_for_bigisland_end = null;
             }
 
-            _root_spriteIsland_own.SetActive(flag);
+            _root_spriteIsland_own.SetActive(show);
         }
 
-        private void OpenSpriteIslandUI_Npc(bool flag = true)
+        private void OpenSpriteIslandUI_Npc(bool show = true)
         {
-            if (flag)
+            if (show)
             {
                 GlobalIslandTemplate _globalIslandTemplate = GameLogic.SeaWarLogic.GetBigIslandTemplateBySn(byte.Parse(_currIslandSn));
                 byte _rarity = _globalIslandTemplate.Rarity;
@@ -2513,12 +2513,12 @@ namespace Assets.Scripts.UI.SeaWar
                 _label_spriteIsland_npc_lv.text = string.Format(_("当前驻守队伍等级:{0}"), _globalIsland_lv);
             }
 
-            _root_spriteIsland_npc.SetActive(flag);
+            _root_spriteIsland_npc.SetActive(show);
         }
 
-        private void OpenSpriteIslandUI_Enemy(bool flag = true)
+        private void OpenSpriteIslandUI_Enemy(bool show = true)
         {
-            if (flag)
+            if (show)
             {
                 GlobalIslandTemplate _globalIslandTemplate = GameLogic.SeaWarLogic.GetBigIslandTemplateBySn(byte.Parse(_currIslandSn));
                 GlobalIslandEntity _globalIsland = GameLogic.SeaWarLogic.GetBigIslandBySn(byte.Parse(_currIslandSn));
@@ -2570,12 +2570,12 @@ namespace Assets.Scripts.UI.SeaWar
                 _label_for_bigisland_end = null;
             }
 
-            _root_spriteIsland_enemy.SetActive(flag);
+            _root_spriteIsland_enemy.SetActive(show);
         }
 
-        private void OpenOwnerIslandUI(bool flag = true)
+        private void OpenOwnerIslandUI(bool show = true)
         {
-            if (flag)
+            if (show)
             {
                 string _master_template_id = GameLogic.SeaWarLogic.MasterTemplateId;
                 if (string.IsNullOrEmpty(_master_template_id))
@@ -2628,15 +2628,15 @@ namespace Assets.Scripts.UI.SeaWar
                 }
             }
 
-            _root_ownerIsland_normal.SetActive(flag);
+            _root_ownerIsland_normal.SetActive(show);
         }
 
-        private void SetFingerGesturesEnable(bool flag)
+        private void SetFingerGesturesEnable(bool enable)
         {
             // These are static flags on the gesture scripts, so they block drag and pinch for the
             // whole screen while a panel or the tutorial is open.
-            TBDragToMove.CanDrag = flag;
-            TBPinchToScale.CanPinch = flag;
+            TBDragToMove.CanDrag = enable;
+            TBPinchToScale.CanPinch = enable;
         }
         #endregion 弹出框UI
 
