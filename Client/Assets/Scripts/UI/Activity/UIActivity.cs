@@ -28,10 +28,10 @@ namespace Assets.Scripts.UI.Activity
         {
             // The Lua side lives on the main menu object; if it is absent, every script call is
             // skipped.
-            GameObject obj = GameObject.Find("UIManager/UIRoot/UI_MainMenu");
-            if (null != obj)
+            GameObject mainMenu = GameObject.Find("UIManager/UIRoot/UI_MainMenu");
+            if (null != mainMenu)
             {
-                mLuaActivity = obj.transform.GetComponent<LuaActivity>();
+                mLuaActivity = mainMenu.transform.GetComponent<LuaActivity>();
             }
         }
 
