@@ -101,8 +101,8 @@ namespace Assets.Scripts.UI.UICountryWar
 
             // Tutorial flag 9 is the one that UICountryWarGuidance sets on exit, so the guide
             // opens only until it has been dismissed once.
-            var b = ClientApplication.Instance.CurrentPlayer.TutorialStatus.HasFlag(9);
-            if (!b)
+            var guidanceDone = ClientApplication.Instance.CurrentPlayer.TutorialStatus.HasFlag(9);
+            if (!guidanceDone)
             {
                 StartCoroutine(UIManager.Instance.CoShowUI("UI_CountryWarGuidance", this, null));
             }
