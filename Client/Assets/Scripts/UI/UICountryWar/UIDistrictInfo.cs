@@ -505,20 +505,20 @@ namespace Assets.Scripts.UI.UICountryWar
             UITools.Instance.HideGameObject(MyDistrictRangeEntry.gameObject);
 
             var serverTime = GameLogic.ServerTimerLogic.GetCaculatedServerTime();
-            var now = new DateTime(serverTime.Year, serverTime.Month, serverTime.Day, serverTime.Hour, 0, 0);
+            var hourStart = new DateTime(serverTime.Year, serverTime.Month, serverTime.Day, serverTime.Hour, 0, 0);
             // The ranking label shows either the half hour or the next full hour. A time in the
             // first half of the hour is shown as hh:30, and a time in the second half is shown as
             // the next hh:00. For example, 14:10 is shown as 14:30 and 14:45 as 15:00. A time of
             // exactly hh:30 matches neither branch and is shown as it is.
-            var hours = now + new TimeSpan(0, 30, 0);
+            var halfPast = hourStart + new TimeSpan(0, 30, 0);
 
-            if (serverTime >= now && serverTime < now + new TimeSpan(0, 30, 0))
+            if (serverTime >= hourStart && serverTime < hourStart + new TimeSpan(0, 30, 0))
             {
-                serverTime = hours;
+                serverTime = halfPast;
             }
-            else if (serverTime > hours && serverTime < now + new TimeSpan(1, 0, 0))
+            else if (serverTime > halfPast && serverTime < hourStart + new TimeSpan(1, 0, 0))
             {
-                serverTime = now + new TimeSpan(1, 0, 0);
+                serverTime = hourStart + new TimeSpan(1, 0, 0);
             }
 
             LblDistrictNum.text = string.Format("{0}更新".@_(), serverTime.ToShortTimeString());

@@ -152,12 +152,12 @@ namespace Assets.Scripts.UI.UICountryWar
             //获取当前服务器时间,并进行30分处理
             var csTime = ServerTimerLogic.GetCaculatedServerTime();
             var csTimeHour = new DateTime(csTime.Year, csTime.Month, csTime.Day, csTime.Hour, 0, 0);
-            var oneHourDateTime = csTimeHour + new TimeSpan(0, 30, 0);
+            var halfPast = csTimeHour + new TimeSpan(0, 30, 0);
             if (csTime >= csTimeHour && csTime < csTimeHour + new TimeSpan(0, 30, 0))
             {
-                csTime = oneHourDateTime;
+                csTime = halfPast;
             }
-            else if (csTime > oneHourDateTime && csTime < csTimeHour + new TimeSpan(1, 0, 0))
+            else if (csTime > halfPast && csTime < csTimeHour + new TimeSpan(1, 0, 0))
             {
                 csTime = csTimeHour + new TimeSpan(1, 0, 0);
             }
