@@ -422,34 +422,34 @@ namespace Assets.Scripts.UI.UICountryWar {
             if (awardList == null) {
                 return;
             }
-            // Slot 0 always shows the victory points, and slot g for g of 1 or more shows
-            // awardList[g - 1]. With three award items, slots 0 to 3 are shown and any later slots
+            // Slot 0 always shows the victory points, and each later slot shows
+            // awardList[slot - 1]. With three award items, slots 0 to 3 are shown and any later slots
             // stay hidden.
-            var g = 0;
+            var slot = 0;
             foreach (var monsterAwardEntry in entryList)
             {
                 // Every entry is hidden first and shown again only if it gets a slot, so stale
                 // entries from a previously selected monster disappear.
                 UITools.Instance.HideGameObject(new GameObject[] { monsterAwardEntry.gameObject });
-                // When g equals awardList.Count, the entry still passes this check and is used for
+                // When slot equals awardList.Count, the entry still passes this check and is used for
                 // the last award item.
-                if (g > awardList.Count) {
+                if (slot > awardList.Count) {
                     continue;
                 }
                 UITools.Instance.ShowGameObject(new GameObject[] { monsterAwardEntry.gameObject });
-                if (g == 0) {
+                if (slot == 0) {
                     monsterAwardEntry.UpdateData(0, "victorypoint", warPointAward, "胜利点数".@_());
-                    g++;
+                    slot++;
                     continue;
                 }
-                  var tmpAwardItem = awardList[g - 1];
+                  var tmpAwardItem = awardList[slot - 1];
                     var tmpItem = new Item(0, tmpAwardItem.Id, tmpAwardItem.Count);
                     if (tmpItem.Template != null) {
                         // An award with Rate below 1 is not guaranteed, so "(chance)" is added
                         // under its name.
                         monsterAwardEntry.UpdateData(tmpItem.Template.Rarity, tmpItem.Template.Picture, tmpItem.Count, tmpAwardItem.Rate >= 1 ? tmpItem.Template.Name : tmpItem.Template.Name + "\n" + "(几率)".@_());
                     }
-                g++;
+                slot++;
             }
         }
 
