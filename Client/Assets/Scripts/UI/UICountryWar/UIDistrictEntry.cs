@@ -174,16 +174,16 @@ namespace Assets.Scripts.UI.UICountryWar
         {
             // The "as" cast yields null if the clone is not a UISprite. SetSpriteName and
             // GrayMonsterBunkerWhenZoneLose skip a null sprite.
-            var instantiate = Instantiate(sprPfb) as UISprite;
-            if (instantiate != null)
+            var clone = Instantiate(sprPfb) as UISprite;
+            if (clone != null)
             {
                 // The clone is parented under this entry, and scale and position are reset so the
                 // icon sits centred at the entry's size.
-                instantiate.transform.parent = transform;
-                instantiate.transform.localScale = UnityEngine.Vector3.one;
-                instantiate.transform.localPosition = UnityEngine.Vector3.zero;
+                clone.transform.parent = transform;
+                clone.transform.localScale = UnityEngine.Vector3.one;
+                clone.transform.localPosition = UnityEngine.Vector3.zero;
             }
-            return instantiate;
+            return clone;
         }
 
         private void SetSpriteName(UISprite sprData, string spriteName)
