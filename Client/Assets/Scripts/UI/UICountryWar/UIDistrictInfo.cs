@@ -258,7 +258,7 @@ namespace Assets.Scripts.UI.UICountryWar
 
         private void OnClickBtnExit(GameObject go)
 		{
-            SingletonMonoBehaviourBase<UIManager>.Instance.HideUI(Id);
+            UIManager.Instance.HideUI(Id);
 		}
 
         private void OnClickTglOverview(GameObject go)
@@ -289,13 +289,13 @@ namespace Assets.Scripts.UI.UICountryWar
 
         private void OnClickBtnAttack(GameObject go)
         {
-            StartCoroutine(SingletonMonoBehaviourBase<UIManager>.Instance.CoShowUI("UI_PVP", this, 
+            StartCoroutine(UIManager.Instance.CoShowUI("UI_PVP", this, 
                 new SimpleIntUIParameter {Value = _districtId}));
         }
 
         private void OnClickBtnMonster(GameObject go)
         {
-            StartCoroutine(SingletonMonoBehaviourBase<UIManager>.Instance.CoShowUI("UI_Monster", this,
+            StartCoroutine(UIManager.Instance.CoShowUI("UI_Monster", this,
                 new SimpleIntUIParameter { Value = _districtId }));
         }
 

@@ -231,8 +231,8 @@ namespace Assets.Scripts.UI.UICountryWar {
         private IEnumerator CoGetWarMonsterList() {
             var co =
                 StartCoroutine<GameErrorCode>(
-                    SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.CoGetWarMonsterList(
-                        SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.DistrictInfoDictionary[
+                    GameManager.Instance.CountryWarLogic.CoGetWarMonsterList(
+                        GameManager.Instance.CountryWarLogic.DistrictInfoDictionary[
                             _districtId]));
 
             yield return co.ActualCoroutine;
@@ -264,7 +264,7 @@ namespace Assets.Scripts.UI.UICountryWar {
         #endregion
 
         private void OnClickBtnExit(GameObject go) {
-            SingletonMonoBehaviourBase<UIManager>.Instance.HideUI(Id);
+            UIManager.Instance.HideUI(Id);
         }
 
         internal void OnClickTglOverview(GameObject go) {
@@ -304,19 +304,19 @@ namespace Assets.Scripts.UI.UICountryWar {
             var tmpWarMonster = CountryWarLogic.GetMonser(WarMonsterId);
             UpdateLblFlatStone();
             LblName.text = string.Format("{0}        {1}LV{2}".@_(),
-                                         SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.DistrictInfoDictionary[_districtId].DistrictTemplate.Name, 
+                                         GameManager.Instance.CountryWarLogic.DistrictInfoDictionary[_districtId].DistrictTemplate.Name, 
                                                                                 tmpWarMonster.WarMonsterTemplateInfo.BossName, 
                                                                                 tmpWarMonster.WarMonsterTemplateInfo.Level);
             LblRestTime.text = string.Format("剩余时间     {0}分".@_(),
-                                             SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.GetRestMonsterLeaveMinute(tmpWarMonster));
+                                             GameManager.Instance.CountryWarLogic.GetRestMonsterLeaveMinute(tmpWarMonster));
             UpdateMonsterHp();
 
             var hurt = 0;
             // A player absent from DamageList has dealt no damage and shows 0.
-            if (tmpWarMonster.DamageList.ContainsKey(SingletonMonoBehaviourBase<ClientApplication>.Instance.CurrentPlayer.Id)) {
-                hurt = tmpWarMonster.DamageList[SingletonMonoBehaviourBase<ClientApplication>.Instance.CurrentPlayer.Id];
+            if (tmpWarMonster.DamageList.ContainsKey(ClientApplication.Instance.CurrentPlayer.Id)) {
+                hurt = tmpWarMonster.DamageList[ClientApplication.Instance.CurrentPlayer.Id];
             }
-            LblAttacked.text = SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.HasCurrentPlayerAttackedMonster(tmpWarMonster)
+            LblAttacked.text = GameManager.Instance.CountryWarLogic.HasCurrentPlayerAttackedMonster(tmpWarMonster)
                                    ? string.Format("已攻击:共造成{0}伤害".@_(), hurt)
                                    : "未攻击".@_();
 
@@ -458,7 +458,7 @@ namespace Assets.Scripts.UI.UICountryWar {
             if (itemIndex == -1) {
                 return;
             }
-            var tmpMonsterList = SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.MonserList;
+            var tmpMonsterList = GameManager.Instance.CountryWarLogic.MonserList;
             if (tmpMonsterList == null || tmpMonsterList.Count <= 0) return;
             // Indices past the end of the current list are ignored, because the list can shrink
             // between Init and a cell update.
@@ -487,10 +487,10 @@ namespace Assets.Scripts.UI.UICountryWar {
             // Buying is refused at the cap, so the count never goes above
             // MaxFightWithWarMonsterCount through this screen.
             if (CountryWarLogic.MyWarriorInfo.RemainFightWithMonsterCount >=CoreSetting.MaxFightWithWarMonsterCount) {
-                SingletonMonoBehaviourBase<UIManager>.Instance.ShowTipBox("石板已满，不可购买".@_(), 2);
+                UIManager.Instance.ShowTipBox("石板已满，不可购买".@_(), 2);
                 return;
             }
-            SingletonMonoBehaviourBase<UIManager>.Instance.ShowMessageBox("购买石板".@_(),
+            UIManager.Instance.ShowMessageBox("购买石板".@_(),
                                                                           string.Format("是否花费{0}钻石购买1石板\n[ff0000](30分钟恢复1石板)[-]".@_(),
                                                                                         CoreSetting.BuyFightWithWarMonsterRealMoneyCost),
                                                                           "确定".@_(), "取消".@_(), false, false, false,
@@ -504,7 +504,7 @@ namespace Assets.Scripts.UI.UICountryWar {
         private IEnumerator CoBuyAttackMonsterCount() {
             var co =
                 StartCoroutine<GameErrorCode>(
-                    SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.CoBuyAttackMonsterCount());
+                    GameManager.Instance.CountryWarLogic.CoBuyAttackMonsterCount());
 
             yield return co.ActualCoroutine;
 
@@ -528,7 +528,7 @@ namespace Assets.Scripts.UI.UICountryWar {
         }
 
         private IEnumerator CoAskGuildForHelp() {
-            var co = StartCoroutine<GameErrorCode>(SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.CoAskGuildForHelp(WarMonsterId));
+            var co = StartCoroutine<GameErrorCode>(GameManager.Instance.CountryWarLogic.CoAskGuildForHelp(WarMonsterId));
 
             yield return co.ActualCoroutine;
 
@@ -546,7 +546,7 @@ namespace Assets.Scripts.UI.UICountryWar {
         }
 
         private IEnumerator CoAskForceForHelp() {
-            var co = StartCoroutine<GameErrorCode>(SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.CoAskForceForHelp(WarMonsterId));
+            var co = StartCoroutine<GameErrorCode>(GameManager.Instance.CountryWarLogic.CoAskForceForHelp(WarMonsterId));
 
             yield return co.ActualCoroutine;
 
@@ -575,8 +575,8 @@ namespace Assets.Scripts.UI.UICountryWar {
         private IEnumerator CoAttackMonster(bool isStrongAttarck) {
             var co =
                 StartCoroutine<GameErrorCode>(
-                    SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.CoAttackMonster(
-                        SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.DistrictInfoDictionary[
+                    GameManager.Instance.CountryWarLogic.CoAttackMonster(
+                        GameManager.Instance.CountryWarLogic.DistrictInfoDictionary[
                             _districtId], WarMonsterId, isStrongAttarck));
 
             yield return co.ActualCoroutine;
@@ -586,7 +586,7 @@ namespace Assets.Scripts.UI.UICountryWar {
                 // Losing the district closes every country-war child panel and refreshes the map,
                 // because this screen's district no longer applies.
                 if (co.ReturnValue == GameErrorCode.WarDistrictLost) {
-                    SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.OnCloseAllCountryWarChildPanelAndRefreshMap();
+                    GameManager.Instance.CountryWarLogic.OnCloseAllCountryWarChildPanelAndRefreshMap();
                 }
             }
             else {

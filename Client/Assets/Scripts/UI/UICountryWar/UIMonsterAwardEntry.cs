@@ -36,7 +36,7 @@ namespace Assets.Scripts.UI.UICountryWar
         private IEnumerator CoLoadIcon(UITexture assetTexture, string assetId)
         {
             DestroyIcon();
-            yield return StartCoroutine(SingletonMonoBehaviourBase<ResourceManager>.Instance.CoLoadResource<Texture2D, string>(assetId,
+            yield return StartCoroutine(ResourceManager.Instance.CoLoadResource<Texture2D, string>(assetId,
                 (id, o, v, result, data) => { assetTexture.mainTexture = o; }));
         }
 
@@ -58,7 +58,7 @@ namespace Assets.Scripts.UI.UICountryWar
                 return;
             }
 
-            SingletonMonoBehaviourBase<ResourceManager>.Instance.DestroyCachedResource(tTexture);
+            ResourceManager.Instance.DestroyCachedResource(tTexture);
         }
     }
 }

@@ -52,7 +52,7 @@ namespace Assets.Scripts.UI.UICountryWar
             }
             else
             {
-                SprAttacked.spriteName = SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.HasCurrentPlayerAttackedMonster(_monster)
+                SprAttacked.spriteName = GameManager.Instance.CountryWarLogic.HasCurrentPlayerAttackedMonster(_monster)
                     ? "attacked"
                     : "attacking";
             }
@@ -60,7 +60,7 @@ namespace Assets.Scripts.UI.UICountryWar
             // then "剩余12分".
             LblInfo.text = String.Format(_("{0}/{1}\n{2}\n剩余{3}分"), monster.HP, monster.WarMonsterTemplateInfo.Hp,
                 GetPlayerEventStr(),
-                SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.GetRestMonsterLeaveMinute(_monster));
+                GameManager.Instance.CountryWarLogic.GetRestMonsterLeaveMinute(_monster));
 
             // The row is shown before the icon load starts, as a coroutine needs an active object.
             if (!gameObject.activeInHierarchy)
@@ -77,7 +77,7 @@ namespace Assets.Scripts.UI.UICountryWar
         private IEnumerator CoLoadIcon(UITexture assetTexture, string assetId)
         {
             DestroyIcon();
-            yield return StartCoroutine(SingletonMonoBehaviourBase<ResourceManager>.Instance.CoLoadResource<Texture2D, string>(assetId,
+            yield return StartCoroutine(ResourceManager.Instance.CoLoadResource<Texture2D, string>(assetId,
                 (string id, Texture2D o, string v, ResourceLoadResult result, string data) => { assetTexture.mainTexture = o; }));
         }
 
@@ -95,7 +95,7 @@ namespace Assets.Scripts.UI.UICountryWar
                 return;
             }
 
-            SingletonMonoBehaviourBase<ResourceManager>.Instance.DestroyCachedResource(tTexture);
+            ResourceManager.Instance.DestroyCachedResource(tTexture);
         }
 
         /// <summary>
@@ -125,9 +125,9 @@ namespace Assets.Scripts.UI.UICountryWar
             }
             // A discovery by another player is ignored here, and the help-call checks decide the
             // text.
-            if (triggerId == SingletonMonoBehaviourBase<ClientApplication>.Instance.CurrentPlayer.Id)
+            if (triggerId == ClientApplication.Instance.CurrentPlayer.Id)
             {
-                return String.Format(_("{0}发现"), SingletonMonoBehaviourBase<ClientApplication>.Instance.CurrentPlayer.Name);
+                return String.Format(_("{0}发现"), ClientApplication.Instance.CurrentPlayer.Name);
             }
             // Names made only of spaces count as absent.
             if (militaryname.Trim() != String.Empty)

@@ -48,11 +48,11 @@ namespace Assets.Scripts.UI.UICountryWar
             }
             LblInfo.text = string.Format(_("姓名    {0}\n军衔    {1}\n等级    {2}")
                 , _warEnemyInfo.Name
-                , SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.GetWarMilitaryRankTitle(
-                    _warEnemyInfo.WarPoint, SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.GetEnemyForceType())
+                , GameManager.Instance.CountryWarLogic.GetWarMilitaryRankTitle(
+                    _warEnemyInfo.WarPoint, GameManager.Instance.CountryWarLogic.GetEnemyForceType())
                 , _warEnemyInfo.Level);
 
-            SingletonMonoBehaviourBase<UpLoadFileManager>.Instance.LoadPhoto(data.PlayerId, data.AvatarIconId, data.UploadAvatarTime, LoaeRecordPlayerIconCallback);
+            UpLoadFileManager.Instance.LoadPhoto(data.PlayerId, data.AvatarIconId, data.UploadAvatarTime, LoaeRecordPlayerIconCallback);
         }
         /// <summary>
         /// Releases any previous avatar before showing the new one, so repeated updates do not keep
@@ -76,7 +76,7 @@ namespace Assets.Scripts.UI.UICountryWar
                 return;
             }
 
-            SingletonMonoBehaviourBase<ResourceManager>.Instance.DestroyCachedResource(tTexture);
+            ResourceManager.Instance.DestroyCachedResource(tTexture);
         }
         #endregion
 
@@ -90,17 +90,17 @@ namespace Assets.Scripts.UI.UICountryWar
         private IEnumerator CoAttackEnemy()
         {
             // The indexer throws if the zone id has no district entry.
-            var tmpDistrictInfo = SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.DistrictInfoDictionary[_instanceScript.ZoneId];
-            var co = StartCoroutine<GameErrorCode>(SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.CoAttackEnemy(_warEnemyInfo.PlayerId, tmpDistrictInfo, ShowFindMonster));
+            var tmpDistrictInfo = GameManager.Instance.CountryWarLogic.DistrictInfoDictionary[_instanceScript.ZoneId];
+            var co = StartCoroutine<GameErrorCode>(GameManager.Instance.CountryWarLogic.CoAttackEnemy(_warEnemyInfo.PlayerId, tmpDistrictInfo, ShowFindMonster));
             yield return co.ActualCoroutine;
             if (co.ReturnValue != GameErrorCode.Ok)
             {
-                SingletonMonoBehaviourBase<UIManager>.Instance.ShowTipBox(SingletonMonoBehaviourBase<GameManager>.Instance.GetGameErrorCodeString(co.ReturnValue), 2f);
+                UIManager.Instance.ShowTipBox(GameManager.Instance.GetGameErrorCodeString(co.ReturnValue), 2f);
                 // Missing information closes every country-war child panel and reloads the map, as
                 // the enemy data is stale.
                 if (co.ReturnValue == GameErrorCode.CouldNotFindInformation)
                 {
-                    SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.OnCloseAllCountryWarChildPanelAndRefreshMap();
+                    GameManager.Instance.CountryWarLogic.OnCloseAllCountryWarChildPanelAndRefreshMap();
                 }
             }
             else
@@ -115,7 +115,7 @@ namespace Assets.Scripts.UI.UICountryWar
         /// </summary>
         private void ShowFindMonster()
         {
-            SingletonMonoBehaviourBase<UIManager>.Instance.ShowTipBox(_("发现神兽"), 4f);
+            UIManager.Instance.ShowTipBox(_("发现神兽"), 4f);
         }
 
         #endregion

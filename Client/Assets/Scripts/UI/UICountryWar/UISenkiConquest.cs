@@ -60,7 +60,7 @@ namespace Assets.Scripts.UI.UICountryWar
                 GrdAward.transform.Find("Item" + i).GetComponent<UIConquestEntry>();
 
             LblTitle.text = string.Format(_("第{0}宇宙 第{1}次战争"),
-                SingletonMonoBehaviourBase<NetworkManager>.Instance.CurrentServerTemplate.ServerZoneId,
+                NetworkManager.Instance.CurrentServerTemplate.ServerZoneId,
                 GameLogic.CountryWarLogic.WarNumber);
             UIEventListener.Get(BtnExit.gameObject).onClick = OnClickBtnExit;
             // The panel roots are found through parent transforms of known labels, so moving those
@@ -177,15 +177,15 @@ namespace Assets.Scripts.UI.UICountryWar
 
             #region 更新数据
 
-            if (SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.WarEvents != null && SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.WarEvents.Count > 0)
+            if (GameManager.Instance.CountryWarLogic.WarEvents != null && GameManager.Instance.CountryWarLogic.WarEvents.Count > 0)
             {
-                if (itemIndex >= SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.WarEvents.Count)
+                if (itemIndex >= GameManager.Instance.CountryWarLogic.WarEvents.Count)
                 {
                     return;
                 }
                 _senkiEntryList[cellIndex].text = string.Format(_("第{0}日 {1}"),
-                    GameLogic.CountryWarLogic.GetBattleDayIndex(SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.WarEvents[itemIndex].TriggerTime),
-                    GetSenkiStr(SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.WarEvents[itemIndex]));
+                    GameLogic.CountryWarLogic.GetBattleDayIndex(GameManager.Instance.CountryWarLogic.WarEvents[itemIndex].TriggerTime),
+                    GetSenkiStr(GameManager.Instance.CountryWarLogic.WarEvents[itemIndex]));
             }
 
             #endregion
@@ -198,7 +198,7 @@ namespace Assets.Scripts.UI.UICountryWar
         private string GetSenkiStr(WarEventInfo info)
         {
             var tmpSb = new StringBuilder();
-            tmpSb.Append(SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.GetColorForceNameByForceType(info.TriggerForceType, false));
+            tmpSb.Append(GameManager.Instance.CountryWarLogic.GetColorForceNameByForceType(info.TriggerForceType, false));
             switch (info.EventType)
             {
                 case WarEventType.StartAttackWarZone:
@@ -223,9 +223,9 @@ namespace Assets.Scripts.UI.UICountryWar
                     tmpSb.Append(_("的"));
                     tmpSb.Append(CommonUtility.GetColoredTextString(info.TriggerName, Color.green));
                     tmpSb.Append(_("升到"));
-                    tmpSb.Append(SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.GetColorStrByForceType(
+                    tmpSb.Append(GameManager.Instance.CountryWarLogic.GetColorStrByForceType(
                         info.TriggerForceType,
-                        SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.GetWarMilitaryRankTitle(int.Parse(info.Data)
+                        GameManager.Instance.CountryWarLogic.GetWarMilitaryRankTitle(int.Parse(info.Data)
                         , info.TriggerForceType)));
                     break;
                 default:
@@ -237,7 +237,7 @@ namespace Assets.Scripts.UI.UICountryWar
 
         private IEnumerator CoGetWarHistory()
         {
-            var co = StartCoroutine<GameErrorCode>(SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.CoGetWarHistory());
+            var co = StartCoroutine<GameErrorCode>(GameManager.Instance.CountryWarLogic.CoGetWarHistory());
             yield return co.ActualCoroutine;
             if (co.ReturnValue != GameErrorCode.Ok)
             {
@@ -248,7 +248,7 @@ namespace Assets.Scripts.UI.UICountryWar
             }
             else
             {
-                WcieInfoList.Init(SingletonMonoBehaviourBase<GameManager>.Instance.CountryWarLogic.WarEvents.Count);
+                WcieInfoList.Init(GameManager.Instance.CountryWarLogic.WarEvents.Count);
             }
         }
 
