@@ -59,32 +59,26 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 		{
 			// The tip text states the cap of three, which matches the fixed slot count used
 			// throughout.
-			this.TipUILabel.text = ExtendedMonoBehaviour._("最多可派出3只精灵出战，占领后精灵将自动驻守。");
-			this.FinisehUILabel.text = ExtendedMonoBehaviour._("出战");
-			Transform transform = base.transform.Find("Bg/TeamTitle");
+			TipUILabel.text = _("最多可派出3只精灵出战，占领后精灵将自动驻守。");
+			FinisehUILabel.text = _("出战");
+			Transform teamTitle = transform.Find("Bg/TeamTitle");
 			for (int i = 0; i < 3; i++)
 			{
-				this._slotUISprites.Add(transform.Find("Bg" + i).GetComponent<UISprite>());
-				this._slotGameObjects.Add(transform.Find(string.Concat(new object[]
-				{
-					"Bg",
-					i,
-					"/Item",
-					i
-				})).gameObject);
+				_slotUISprites.Add(teamTitle.Find("Bg" + i).GetComponent<UISprite>());
+				_slotGameObjects.Add(teamTitle.Find("Bg" + i + "/Item" + i).gameObject);
 				// Slot views start hidden and are shown only once a creature fills them.
-				this._slotGameObjects[i].SetActive(false);
+				_slotGameObjects[i].SetActive(false);
 			}
-			this._selectIndexs.Clear();
+			_selectIndexs.Clear();
 			for (int j = 0; j < 3; j++)
 			{
-				this._selectIndexs.Add(-1);
+				_selectIndexs.Add(-1);
 			}
-			this.BindEvent();
+			BindEvent();
 			// The list must be loaded before Uwci.Init, since the item count comes from it and
 			// ItemUpdateEvent indexes into it.
-			this._depotDaldedorsList = GameManager.Instance.DepotLogic.GetDepotDataForIslandDaldedors();
-			this.Uwci.Init(this._depotDaldedorsList.Count);
+			_depotDaldedorsList = GameManager.Instance.DepotLogic.GetDepotDataForIslandDaldedors();
+			Uwci.Init(_depotDaldedorsList.Count);
 		}
 
 		protected override void OnEnableInternal()
@@ -100,13 +94,13 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 			RobAttackIslandUIParameter robAttackIslandUIParameter = param as RobAttackIslandUIParameter;
 			if (robAttackIslandUIParameter != null)
 			{
-				this._mapId = robAttackIslandUIParameter.MapId;
-				this._rob = robAttackIslandUIParameter.Rob;
-				this._revenge = robAttackIslandUIParameter.Revenge;
-				this._hid = robAttackIslandUIParameter.HistoryID;
-				this._iid = robAttackIslandUIParameter.IslandID;
+				_mapId = robAttackIslandUIParameter.MapId;
+				_rob = robAttackIslandUIParameter.Rob;
+				_revenge = robAttackIslandUIParameter.Revenge;
+				_hid = robAttackIslandUIParameter.HistoryID;
+				_iid = robAttackIslandUIParameter.IslandID;
 			}
-			this.InitData();
+			InitData();
 		}
 
 		protected override void OnDisableInternal()
@@ -115,13 +109,13 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 
 		protected override void OnDestroyInternal()
 		{
-			this.UnBindEvent();
+			UnBindEvent();
 		}
 
 		protected override void InitializeComponents()
 		{
-			base.transform.Find("BtnClose").GetComponent<UIButton>().onClick.Add(new EventDelegate(new EventDelegate.Callback(this.OnClickBtnClose)));
-			base.transform.Find("BtnFinished").GetComponent<UIButton>().onClick.Add(new EventDelegate(new EventDelegate.Callback(this.OnClickBtnFinished)));
+			transform.Find("BtnClose").GetComponent<UIButton>().onClick.Add(new EventDelegate(OnClickBtnClose));
+			transform.Find("BtnFinished").GetComponent<UIButton>().onClick.Add(new EventDelegate(OnClickBtnFinished));
 		}
 
 		public override IEnumerator CoOnLoad(IUIParameter paramter)
@@ -135,11 +129,11 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 		/// </summary>
 		private void UpdateSelectTags()
 		{
-			for (int i = 0; i < this.Uwci.GetCellNum(); i++)
+			for (int i = 0; i < Uwci.GetCellNum(); i++)
 			{
-				DepotContentItem component = this.Uwci.GetChildItem(i).GetComponent<DepotContentItem>();
-				int itemIndexByCell = this.Uwci.GetItemIndexByCell(i);
-				component.SetItemIsSelect(this._selectIndexs.Contains(itemIndexByCell));
+				DepotContentItem cellItem = Uwci.GetChildItem(i).GetComponent<DepotContentItem>();
+				int itemIndexByCell = Uwci.GetItemIndexByCell(i);
+				cellItem.SetItemIsSelect(_selectIndexs.Contains(itemIndexByCell));
 			}
 		}
 
@@ -149,43 +143,43 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 		/// </summary>
 		private void OnClickItemsUp(GameObject go)
 		{
-			int num = -1;
+			int freeSlot = -1;
 			for (int i = 0; i < 3; i++)
 			{
-				if (this._selectIndexs[i] == -1)
+				if (_selectIndexs[i] == -1)
 				{
-					num = i;
+					freeSlot = i;
 					break;
 				}
 			}
-			if (num == -1)
+			if (freeSlot == -1)
 			{
 				return;
 			}
-			GameObject gameObject = go.transform.parent.gameObject;
+			GameObject cell = go.transform.parent.gameObject;
 			// The cell number is taken from the parent object's name, e.g. "Item4" gives cell 4,
 			// so cells must keep that naming.
-			int cellIndex = int.Parse(gameObject.name.Replace("Item", string.Empty));
-			DepotContentItem component = gameObject.GetComponent<DepotContentItem>();
-			int itemIndexByCell = this.Uwci.GetItemIndexByCell(cellIndex);
+			int cellIndex = int.Parse(cell.name.Replace("Item", string.Empty));
+			DepotContentItem cellItem = cell.GetComponent<DepotContentItem>();
+			int itemIndexByCell = Uwci.GetItemIndexByCell(cellIndex);
 			for (int j = 0; j < 3; j++)
 			{
-				if (this._selectIndexs[j] == itemIndexByCell)
+				if (_selectIndexs[j] == itemIndexByCell)
 				{
 					return;
 				}
 			}
 			// Creatures already stationed on an island cannot be picked again.
-			if (this._depotDaldedorsList[itemIndexByCell].GlobalIslandId != Guid.Empty)
+			if (_depotDaldedorsList[itemIndexByCell].GlobalIslandId != Guid.Empty)
 			{
-				Manager.ShowTipBox(ExtendedMonoBehaviour._("该精灵已在其他岛屿驻守"), 2f);
+				Manager.ShowTipBox(_("该精灵已在其他岛屿驻守"), 2f);
 				return;
 			}
-			this._selectIndexs[num] = this.Uwci.GetItemIndexByCell(cellIndex);
-			component.SetItemIsSelect(true);
-			this._slotGameObjects[num].SetActive(true);
-			DepotContentItem component2 = this._slotGameObjects[num].GetComponent<DepotContentItem>();
-			component2.SetItemInfo(this._depotDaldedorsList[itemIndexByCell], false, true, this._depotDaldedorsList[itemIndexByCell].GlobalIslandId != Guid.Empty);
+			_selectIndexs[freeSlot] = Uwci.GetItemIndexByCell(cellIndex);
+			cellItem.SetItemIsSelect(true);
+			_slotGameObjects[freeSlot].SetActive(true);
+			DepotContentItem slotItem = _slotGameObjects[freeSlot].GetComponent<DepotContentItem>();
+			slotItem.SetItemInfo(_depotDaldedorsList[itemIndexByCell], false, true, _depotDaldedorsList[itemIndexByCell].GlobalIslandId != Guid.Empty);
 		}
 
 		/// <summary>
@@ -194,47 +188,47 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 		/// </summary>
 		private void OnClickItemDown(GameObject go)
 		{
-			GameObject gameObject = go.transform.parent.gameObject;
-			int num = int.Parse(gameObject.name.Replace("Item", string.Empty));
-			DepotContentItem component = gameObject.GetComponent<DepotContentItem>();
-			component.FreeRes();
-			gameObject.SetActive(false);
-			this._selectIndexs[num] = -1;
+			GameObject slot = go.transform.parent.gameObject;
+			int slotIndex = int.Parse(slot.name.Replace("Item", string.Empty));
+			DepotContentItem slotItem = slot.GetComponent<DepotContentItem>();
+			slotItem.FreeRes();
+			slot.SetActive(false);
+			_selectIndexs[slotIndex] = -1;
 			// The freed depot item may be visible in any cell, so every cell's highlight is
 			// refreshed.
-			this.UpdateSelectTags();
+			UpdateSelectTags();
 		}
 
 		public void OnClickBtnClose()
 		{
-			Manager.HideUI(base.Id);
+			Manager.HideUI(Id);
 		}
 
 		public void OnClickBtnFinished()
 		{
 			// At least one slot must be filled before sending.
-			if (this._selectIndexs[0] == -1 && this._selectIndexs[1] == -1 && this._selectIndexs[2] == -1)
+			if (_selectIndexs[0] == -1 && _selectIndexs[1] == -1 && _selectIndexs[2] == -1)
 			{
-				Manager.ShowTipBox(ExtendedMonoBehaviour._("请选择至少一只精灵！"), 2f);
+				Manager.ShowTipBox(_("请选择至少一只精灵！"), 2f);
 				return;
 			}
-			List<Guid> list = new List<Guid>();
+			List<Guid> daldedorIds = new List<Guid>();
 			// Ids are collected in slot order, skipping empty slots; e.g. slots {-1, 5, 2} send
 			// the ids of items 5 and 2.
-			foreach (int current in this._selectIndexs)
+			foreach (int itemIndex in _selectIndexs)
 			{
-				if (current > -1)
+				if (itemIndex > -1)
 				{
-					list.Add(this._depotDaldedorsList[current].Id);
+					daldedorIds.Add(_depotDaldedorsList[itemIndex].Id);
 				}
 			}
-			if (this._revenge)
+			if (_revenge)
 			{
-				base.StartCoroutine(GameLogic.SeaWarLogic.CoRevengeIsland(this._hid, this._iid, list, new Action<GameErrorCode>(this.RobAttackCallBack)));
+				StartCoroutine(GameLogic.SeaWarLogic.CoRevengeIsland(_hid, _iid, daldedorIds, RobAttackCallBack));
 			}
 			else
 			{
-				base.StartCoroutine(GameLogic.SeaWarLogic.CoSendRobAndAttackIslandMsg(this._mapId, this._rob, list, new Action<GameErrorCode>(this.RobAttackCallBack)));
+				StartCoroutine(GameLogic.SeaWarLogic.CoSendRobAndAttackIslandMsg(_mapId, _rob, daldedorIds, RobAttackCallBack));
 			}
 		}
 
@@ -242,18 +236,17 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 		{
 			if (geCode != GameErrorCode.Ok)
 			{
-				Manager.ShowTipBox(GameManager.Instance.GetGameErrorCodeString(geCode, new object[0]), 2f);
+				Manager.ShowTipBox(GameManager.Instance.GetGameErrorCodeString(geCode), 2f);
 				return;
 			}
 			// The battle window is opened first and this screen hidden only after it has loaded.
-			base.StartCoroutine(this.CoShowFightWindowAndCloseMe());
+			StartCoroutine(CoShowFightWindowAndCloseMe());
 		}
 
 		private IEnumerator CoShowFightWindowAndCloseMe()
 		{
-			yield return base.StartCoroutine(Manager.CoShowUI("UI_FightWindow", this.Parent, null, false));
-			Manager.HideUI(base.Id);
-			yield break;
+			yield return StartCoroutine(Manager.CoShowUI("UI_FightWindow", Parent, null, false));
+			Manager.HideUI(Id);
 		}
 
 		private void ItemUpdateEvent(int cellindex, int itemindex)
@@ -263,28 +256,27 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 			{
 				return;
 			}
-			DepotContentItem component = this.Uwci.GetChildItem(cellindex).GetComponent<DepotContentItem>();
-			component.SetItemInfo(this._depotDaldedorsList[itemindex], true, false, true);
-			base.StartCoroutine(this.CoLoadIcon(this._depotDaldedorsList[itemindex].Temeplate.PictureLittle, itemindex, cellindex));
-			component.SetItemIsSelect(this._selectIndexs.Contains(itemindex));
+			DepotContentItem cellItem = Uwci.GetChildItem(cellindex).GetComponent<DepotContentItem>();
+			cellItem.SetItemInfo(_depotDaldedorsList[itemindex], true, false, true);
+			StartCoroutine(CoLoadIcon(_depotDaldedorsList[itemindex].Temeplate.PictureLittle, itemindex, cellindex));
+			cellItem.SetItemIsSelect(_selectIndexs.Contains(itemindex));
 		}
 
 		private IEnumerator CoLoadIcon(string assetId, int itemIndex, int cellIndex)
 		{
 			Texture2D tex = null;
-			yield return base.StartCoroutine(ResourceManager.Instance.CoLoadResource<Texture2D, string>(assetId, delegate(string id, Texture2D o, string v, ResourceLoadResult result, string data)
+			yield return StartCoroutine(ResourceManager.Instance.CoLoadResource<Texture2D, string>(assetId, delegate(string id, Texture2D o, string v, ResourceLoadResult result, string data)
 			{
 				tex = o;
 			}, true, false, false, null));
 			// The cell may have scrolled to another item while the icon loaded; a stale texture is
 			// dropped rather than shown on the wrong entry.
-			if (this.Uwci.GetItemIndexByCell(cellIndex) != itemIndex)
+			if (Uwci.GetItemIndexByCell(cellIndex) != itemIndex)
 			{
 				yield break;
 			}
-			DepotContentItem item = this.Uwci.GetChildItem(cellIndex).GetComponent<DepotContentItem>();
+			DepotContentItem item = Uwci.GetChildItem(cellIndex).GetComponent<DepotContentItem>();
 			item.SetIcon(tex);
-			yield break;
 		}
 
 		private void BindEvent()
@@ -293,20 +285,20 @@ namespace Assets.Scripts.UI.IslandDaldedorSelect
 			{
 				// Slot clicks clear a selection, list clicks add one; both listen on the "Texture"
 				// child.
-				this._slotGameObjects[i].transform.Find("Texture").GetComponent<UIEventListener>().onClick += new UIEventListener.VoidDelegate(this.OnClickItemDown);
+				_slotGameObjects[i].transform.Find("Texture").GetComponent<UIEventListener>().onClick += OnClickItemDown;
 			}
-			for (int j = 0; j < this.Uwci.GetCellNum(); j++)
+			for (int j = 0; j < Uwci.GetCellNum(); j++)
 			{
-				this.Uwci.GetChildItem(j).transform.Find("Texture").GetComponent<UIEventListener>().onClick += new UIEventListener.VoidDelegate(this.OnClickItemsUp);
+				Uwci.GetChildItem(j).transform.Find("Texture").GetComponent<UIEventListener>().onClick += OnClickItemsUp;
 			}
-			this.Uwci.ItemUpdateEvent += new UIWrapContentItemExt.ItemUpdateHandler(this.ItemUpdateEvent);
+			Uwci.ItemUpdateEvent += ItemUpdateEvent;
 		}
 
 		private void UnBindEvent()
 		{
 			// Only the list update handler is removed; the click handlers live on child objects
 			// destroyed with this screen.
-			this.Uwci.ItemUpdateEvent -= new UIWrapContentItemExt.ItemUpdateHandler(this.ItemUpdateEvent);
+			Uwci.ItemUpdateEvent -= ItemUpdateEvent;
 		}
 	}
 }
