@@ -45,38 +45,38 @@ namespace Assets.Scripts.UI.Login
 		/// </summary>
 		private void InitUI()
 		{
-			if (this._initReady)
+			if (_initReady)
 			{
 				return;
 			}
-			this._initReady = true;
-			this.UwciExt.ItemUpdateEvent += new UIWrapContentItemExt.ItemUpdateHandler(this.UpdateItem);
-			int cellNum = this.UwciExt.GetCellNum();
+			_initReady = true;
+			UwciExt.ItemUpdateEvent += UpdateItem;
+			int cellNum = UwciExt.GetCellNum();
 			// Widget lists are filled in cell order, so each list is indexed by cell number, not
 			// by item index.
 			for (int i = 0; i < cellNum; i++)
 			{
-				GameObject childItem = this.UwciExt.GetChildItem(i);
-				this._iconUISprites.Add(childItem.GetComponent<UISprite>());
-				this._nameUILabels.Add(childItem.transform.Find("Name").GetComponent<UILabel>());
-				this._roleUILabels.Add(childItem.transform.Find("Role").GetComponent<UILabel>());
-				this._roleIconUISprites.Add(childItem.transform.Find("RoleIcon").GetComponent<UISprite>());
-				this._atkUILabels.Add(childItem.transform.Find("Atk").GetComponent<UILabel>());
-				this._vipUILabels.Add(childItem.transform.Find("Vip").GetComponent<UILabel>());
-				this._tagUISprites.Add(childItem.transform.Find("Tag").GetComponent<UISprite>());
+				GameObject childItem = UwciExt.GetChildItem(i);
+				_iconUISprites.Add(childItem.GetComponent<UISprite>());
+				_nameUILabels.Add(childItem.transform.Find("Name").GetComponent<UILabel>());
+				_roleUILabels.Add(childItem.transform.Find("Role").GetComponent<UILabel>());
+				_roleIconUISprites.Add(childItem.transform.Find("RoleIcon").GetComponent<UISprite>());
+				_atkUILabels.Add(childItem.transform.Find("Atk").GetComponent<UILabel>());
+				_vipUILabels.Add(childItem.transform.Find("Vip").GetComponent<UILabel>());
+				_tagUISprites.Add(childItem.transform.Find("Tag").GetComponent<UISprite>());
 			}
-			for (int j = 0; j < this.UwciExt.GetCellNum(); j++)
+			for (int j = 0; j < UwciExt.GetCellNum(); j++)
 			{
-				this.UwciExt.GetChildItem(j).GetComponent<UIEventListener>().onClick += new UIEventListener.VoidDelegate(this.OnClickItem);
+				UwciExt.GetChildItem(j).GetComponent<UIEventListener>().onClick += OnClickItem;
 			}
-			this._playerAvatorDictionary.Add("player001", "Avator2");
-			this._playerAvatorDictionary.Add("player002", "Avator3");
-			this._playerAvatorDictionary.Add("player003", "Avator1");
-			this._playerAvatorDictionary.Add("player004", "Avator4");
-			base.transform.Find("BtnClose").GetComponent<UIButton>().onClick.Add(new EventDelegate(new EventDelegate.Callback(this.OnClickBtnClose)));
-			base.transform.Find("BtnArrowLeft").GetComponent<UIButton>().onClick.Add(new EventDelegate(new EventDelegate.Callback(this.OnClickBtnArrowLeft)));
-			base.transform.Find("BtnArrowRight").GetComponent<UIButton>().onClick.Add(new EventDelegate(new EventDelegate.Callback(this.OnClickBtnArrowRight)));
-			base.transform.Find("BtnSelect").GetComponent<UIButton>().onClick.Add(new EventDelegate(new EventDelegate.Callback(this.OnClickBtnSelect)));
+			_playerAvatorDictionary.Add("player001", "Avator2");
+			_playerAvatorDictionary.Add("player002", "Avator3");
+			_playerAvatorDictionary.Add("player003", "Avator1");
+			_playerAvatorDictionary.Add("player004", "Avator4");
+			transform.Find("BtnClose").GetComponent<UIButton>().onClick.Add(new EventDelegate(OnClickBtnClose));
+			transform.Find("BtnArrowLeft").GetComponent<UIButton>().onClick.Add(new EventDelegate(OnClickBtnArrowLeft));
+			transform.Find("BtnArrowRight").GetComponent<UIButton>().onClick.Add(new EventDelegate(OnClickBtnArrowRight));
+			transform.Find("BtnSelect").GetComponent<UIButton>().onClick.Add(new EventDelegate(OnClickBtnSelect));
 		}
 
 		private void UpdateItem(int cellIndex, int itemIndex)
@@ -85,7 +85,7 @@ namespace Assets.Scripts.UI.Login
 			{
 				return;
 			}
-			PlayerSimpleInfo playerSimpleInfo = this._playerSimpleInfos[itemIndex];
+			PlayerSimpleInfo playerSimpleInfo = _playerSimpleInfos[itemIndex];
 			if (playerSimpleInfo == null)
 			{
 				return;
@@ -93,68 +93,62 @@ namespace Assets.Scripts.UI.Login
 			string id = TemplateManager.Instance.FindTemplateFromCache<PlayerTemplate>(playerSimpleInfo.TemplateId).Id;
 			// Template ids missing from the map fall back to "Avator1", and the role icon and tag
 			// sprites are derived from the same name.
-			string text = this._playerAvatorDictionary.ContainsKey(id) ? this._playerAvatorDictionary[id] : "Avator1";
-			if (this._playerAvatorDictionary.ContainsKey(id))
+			string avatarSprite = _playerAvatorDictionary.ContainsKey(id) ? _playerAvatorDictionary[id] : "Avator1";
+			if (_playerAvatorDictionary.ContainsKey(id))
 			{
-				this._iconUISprites[cellIndex].spriteName = text;
+				_iconUISprites[cellIndex].spriteName = avatarSprite;
 				// Sprite names follow one pattern, e.g. "Avator3" gives "Name3" and "Tag3".
-				this._roleIconUISprites[cellIndex].spriteName = text.Replace("Avator", "Name");
+				_roleIconUISprites[cellIndex].spriteName = avatarSprite.Replace("Avator", "Name");
 			}
 			else
 			{
-				this._iconUISprites[cellIndex].spriteName = "Avator1";
-				this._roleIconUISprites[cellIndex].spriteName = "Name1";
+				_iconUISprites[cellIndex].spriteName = "Avator1";
+				_roleIconUISprites[cellIndex].spriteName = "Name1";
 			}
-			this._nameUILabels[cellIndex].text = string.Concat(new object[]
-			{
-				"Lv.",
-				playerSimpleInfo.Level,
-				" ",
-				playerSimpleInfo.PlayerName
-			});
-			this._roleUILabels[cellIndex].text = ExtendedMonoBehaviour._("职业:");
-			this._atkUILabels[cellIndex].text = ExtendedMonoBehaviour._("战力:") + "[ff0000]" + playerSimpleInfo.TotalFightPoint;
-			this._vipUILabels[cellIndex].text = ExtendedMonoBehaviour._("VIP等级:") + "[00ffff]" + playerSimpleInfo.VipLevel;
-			this._tagUISprites[cellIndex].spriteName = text.Replace("Avator", "Tag");
+			_nameUILabels[cellIndex].text = "Lv." + playerSimpleInfo.Level + " " + playerSimpleInfo.PlayerName;
+			_roleUILabels[cellIndex].text = _("职业:");
+			_atkUILabels[cellIndex].text = _("战力:") + "[ff0000]" + playerSimpleInfo.TotalFightPoint;
+			_vipUILabels[cellIndex].text = _("VIP等级:") + "[00ffff]" + playerSimpleInfo.VipLevel;
+			_tagUISprites[cellIndex].spriteName = avatarSprite.Replace("Avator", "Tag");
 			// The selection tag is shown only on the cell currently showing the selected item,
 			// since cells are reused while scrolling.
-			this._tagUISprites[cellIndex].enabled = (itemIndex == this._selectItemIndex);
+			_tagUISprites[cellIndex].enabled = (itemIndex == _selectItemIndex);
 		}
 
 		public void InitRoleInfo(List<PlayerSimpleInfo> players)
 		{
-			this.InitUI();
-			this._playerSimpleInfos = players;
+			InitUI();
+			_playerSimpleInfos = players;
 			// Players must be set before Init, because Init can raise UpdateItem which reads
 			// _playerSimpleInfos.
-			this.UwciExt.Init(players.Count);
+			UwciExt.Init(players.Count);
 		}
 
 		public void OnClickBtnClose()
 		{
-			base.transform.gameObject.SetActive(false);
+			transform.gameObject.SetActive(false);
 		}
 
 		public void OnClickBtnArrowLeft()
 		{
-			this.UwciExt.MoveToPrevItem();
+			UwciExt.MoveToPrevItem();
 		}
 
 		public void OnClickBtnArrowRight()
 		{
-			this.UwciExt.MoveToNextItem();
+			UwciExt.MoveToNextItem();
 		}
 
 		private void OnClickItem(GameObject go)
 		{
 			// Cell number comes from the clicked object's name, e.g. "Item2" gives 2.
 			int cellIndex = int.Parse(go.name.Replace("Item", string.Empty));
-			int itemIndexByCell = this.UwciExt.GetItemIndexByCell(cellIndex);
-			this._selectItemIndex = itemIndexByCell;
-			for (int i = 0; i < this.UwciExt.GetCellNum(); i++)
+			int itemIndexByCell = UwciExt.GetItemIndexByCell(cellIndex);
+			_selectItemIndex = itemIndexByCell;
+			for (int i = 0; i < UwciExt.GetCellNum(); i++)
 			{
-				int itemIndexByCell2 = this.UwciExt.GetItemIndexByCell(i);
-				this._tagUISprites[i].enabled = (itemIndexByCell2 == this._selectItemIndex);
+				int cellItemIndex = UwciExt.GetItemIndexByCell(i);
+				_tagUISprites[i].enabled = (cellItemIndex == _selectItemIndex);
 			}
 		}
 
@@ -162,13 +156,13 @@ namespace Assets.Scripts.UI.Login
 		{
 			// _selectItemIndex starts at 0, so without a click the first character in the list is
 			// chosen.
-			Guid id = this._playerSimpleInfos[this._selectItemIndex].PlayerId;
-			base.StartCoroutine(GameManager.Instance.PlayerLogic.CoSelectPlayerAfterCombineRole(id));
+			Guid id = _playerSimpleInfos[_selectItemIndex].PlayerId;
+			StartCoroutine(GameManager.Instance.PlayerLogic.CoSelectPlayerAfterCombineRole(id));
 		}
 
 		private void OnDestroy()
 		{
-			this.UwciExt.ItemUpdateEvent -= new UIWrapContentItemExt.ItemUpdateHandler(this.UpdateItem);
+			UwciExt.ItemUpdateEvent -= UpdateItem;
 		}
 	}
 }

@@ -20,27 +20,27 @@ namespace Assets.Scripts.UI.Login
 
 		private void Awake()
 		{
-			this._label = base.gameObject.transform.Find("Label").GetComponent<UILabel>();
-			this._button = base.GetComponent<UIButton>();
-			this._button.onClick.Add(new EventDelegate(new EventDelegate.Callback(this.OnClicked)));
+			_label = gameObject.transform.Find("Label").GetComponent<UILabel>();
+			_button = GetComponent<UIButton>();
+			_button.onClick.Add(new EventDelegate(OnClicked));
 			// -1 stands for no value until SetCaptionAndValue is called.
-			this._value = -1;
+			_value = -1;
 		}
 
 		public void SetCaptionAndValue(string caption, int value)
 		{
-			this._label.text = CommonUtility.GetColoredTextString(caption, this.TextColor);
-			this._value = value;
+			_label.text = CommonUtility.GetColoredTextString(caption, TextColor);
+			_value = value;
 		}
 
 		private void OnClicked()
 		{
 			// Copying the delegate first avoids a null call if the handler is cleared between the
 			// check and the call.
-			Action<int> clicked = this.Clicked;
+			Action<int> clicked = Clicked;
 			if (clicked != null)
 			{
-				clicked(this._value);
+				clicked(_value);
 			}
 		}
 	}

@@ -22,36 +22,36 @@ namespace Assets.Scripts.UI.Login
 
 		private void Awake()
 		{
-			this._name = base.transform.Find("lblName").GetComponent<UILabel>();
-			this._tag = base.transform.Find("lblTag").GetComponent<UILabel>();
-			this._button = base.GetComponent<UIButton>();
-			this._button.onClick.Add(new EventDelegate(new EventDelegate.Callback(this.OnClicked)));
+			_name = transform.Find("lblName").GetComponent<UILabel>();
+			_tag = transform.Find("lblTag").GetComponent<UILabel>();
+			_button = GetComponent<UIButton>();
+			_button.onClick.Add(new EventDelegate(OnClicked));
 		}
 
 		/// <summary>
 		/// The open flag decides whether clicks are passed on; name and tag are shown as given.
 		/// </summary>
-		public void SetNameAndTag(int index, string n, string t, bool open)
+		public void SetNameAndTag(int index, string serverName, string serverTag, bool open)
 		{
-			this._index = index;
-			this._name.text = n;
-			this._tag.text = t;
-			this._open = open;
+			_index = index;
+			_name.text = serverName;
+			_tag.text = serverTag;
+			_open = open;
 		}
 
 		private void OnClicked()
 		{
 			// Clicks on closed servers are ignored without any feedback.
-			if (!this._open)
+			if (!_open)
 			{
 				return;
 			}
 			// Copying the event delegate first avoids a null call if the last subscriber leaves
 			// between the check and the call.
-			Action<int> clicked = this.Clicked;
+			Action<int> clicked = Clicked;
 			if (clicked != null)
 			{
-				clicked(this._index);
+				clicked(_index);
 			}
 		}
 	}
