@@ -14,9 +14,9 @@ namespace Assets.Scripts.ThirdPartySDK
 
         public void SdkInit()
         {
-            var obj = new GameObject("SdkCallbackObject");
-            obj.AddComponent<Callbacks>();
-            Debug.Log(obj.name);
+            var callbackObject = new GameObject("SdkCallbackObject");
+            callbackObject.AddComponent<Callbacks>();
+            Debug.Log(callbackObject.name);
 
             var config = SDKConfigHelper.GetConfig();
 #if UNITY_ANDROID

@@ -777,7 +777,7 @@ namespace Assets.Scripts.UI.EquipTeam
             if (_checkRedArrowCount >= 10)
             {
                 _checkRedArrowCount = 0;
-                int num = uwci.GetItemIndexMaxInView();
+                int lastVisibleIndex = uwci.GetItemIndexMaxInView();
                 bool show = false;
                 // Only cells 3 to 5 are checked, the ones that can be off screen; the arrow shows
                 // when any of them has a marker and lies beyond the last visible item.
@@ -785,7 +785,7 @@ namespace Assets.Scripts.UI.EquipTeam
                 {
                     if (_teamItems[i].RedTip.enabled || _teamItems[i].NormalTip.enabled || _teamItems[i].LevelUpTip.enabled)
                     {
-                        if (num < i)
+                        if (lastVisibleIndex < i)
                         {
                             show = true;
                             break;
@@ -1354,7 +1354,7 @@ namespace Assets.Scripts.UI.EquipTeam
             }
         }
 
-        private void PlayerEquipmentChanged(PlayerEquipmentPart obj)
+        private void PlayerEquipmentChanged(PlayerEquipmentPart part)
         {
             if (_enterType == PlayerEquipTeamEnterType.Team)
             {

@@ -43,15 +43,15 @@ namespace Assets.Scripts.UI.EquipTeam
                 .Where(x => team == null || x.Template.Part == team.GetPartByIndex(UIEquipTeam._selectEquipSlotIndex)).ToList();
             for (int i = 0; i < _equipments.Count; i++)
             {
-                GameObject obj = (GameObject)Instantiate(EquipmentItemPrefab);
-                obj.name = "Item" + i;
-                obj.transform.parent = Grid.transform;
-                obj.transform.localScale = Vector3.one;
+                GameObject itemObject = (GameObject)Instantiate(EquipmentItemPrefab);
+                itemObject.name = "Item" + i;
+                itemObject.transform.parent = Grid.transform;
+                itemObject.transform.localScale = Vector3.one;
                 Dictionary<string, long> attributes = GameLogic.PlayerEquipmentLogic.GetEquipmentDiffAttributes(
                     new List<PlayerEquipment>(), new List<PlayerEquipment> { _equipments[i] });
-                obj.transform.Find("LblName").GetComponent<UILabel>().text = _equipments[i].Template.Name + " +" + _equipments[i].EnhanceLevel;
-                obj.transform.Find("LblAttribute").GetComponent<UILabel>().text = string.Join(" ", attributes.Select(x => x.Key + "+" + x.Value));
-                UIEventListener.Get(obj).onClick = OnClickItem;
+                itemObject.transform.Find("LblName").GetComponent<UILabel>().text = _equipments[i].Template.Name + " +" + _equipments[i].EnhanceLevel;
+                itemObject.transform.Find("LblAttribute").GetComponent<UILabel>().text = string.Join(" ", attributes.Select(x => x.Key + "+" + x.Value));
+                UIEventListener.Get(itemObject).onClick = OnClickItem;
             }
             Grid.Reposition();
         }

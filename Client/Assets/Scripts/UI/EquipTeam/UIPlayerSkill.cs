@@ -41,12 +41,12 @@ namespace Assets.Scripts.UI.EquipTeam
             _skillIds = GameLogic.PlayerSkillLogic.GetCurrentPlayerTemplate().LevelLimitOfSkill.Keys.ToList();
             for (int i = 0; i < _skillIds.Count; i++)
             {
-                GameObject obj = (GameObject)Instantiate(SkillItemPrefab);
-                obj.name = "Item" + i;
-                obj.transform.parent = Grid.transform;
-                obj.transform.localScale = Vector3.one;
-                obj.transform.Find("LblName").GetComponent<UILabel>().text = GameLogic.PlayerSkillLogic.GetPlayerSkillTemplateBySkillId(_skillIds[i]).Name;
-                UIEventListener.Get(obj.transform.Find("BtnLearn").gameObject).onClick = OnClickBtnLearn;
+                GameObject itemObject = (GameObject)Instantiate(SkillItemPrefab);
+                itemObject.name = "Item" + i;
+                itemObject.transform.parent = Grid.transform;
+                itemObject.transform.localScale = Vector3.one;
+                itemObject.transform.Find("LblName").GetComponent<UILabel>().text = GameLogic.PlayerSkillLogic.GetPlayerSkillTemplateBySkillId(_skillIds[i]).Name;
+                UIEventListener.Get(itemObject.transform.Find("BtnLearn").gameObject).onClick = OnClickBtnLearn;
                 UpdateItem(i);
             }
             Grid.Reposition();

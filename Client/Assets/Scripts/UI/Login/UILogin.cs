@@ -1294,15 +1294,15 @@ namespace Assets.Scripts.UI.Login
                 // tagged Closed, so fully closed ranges never appear.
                 if (validCount > 0)
                 {
-                    var obj = (ServerListItem)Instantiate(ServerListPrefab);
+                    var sectionButton = (ServerListItem)Instantiate(ServerListPrefab);
                     // The caption's upper bound is clamped to maxZone: i = 11 with maxZone 12
                     // reads "11-12". The value i is what the button reports on click, and it
                     // becomes the section start in listButton_Clicked.
-                    obj.SetCaptionAndValue(string.Format("{0}-{1}区"._(), i, Math.Min(maxZone, i + 4)), i);
+                    sectionButton.SetCaptionAndValue(string.Format("{0}-{1}区"._(), i, Math.Min(maxZone, i + 4)), i);
 
-                    obj.Clicked = this.listButton_Clicked;
+                    sectionButton.Clicked = this.listButton_Clicked;
 
-                    items.Add(obj);
+                    items.Add(sectionButton);
                 }
             }
 

@@ -44,11 +44,11 @@ namespace Assets.Scripts.UI.UIDepot
             List<Daldedor> daldedors = ClientApplication.Instance.CurrentPlayer.DaldedorInventory.Daldedors.Values.ToList();
             for (int i = 0; i < daldedors.Count; i++)
             {
-                GameObject obj = (GameObject)Instantiate(DepotContentItemPrefab);
-                obj.name = "Item" + i;
-                obj.transform.parent = Grid.transform;
-                obj.transform.localScale = Vector3.one;
-                DepotContentItem item = obj.GetComponent<DepotContentItem>();
+                GameObject itemObject = (GameObject)Instantiate(DepotContentItemPrefab);
+                itemObject.name = "Item" + i;
+                itemObject.transform.parent = Grid.transform;
+                itemObject.transform.localScale = Vector3.one;
+                DepotContentItem item = itemObject.GetComponent<DepotContentItem>();
                 item.SetItemInfo(daldedors[i], true, true);
                 UIEventListener.Get(item.ItemIconUITexture.gameObject).onClick = OnClickItem;
             }

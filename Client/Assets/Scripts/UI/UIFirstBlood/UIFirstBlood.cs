@@ -195,14 +195,14 @@ namespace Assets.Scripts.UI.UIFirstBlood
         private void InstantiatePrefab(AwardType awardtype, DaldedorTemplate daldedorTemp, DaldedorItemTemplate itemTemp,
             int itemCount = 0, uint addExp = 0, uint realMoney = 0, ulong gameMoney = 0, uint emblems = 0, uint winPoint = 0)
         {
-            GameObject obj = Instantiate(FirstBloodAwardPrefab) as GameObject;
-            if (obj == null) return;
-            obj.transform.parent = GrdEntry.gameObject.transform;
-            obj.transform.localScale = Vector3.one;
+            GameObject entryObject = Instantiate(FirstBloodAwardPrefab) as GameObject;
+            if (entryObject == null) return;
+            entryObject.transform.parent = GrdEntry.gameObject.transform;
+            entryObject.transform.localScale = Vector3.one;
             // Every entry opens the shared details panel, which reads its data back from the entry
             // component.
-            UIEventListener.Get(obj.gameObject).onClick = ViewAwardDetails_OnClick;
-            UIFirstBloodEntry firstBloodEntry = obj.gameObject.GetComponent<UIFirstBloodEntry>();
+            UIEventListener.Get(entryObject).onClick = ViewAwardDetails_OnClick;
+            UIFirstBloodEntry firstBloodEntry = entryObject.GetComponent<UIFirstBloodEntry>();
             switch (awardtype)
             {
                 case AwardType.Daldedor:
@@ -234,7 +234,7 @@ namespace Assets.Scripts.UI.UIFirstBlood
                     break;
             }
 
-            _awardItemGameObjectsList.Add(obj);
+            _awardItemGameObjectsList.Add(entryObject);
         }
 
         private void ViewAwardDetails_OnClick(GameObject go)
