@@ -294,8 +294,8 @@ namespace Assets.Scripts.UI
             //L-M-R
             if (text.Length > 2)
             {
-                var flag = text.Substring(0, 3);
-                switch (flag)
+                var alignTag = text.Substring(0, 3);
+                switch (alignTag)
                 {
                     case "<L>":
                         // Replace removes every copy of the tag in the piece, not only the leading
@@ -1138,9 +1138,9 @@ namespace Assets.Scripts.UI
             _cdKeyPopup.gameObject.SetActive(false);
         }
 
-        void NewStatusChanged(StatusChangeArgs obj)
+        void NewStatusChanged(StatusChangeArgs args)
         {
-            if (obj.NewFriendRequestCount != 0 || GameManager.Instance.FriendLogic.TreeIsRipe)
+            if (args.NewFriendRequestCount != 0 || GameManager.Instance.FriendLogic.TreeIsRipe)
             {
                 ShowFirendTip();
             }
@@ -1149,7 +1149,7 @@ namespace Assets.Scripts.UI
                 // The friend dot stays only while there are pending requests or the tree is ripe.
                 HideFriendTip(null, null);
             }
-            ShowHideMailTip(obj.NewIndividualMailCount != 0);
+            ShowHideMailTip(args.NewIndividualMailCount != 0);
         }
 
         void ShowFirendTip()

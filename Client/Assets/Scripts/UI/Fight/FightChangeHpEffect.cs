@@ -10,11 +10,11 @@ namespace Assets.Scripts.UI.Fight
     /// </summary>
     class FightChangeHpEffect : ExtendedMonoBehaviour
     {
-        public void SetHp(long num, bool critical)
+        public void SetHp(long change, bool critical)
         {
             UILabel label = gameObject.GetComponent<UILabel>();
-            label.text = num > 0 ? "+" + num : num.ToString();
-            label.color = num < 0 ? Color.red : Color.green;
+            label.text = change > 0 ? "+" + change : change.ToString();
+            label.color = change < 0 ? Color.red : Color.green;
             label.fontSize = critical ? 40 : 30;
             CommonUtility.AddTweenPosition(gameObject, Vector3.zero, new Vector3(0, 60, 0), 0f, 0.8f);
             CommonUtility.AddTweenAlpha(gameObject, 1f, 0f, 0.5f, 0.3f);

@@ -129,13 +129,13 @@ namespace Assets.Scripts.UI.Fight
         }
 
 		//播放HP变化效果
-		public void PlayerChangeHpNum(long num, bool critical = false)
+		public void PlayerChangeHpNum(long change, bool critical = false)
 		{
 			GameObject go = Instantiate (ChangeHPEffectPrefab) as GameObject;
 			go.transform.parent = ChangeHpParent.transform;
 			go.transform.localScale = Vector3.one;
 			go.transform.localPosition = Vector3.zero;
-			go.GetComponent<FightChangeHpEffect> ().SetHp (num, critical);
+			go.GetComponent<FightChangeHpEffect> ().SetHp (change, critical);
 		}
 
 		//显示技能名字

@@ -37,7 +37,7 @@ namespace Assets.Scripts.UI.UIFirstBlood
         /// Shows one reward in the popup; the count and stars start hidden and appear only when
         /// they apply.
         /// </summary>
-        internal void UpdateData(Texture tex2D, byte rarity, ulong num, string entryName, string description)
+        internal void UpdateData(Texture tex2D, byte rarity, ulong count, string entryName, string description)
         {
             UITools.Instance.HideGameObject(LblNum.gameObject, SprStar.gameObject, SprIconBg.gameObject);
             
@@ -45,10 +45,10 @@ namespace Assets.Scripts.UI.UIFirstBlood
             SpriteTools.Instance.SetTextureColorByRarity(TexFrame, rarity, SprFrame);
 
             // A count of 1 is not shown, so a single daldedor shows no "×1".
-            if (num > 1)
+            if (count > 1)
             {
                 UITools.Instance.ShowGameObject(LblNum.gameObject);
-                LblNum.text = string.Format(_("×{0}"), num);
+                LblNum.text = string.Format(_("×{0}"), count);
             }
             if (rarity > 0)
             {
