@@ -834,7 +834,7 @@ namespace Assets.Scripts.UI
                 SetBtnActive(BossBtnBg2, false);
                 SetBtnActive(BossBtnBg1, true);
 
-                var bossName = FightOperations.GetMapTemplateBySerialNum((byte)(ClientApplication.Instance.CurrentPlayer.MaxStageNum)).Id;
+                var bossName = FightOperations.GetMapTemplateBySerialNum(ClientApplication.Instance.CurrentPlayer.MaxStageNum).Id;
                 BossBtnTip.text = "Boss";
             }
         }

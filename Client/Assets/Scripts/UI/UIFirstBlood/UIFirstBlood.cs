@@ -362,8 +362,7 @@ namespace Assets.Scripts.UI.UIFirstBlood
         private StageTemplate GetStageTemplateByStageNum(byte stageNum)
         {
             string storyStageTemplatedId = FightOperations.GetMapTemplateBySerialNum(stageNum).Id;
-            StageTemplate template = TemplateManager.Instance.FindTemplateFromCache<StageTemplate>(storyStageTemplatedId);
-            return template;
+            return TemplateManager.Instance.FindTemplateFromCache<StageTemplate>(storyStageTemplatedId);
         }
 
         private void BtnExit_Click(GameObject go)
