@@ -686,7 +686,7 @@ namespace Assets.Scripts.UI.Fight
             }
 
             // The fight window hides itself only after any reward screen coroutine has finished.
-            SingletonMonoBehaviourBase<UIManager>.Instance.HideUI(Id);
+            UIManager.Instance.HideUI(Id);
         }
 
         /// <summary>

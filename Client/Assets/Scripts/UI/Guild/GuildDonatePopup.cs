@@ -17,7 +17,7 @@ namespace Assets.Scripts.UI.Guild
         public void ResetForm()
         {
             LblContribution.text = string.Format(_("当前贡献：{0}"),
-                SingletonMonoBehaviourBase<ClientApplication>.Instance.CurrentPlayer.GuildContribution);
+                ClientApplication.Instance.CurrentPlayer.GuildContribution);
         }
     }
 }

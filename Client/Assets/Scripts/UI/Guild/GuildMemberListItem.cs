@@ -178,16 +178,16 @@ namespace Assets.Scripts.UI.Guild
                 var parameter = new ViewPlayerDetailParameter
                 {
                     Player = _player,
-                    IsInBlackList = SingletonMonoBehaviourBase<ClientApplication>.Instance.CurrentPlayer.Blacklist.Contains(_player.Id),
+                    IsInBlackList = ClientApplication.Instance.CurrentPlayer.Blacklist.Contains(_player.Id),
                     IsOnline =
                         _player.IsOnline(
-                            SingletonMonoBehaviourBase<GameManager>.Instance.ServerTimerLogic.GetCaculatedServerTime()),
+                            GameManager.Instance.ServerTimerLogic.GetCaculatedServerTime()),
                     
-                    IsSelf = SingletonMonoBehaviourBase<ClientApplication>.Instance.CurrentPlayer.Id == _player.Id,
+                    IsSelf = ClientApplication.Instance.CurrentPlayer.Id == _player.Id,
                     IsViewAttackInfo = true,
                 };
 
-                StartCoroutine(SingletonMonoBehaviourBase<UIManager>.Instance.CoShowUI("UI_ViewPlayerDetails", _parent, parameter, false));
+                StartCoroutine(UIManager.Instance.CoShowUI("UI_ViewPlayerDetails", _parent, parameter, false));
             }
             else
             {

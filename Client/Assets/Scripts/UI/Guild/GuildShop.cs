@@ -53,7 +53,7 @@ namespace Assets.Scripts.UI.Guild
 
         void ResetDonateLabel()
         {
-            _lblDonationPoint.text = SingletonMonoBehaviourBase<ClientApplication>.Instance.CurrentPlayer.GuildContribution.ToString();
+            _lblDonationPoint.text = ClientApplication.Instance.CurrentPlayer.GuildContribution.ToString();
         }
 
         public void ResetForm()
@@ -63,7 +63,7 @@ namespace Assets.Scripts.UI.Guild
             _shopItemData.Clear();
             ResetDonateLabel();
 
-            var templates = SingletonMonoBehaviourBase<GameManager>.Instance.GuildLogic.GetShopItems().ToList();
+            var templates = GameManager.Instance.GuildLogic.GetShopItems().ToList();
 
             for (int i = 0; i < _items.Length; i++)
             {
@@ -78,16 +78,16 @@ namespace Assets.Scripts.UI.Guild
                     continue;
 
                 var template = templates[i];
-                var pokeTemp = SingletonMonoBehaviourBase<TemplateManager>.Instance.FindTemplateFromCache<DaldedorTemplate>(template.ItemId);
+                var daldedorTemplate = TemplateManager.Instance.FindTemplateFromCache<DaldedorTemplate>(template.ItemId);
 
                 var shopItemData = new ShopItemData
                 {
                     Count = template.Count,
-                    IconId = pokeTemp.PictureBig,
+                    IconId = daldedorTemplate.PictureBig,
                     Id = template.Id,
-                    Name = pokeTemp.Name,
+                    Name = daldedorTemplate.Name,
                     Price = template.Contribution,
-                    Rarity = pokeTemp.Rarity
+                    Rarity = daldedorTemplate.Rarity
                 };
 
                 item.gameObject.SetActive(true);
@@ -103,14 +103,14 @@ namespace Assets.Scripts.UI.Guild
             // The id comes from an item filled in the last ResetForm, so the key is present.
             ShopItemData item = _shopItemData[itemId];
 
-            SingletonMonoBehaviourBase<UIManager>.Instance.ShowMessageBox(_("确认兑换"),
+            UIManager.Instance.ShowMessageBox(_("确认兑换"),
                 string.Format(_("你确认花费{0}点贡献兑换 {1} {2}只吗？"), item.Price, item.Name, item.Count),
                 _("确定"), _("取消"), false, false, false, () => BuyConfirmed(itemId), null);
         }
 
         private void BuyConfirmed(string itemId)
         {
-            SingletonMonoBehaviourBase<GameManager>.Instance.GuildLogic.Buy(itemId, BuyCallback);
+            GameManager.Instance.GuildLogic.Buy(itemId, BuyCallback);
         }
 
         private void BuyCallback(GameErrorCode err)
@@ -124,7 +124,7 @@ namespace Assets.Scripts.UI.Guild
             }
             else
             {
-                SingletonMonoBehaviourBase<UIManager>.Instance.ShowTipBox(SingletonMonoBehaviourBase<GameManager>.Instance.GetGameErrorCodeString(err), 2f);   
+                UIManager.Instance.ShowTipBox(GameManager.Instance.GetGameErrorCodeString(err), 2f);   
             }
         }
 

@@ -55,7 +55,7 @@ namespace Assets.Scripts.UI.Guild
 
             // The icon loads asynchronously and is set when loading completes.
             StartCoroutine(
-                SingletonMonoBehaviourBase<ResourceManager>.Instance.CoLoadResource<UnityEngine.Texture2D, string>
+                ResourceManager.Instance.CoLoadResource<UnityEngine.Texture2D, string>
                     (data.IconId, (id, o, v, result, d) =>
                    { _texIcon.mainTexture = o; }, true, false, false, null)
                 );
@@ -107,7 +107,7 @@ namespace Assets.Scripts.UI.Guild
             UnityEngine.Texture tex = _texIcon.mainTexture;
             if (tex != null)
             {
-                SingletonMonoBehaviourBase<ResourceManager>.Instance.DestroyCachedResource(tex);
+                ResourceManager.Instance.DestroyCachedResource(tex);
             }
         }
     }

@@ -39,7 +39,7 @@ namespace Assets.Scripts.UI.Guild
             UILabel lblHint = transform.Find("lblHint").GetComponent<UILabel>();
             // Shows the guild's current limit, read again on every reset so it reflects a
             // successful change.
-            lblHint.text = string.Format(_("输入加入战团战斗力要求，当前为{0}"), SingletonMonoBehaviourBase<GameManager>.Instance.GuildLogic.MyGuild.JoinInFightPointLimit);
+            lblHint.text = string.Format(_("输入加入战团战斗力要求，当前为{0}"), GameManager.Instance.GuildLogic.MyGuild.JoinInFightPointLimit);
         }
 
         void OnOkClicked()
@@ -49,11 +49,11 @@ namespace Assets.Scripts.UI.Guild
             // decimals and values above uint.MaxValue show a tip instead.
             if (!uint.TryParse(_txtInput.value, out joinInFightPointLimit))
             {
-                SingletonMonoBehaviourBase<UIManager>.Instance.ShowTipBox(_("请输入有效的战斗力数值"), 2f);
+                UIManager.Instance.ShowTipBox(_("请输入有效的战斗力数值"), 2f);
                 return;
             }
 
-            SingletonMonoBehaviourBase<GameManager>.Instance.GuildLogic.ChangeJoinPrerequsite(joinInFightPointLimit, Callback);
+            GameManager.Instance.GuildLogic.ChangeJoinPrerequsite(joinInFightPointLimit, Callback);
         }
 
         void Callback(GameErrorCode err)
@@ -69,7 +69,7 @@ namespace Assets.Scripts.UI.Guild
             }
             else
             {
-                SingletonMonoBehaviourBase<UIManager>.Instance.ShowTipBox(SingletonMonoBehaviourBase<GameManager>.Instance.GetGameErrorCodeString(err), 2f);   
+                UIManager.Instance.ShowTipBox(GameManager.Instance.GetGameErrorCodeString(err), 2f);   
             }
         }
 

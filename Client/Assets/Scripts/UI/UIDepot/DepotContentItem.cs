@@ -142,7 +142,7 @@ namespace Assets.Scripts.UI.UIDepot
         private IEnumerator CoLoadDaldedorIcon(string assetId)
         {
             Texture2D tex = null;
-            yield return StartCoroutine(SingletonMonoBehaviourBase<ResourceManager>.Instance.CoLoadResource<Texture2D, string>(assetId,
+            yield return StartCoroutine(ResourceManager.Instance.CoLoadResource<Texture2D, string>(assetId,
                 (id, o, v, result, data) =>
                 {
                     tex = o;
@@ -169,7 +169,7 @@ namespace Assets.Scripts.UI.UIDepot
             {
                 return;
             }
-            SingletonMonoBehaviourBase<ResourceManager>.Instance.DestroyCachedResource(oldTexture);
+            ResourceManager.Instance.DestroyCachedResource(oldTexture);
         }
 
         public void OnDestroy()
