@@ -1331,10 +1331,10 @@ namespace Assets.Scripts.UI.Login
             KeyValuePairClass<ServerListTemplate, KeyValuePairClass<ServerTagTypes, string>> server = this._userOperations.GetRecentOrRecommendServer();
 
             this._recommendedServer = server.Key;
-            var serverst = this._userOperations.GetServerTag(this._recommendedServer.ServerId);
+            var serverTag = this._userOperations.GetServerTag(this._recommendedServer.ServerId);
 
             this.UpdateRecentServerInfo(this._recommendedServer.ServerZoneId, this._recommendedServer.ServerName,
-                serverst.Key, this._userOperations.IsServerJoinable(serverst.Key), serverst.Value);
+                serverTag.Key, this._userOperations.IsServerJoinable(serverTag.Key), serverTag.Value);
             this.SelectServer(this._recommendedServer);
 
             int nearestOpenServerIndex = this.RefreshServerListAndGetMinZone();
