@@ -378,8 +378,8 @@ namespace Assets.Scripts.UI.EquipTeam
                     // For the player's own team the creature is read fresh from the inventory by
                     // Guid each time, so stats follow server updates; another player's team uses
                     // the snapshot passed in.
-                    Guid pkId = ClientApplication.Instance.CurrentPlayer.FightDaldedors[_selectedTeamSlot];
-                    _currentDaldedor = ClientApplication.Instance.CurrentPlayer.DaldedorInventory.Daldedors[pkId];
+                    Guid daldedorId = ClientApplication.Instance.CurrentPlayer.FightDaldedors[_selectedTeamSlot];
+                    _currentDaldedor = ClientApplication.Instance.CurrentPlayer.DaldedorInventory.Daldedors[daldedorId];
                 }
                 else if (_enterType == PlayerEquipTeamEnterType.FromSkillUIOther)
                 {
@@ -396,10 +396,10 @@ namespace Assets.Scripts.UI.EquipTeam
                 _daldedorSkillItems[i].ViewDetailMode = (_enterType == PlayerEquipTeamEnterType.FromSkillUIPersonal || _enterType == PlayerEquipTeamEnterType.FromSkillUIOther);
             }
 
-            DaldedorOperator po = new DaldedorOperator(_currentDaldedor);
+            DaldedorOperator daldedorOperator = new DaldedorOperator(_currentDaldedor);
             // Stats shown are computed at the creature's current level from DaldedorOperator, not
             // taken from the entity.
-            DaldedorAttribute att = po.CalculateDaldedorFightAttribute(_currentDaldedor.Level);
+            DaldedorAttribute att = daldedorOperator.CalculateDaldedorFightAttribute(_currentDaldedor.Level);
 
             DaldedorInfo1UILabel.text = "生命".@_() + ": " + att.Hp + "\n"
                                   + "物攻".@_() + ": " + att.Attack + "\n"
@@ -528,18 +528,18 @@ namespace Assets.Scripts.UI.EquipTeam
 
             for (int i = 0; i < _teamSlotCount; i++)
             {
-                Entity.Daldedor pk;
+                Entity.Daldedor daldedor;
                 if (i < _teamDaldedors.Count)
                 {
-                    pk = _teamDaldedors[i];
+                    daldedor = _teamDaldedors[i];
                 }
                 else
                 {
-                    pk = null;
+                    daldedor = null;
                 }
                 _teamItems[i].ShowSkillLevelUpTip(false);
 
-                bool show = UpdateSkillSlotLevelUpTip(pk);
+                bool show = UpdateSkillSlotLevelUpTip(daldedor);
                 if (show)
                 {
                     // On the team page any creature with a skill that can level up is checked; on
@@ -593,8 +593,8 @@ namespace Assets.Scripts.UI.EquipTeam
             {
                 return false;
             }
-            DaldedorOperator po = new DaldedorOperator(daldedor);
-            byte skillSlotCount = po.GetSkillSlotCount();
+            DaldedorOperator daldedorOperator = new DaldedorOperator(daldedor);
+            byte skillSlotCount = daldedorOperator.GetSkillSlotCount();
             bool show = false;
             for (int i = 0; i < 6; i++)
             {
@@ -1835,9 +1835,9 @@ namespace Assets.Scripts.UI.EquipTeam
                 _teamItems[_teamDaldedors.Count - 1].ShowEmptySlotTip(false);
                 _selectedTeamSlot = -1;
 
-                uint fValue = GetDaldedorFightValue(_selectedDaldedor);
+                uint fightValue = GetDaldedorFightValue(_selectedDaldedor);
 
-                Manager.ShowAttributeChangeTipBox(string.Format("战斗力+{0}".@_(), fValue), Color.white, 2f);
+                Manager.ShowAttributeChangeTipBox(string.Format("战斗力+{0}".@_(), fightValue), Color.white, 2f);
                 CheckTeamEmptyTip();
             }
             else
@@ -1869,7 +1869,7 @@ namespace Assets.Scripts.UI.EquipTeam
             {
                 // The outgoing creature's value must be read before the team list is rebuilt,
                 // because after ReplaceDaldedor this slot holds the new one.
-                uint fValue = GetDaldedorFightValue(_teamDaldedors[_selectedTeamSlot]);
+                uint oldFightValue = GetDaldedorFightValue(_teamDaldedors[_selectedTeamSlot]);
                 // Rebuilt first so ReplaceDaldedor works on a list that matches the player's
                 // current team, then rebuilt again so _teamDaldedors reflects the swap.
                 GetDaldedorTeam();
@@ -1886,18 +1886,18 @@ namespace Assets.Scripts.UI.EquipTeam
 
                 UpdateEvolveBtnText();
 
-                uint fValue2 = GetDaldedorFightValue(_selectedDaldedor);
+                uint newFightValue = GetDaldedorFightValue(_selectedDaldedor);
                 // Both values are uint; the difference is taken as uint and cast to int, so a loss
                 // wraps and comes back negative. For example 800 - 1000 gives -200, shown as
                 // "-200".
-                int fvalue = (int)(fValue2 - fValue);
-                if (fvalue > 0)
+                int fightValueChange = (int)(newFightValue - oldFightValue);
+                if (fightValueChange > 0)
                 {
-                    Manager.ShowAttributeChangeTipBox(string.Format("战斗力+{0}".@_(), fvalue), Color.white, 2f);
+                    Manager.ShowAttributeChangeTipBox(string.Format("战斗力+{0}".@_(), fightValueChange), Color.white, 2f);
                 }
                 else
                 {
-                    Manager.ShowAttributeChangeTipBox(string.Format("战斗力-{0}".@_(), -fvalue), Color.white, 2f);
+                    Manager.ShowAttributeChangeTipBox(string.Format("战斗力-{0}".@_(), -fightValueChange), Color.white, 2f);
                 }
             }
             else
@@ -1914,12 +1914,10 @@ namespace Assets.Scripts.UI.EquipTeam
 
         #endregion
 
-        private uint GetDaldedorFightValue(Entity.Daldedor pk)
+        private uint GetDaldedorFightValue(Entity.Daldedor daldedor)
         {
-            DaldedorAttribute attr = GameManager.Instance.DaldedorLogic.CalculateDaldedorFightAttribute(pk);
-            uint fValue = GameManager.Instance.DaldedorLogic.GetFightPoint(pk, attr);
-
-            return fValue;
+            DaldedorAttribute attr = GameManager.Instance.DaldedorLogic.CalculateDaldedorFightAttribute(daldedor);
+            return GameManager.Instance.DaldedorLogic.GetFightPoint(daldedor, attr);
         }
 
         private List<PlayerEquipment> _oldPlayerEquipments = new List<PlayerEquipment>();
