@@ -25,7 +25,7 @@ public class MapRangeLimit : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		//根据当前分辨率计算出移动范围
-		UIRoot root = FindObjectOfType<UIRoot>() as UIRoot;
+		UIRoot root = FindObjectOfType<UIRoot>();
 		if(root!=null){
 			// Converts screen pixels to NGUI virtual units, e.g. activeHeight 640 on a
 			// 1280-pixel-high screen gives a scale of 0.5.
