@@ -781,7 +781,7 @@ namespace Assets.Scripts.UI.EquipTeam
                 bool show = false;
                 // Only cells 3 to 5 are checked, the ones that can be off screen; the arrow shows
                 // when any of them has a marker and lies beyond the last visible item.
-                for (int i = 3; i < 6; i++)
+                for (int i = 3; i < _teamSlotCount; i++)
                 {
                     if (_teamItems[i].RedTip.enabled || _teamItems[i].NormalTip.enabled || _teamItems[i].LevelUpTip.enabled)
                     {
