@@ -1294,15 +1294,15 @@ namespace Assets.Scripts.UI.Login
                 // tagged Closed, so fully closed ranges never appear.
                 if (validCount > 0)
                 {
-                    var obj = (ServerListItem)Instantiate(ServerListPrefab);
+                    var sectionButton = (ServerListItem)Instantiate(ServerListPrefab);
                     // The caption's upper bound is clamped to maxZone: i = 11 with maxZone 12
                     // reads "11-12". The value i is what the button reports on click, and it
                     // becomes the section start in listButton_Clicked.
-                    obj.SetCaptionAndValue(string.Format("{0}-{1}区"._(), i, Math.Min(maxZone, i + 4)), i);
+                    sectionButton.SetCaptionAndValue(string.Format("{0}-{1}区"._(), i, Math.Min(maxZone, i + 4)), i);
 
-                    obj.Clicked = this.listButton_Clicked;
+                    sectionButton.Clicked = this.listButton_Clicked;
 
-                    items.Add(obj);
+                    items.Add(sectionButton);
                 }
             }
 
@@ -1331,10 +1331,10 @@ namespace Assets.Scripts.UI.Login
             KeyValuePairClass<ServerListTemplate, KeyValuePairClass<ServerTagTypes, string>> server = this._userOperations.GetRecentOrRecommendServer();
 
             this._recommendedServer = server.Key;
-            var serverst = this._userOperations.GetServerTag(this._recommendedServer.ServerId);
+            var serverTag = this._userOperations.GetServerTag(this._recommendedServer.ServerId);
 
             this.UpdateRecentServerInfo(this._recommendedServer.ServerZoneId, this._recommendedServer.ServerName,
-                serverst.Key, this._userOperations.IsServerJoinable(serverst.Key), serverst.Value);
+                serverTag.Key, this._userOperations.IsServerJoinable(serverTag.Key), serverTag.Value);
             this.SelectServer(this._recommendedServer);
 
             int nearestOpenServerIndex = this.RefreshServerListAndGetMinZone();
