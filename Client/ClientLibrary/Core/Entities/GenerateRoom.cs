@@ -42,7 +42,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
             {
                 if (_generateRoomInfoEntity != null)
                     return Id;
-                return Extensions.SingletonMonoBehaviourBase<ClientApplication>.Instance.CurrentPlayer.GenerateRoomId;
+                return ClientApplication.Instance.CurrentPlayer.GenerateRoomId;
             }
         }
 
@@ -200,10 +200,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
         public GameErrorCode AddRequestDaldedor(Guid playerId, Guid daldedorId)
         {
             // Only the current player may add, and only from their own inventory.
-            if (playerId != Extensions.SingletonMonoBehaviourBase<ClientApplication>.Instance.CurrentPlayer.Id)
+            if (playerId != ClientApplication.Instance.CurrentPlayer.Id)
                 return GameErrorCode.NotRoomAttendent;
 
-            IBasePlayerEntity iBasePlayerEntity = Extensions.SingletonMonoBehaviourBase<ClientApplication>.Instance.CurrentPlayer;
+            IBasePlayerEntity iBasePlayerEntity = ClientApplication.Instance.CurrentPlayer;
             // May be null when the id is not in the inventory; null is then added to the list as
             // is.
             Daldedor daldedor = GetDaldedorFromDaldedorInventoryById(daldedorId);
@@ -232,10 +232,10 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
 
         private Daldedor GetDaldedorFromDaldedorInventoryById(Guid daldedorId)
         {
-            if (Extensions.SingletonMonoBehaviourBase<ClientApplication>.Instance.CurrentPlayer.DaldedorInventory.Daldedors != null && Extensions.SingletonMonoBehaviourBase<ClientApplication>.Instance.CurrentPlayer.DaldedorInventory.Daldedors.Count > 0)
+            if (ClientApplication.Instance.CurrentPlayer.DaldedorInventory.Daldedors != null && ClientApplication.Instance.CurrentPlayer.DaldedorInventory.Daldedors.Count > 0)
             {
-                if (Extensions.SingletonMonoBehaviourBase<ClientApplication>.Instance.CurrentPlayer.DaldedorInventory.Daldedors.ContainsKey(daldedorId))
-                    return Extensions.SingletonMonoBehaviourBase<ClientApplication>.Instance.CurrentPlayer.DaldedorInventory.Daldedors[daldedorId];
+                if (ClientApplication.Instance.CurrentPlayer.DaldedorInventory.Daldedors.ContainsKey(daldedorId))
+                    return ClientApplication.Instance.CurrentPlayer.DaldedorInventory.Daldedors[daldedorId];
             }
             return null;
         }

@@ -1,4 +1,3 @@
-using Dalnolio.Daldedor.ClientLibrary.Core.Extensions;
 using Dalnolio.Daldedor.ClientLibrary.Core.Managers;
 using Dalnolio.Daldedor.ServerClientShared.Templates;
 
@@ -17,7 +16,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
             Count = pcount;
             // The template is resolved once at construction; later changes to TemplateId do not
             // refresh it.
-            Template = Extensions.SingletonMonoBehaviourBase<TemplateManager>.Instance.FindTemplateFromCache<DaldedorItemTemplate>(ptemplateid);
+            Template = TemplateManager.Instance.FindTemplateFromCache<DaldedorItemTemplate>(ptemplateid);
         }
 
 

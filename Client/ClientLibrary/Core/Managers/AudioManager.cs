@@ -47,8 +47,8 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Managers
         internal void Init()
         {
             //挂载AudioListener到主摄像机身上
-            SingletonMonoBehaviourBase<CameraManager>.Instance.MainCameraReady += Instance_MainCameraReady;
-            SingletonMonoBehaviourBase<SceneManager>.Instance.SceneUnloading += Instance_SceneUnloading;
+            CameraManager.Instance.MainCameraReady += Instance_MainCameraReady;
+            SceneManager.Instance.SceneUnloading += Instance_SceneUnloading;
         }
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Managers
         {
             // Throws if MainCamera is null, for example when the loaded scene has no camera tagged
             // MainCamera.
-            _audioListenerObject.transform.parent = SingletonMonoBehaviourBase<CameraManager>.Instance.MainCamera.transform;
+            _audioListenerObject.transform.parent = CameraManager.Instance.MainCamera.transform;
             _audioListenerObject.transform.eulerAngles = Vector3.zero;
             _audioListenerObject.transform.position = Vector3.zero;
             _audioListenerObject.transform.localPosition = Vector3.zero;

@@ -40,7 +40,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Managers
 
             EventCenter.UiEvents.UIManagerReady += UiEvents_UIManagerReady;
             //监听切换场景时，重新寻找主摄像机
-            SingletonMonoBehaviourBase<SceneManager>.Instance.SceneInitializing += Instance_SceneInitializing;
+            SceneManager.Instance.SceneInitializing += Instance_SceneInitializing;
         }
 
         /// <summary>

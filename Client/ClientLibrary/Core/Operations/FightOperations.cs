@@ -1576,7 +1576,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             if (num != 0 && currentNum != num)
             {
                 currentNum = num;
-                var templateSet = SingletonMonoBehaviourBase<TemplateManager>.Instance.FindTemplateFromCache<StageTemplate>();
+                var templateSet = TemplateManager.Instance.FindTemplateFromCache<StageTemplate>();
                 foreach (var template in templateSet)
                 {
                     if (template.SerialNum == num)

@@ -485,7 +485,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations {
 
             // Looked up before this method replaces the island entry below, so a winning attack
             // tags creatures with the Id of the island as held before the response.
-            var globalIslandEntity = SingletonMonoBehaviourBase<GameManager>.Instance.SeaWarLogic.GetBigIslandBySn(response.MapNumber);
+            var globalIslandEntity = GameManager.Instance.SeaWarLogic.GetBigIslandBySn(response.MapNumber);
 
             // Only a won attack posts the player's own creatures to the island. globalIslandEntity
             // is used without a null check, so MapNumber must already be in the big-island map.
@@ -769,7 +769,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations {
         {
             // The dig start is set from local server-time estimation, not from the response; no
             // timer is registered here.
-            this.TreasureDiggingTime = SingletonMonoBehaviourBase<GameManager>.Instance.ServerTimerLogic.GetCaculatedServerTime();
+            this.TreasureDiggingTime = GameManager.Instance.ServerTimerLogic.GetCaculatedServerTime();
 
             UIEventHolder.OnTreasureRefresh();
         }
@@ -1077,7 +1077,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations {
 
         private void InitTreasureEvent()
         {
-            DateTime serverTime = (SingletonMonoBehaviourBase<GameManager>.Instance).ServerTimerLogic.GetCaculatedServerTime();
+            DateTime serverTime = GameManager.Instance.ServerTimerLogic.GetCaculatedServerTime();
             // A TreasureMapNumber of 0 means no treasure is placed, so no timers are set.
             if (this.TreasureMapNumber != 0)
             {
@@ -1088,7 +1088,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations {
                     // Each call overwrites TreasureShowEventID without cancelling the timer
                     // already held, so a repeated map, unlock or award response can leave an
                     // earlier registration live.
-                    TreasureShowEventID = (SingletonMonoBehaviourBase<GameManager>.Instance).ServerTimerLogic.RegisterServerTimerEvent(TreasureShowTime, new TimeSpan(1, 0, 0, 0), this.WhenTreasureShowed);
+                    TreasureShowEventID = GameManager.Instance.ServerTimerLogic.RegisterServerTimerEvent(TreasureShowTime, new TimeSpan(1, 0, 0, 0), this.WhenTreasureShowed);
                 }
                 if (this.TreasureDiggingTime != CoreSetting.DefaultMaxTime)
                 {
@@ -1104,7 +1104,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations {
                     digEndTime = digEndTime.AddSeconds(_template.DiggingTimeInSecond);
                     if (digEndTime > serverTime)
                     {
-                        TreasureDigEventID = (SingletonMonoBehaviourBase<GameManager>.Instance).ServerTimerLogic.RegisterServerTimerEvent(digEndTime, new TimeSpan(1, 0, 0, 0), this.WhenTreasureAwarded);
+                        TreasureDigEventID = GameManager.Instance.ServerTimerLogic.RegisterServerTimerEvent(digEndTime, new TimeSpan(1, 0, 0, 0), this.WhenTreasureAwarded);
                     }
                 } 
             }
@@ -1113,7 +1113,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations {
         private void WhenTreasureShowed()
         {
             //clear event
-            (SingletonMonoBehaviourBase<GameManager>.Instance).ServerTimerLogic.CancelEvent(TreasureShowEventID);
+            GameManager.Instance.ServerTimerLogic.CancelEvent(TreasureShowEventID);
             TreasureShowEventID = Guid.Empty;
 
             //refresh UI
@@ -1123,7 +1123,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations {
         private void WhenTreasureAwarded()
         {
             //clear event
-            (SingletonMonoBehaviourBase<GameManager>.Instance).ServerTimerLogic.CancelEvent(TreasureDigEventID);
+            GameManager.Instance.ServerTimerLogic.CancelEvent(TreasureDigEventID);
             TreasureDigEventID = Guid.Empty;
 
             //refresh UI
@@ -1132,14 +1132,14 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations {
 
         private void InitMasterEvent()
         {
-            DateTime serverTime = (SingletonMonoBehaviourBase<GameManager>.Instance).ServerTimerLogic.GetCaculatedServerTime();
+            DateTime serverTime = GameManager.Instance.ServerTimerLogic.GetCaculatedServerTime();
             // A MasterMapNumber of 0 means no master is placed, so no show timer is set.
             if (this.MasterMapNumber != 0)
             {
                 if (this.MasterShowTime != CoreSetting.DefaultMaxTime && this.MasterShowTime > serverTime)
                 {
                     // The window passed here is two days, against one day for the treasure timers.
-                    MasterShowEventID = (SingletonMonoBehaviourBase<GameManager>.Instance).ServerTimerLogic.RegisterServerTimerEvent(MasterShowTime, new TimeSpan(2, 0, 0, 0), this.WhenMasterShowed);
+                    MasterShowEventID = GameManager.Instance.ServerTimerLogic.RegisterServerTimerEvent(MasterShowTime, new TimeSpan(2, 0, 0, 0), this.WhenMasterShowed);
                 }
             }
         }
@@ -1147,7 +1147,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations {
         private void WhenMasterShowed()
         {
             //clear event
-            (SingletonMonoBehaviourBase<GameManager>.Instance).ServerTimerLogic.CancelEvent(MasterShowEventID);
+            GameManager.Instance.ServerTimerLogic.CancelEvent(MasterShowEventID);
             // Cleared so later code can tell that no master show timer is pending.
             MasterShowEventID = Guid.Empty;
 
