@@ -73,17 +73,17 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
         public long GetRightDaldedorNum()
         {
             // Null and empty collections each contribute zero.
-            int num = 0;
+            int count = 0;
             if (OthersAskedDaldedors != null && OthersAskedDaldedors.Count > 0)
             {
-                num += OthersAskedDaldedors.Count;
+                count += OthersAskedDaldedors.Count;
             }
             if (SelfDaldedors != null && SelfDaldedors.Count > 0)
             {
-                num += SelfDaldedors.Count;
+                count += SelfDaldedors.Count;
             }
 
-            return num;
+            return count;
         }
 
         /// <summary>

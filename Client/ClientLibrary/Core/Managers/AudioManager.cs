@@ -105,18 +105,18 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Managers
         /// </summary>
         public void SwitchAudioListener(bool enable)
         {
-            int num = 1;
+            int musicOn = 1;
 
             if (enable == true)
             {
-                num = 1;
+                musicOn = 1;
             }
             else
             {
-                num = 0;
+                musicOn = 0;
             }
 
-            PlayerPrefs.SetInt(playerSoundIsClose, num);
+            PlayerPrefs.SetInt(playerSoundIsClose, musicOn);
 
         }
         
@@ -125,9 +125,9 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Managers
         /// </summary>
         public bool GetMusicIsOpen()
         {
-            int num = PlayerPrefs.GetInt(playerSoundIsClose, 1);
+            int musicOn = PlayerPrefs.GetInt(playerSoundIsClose, 1);
 
-            if (num > 0)
+            if (musicOn > 0)
             {
                 return true;
             }

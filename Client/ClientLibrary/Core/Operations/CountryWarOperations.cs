@@ -1615,17 +1615,17 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
 
         public int GetDistrictNum(ForceType forceType)
         {
-            var num = 0;
+            var count = 0;
 
             foreach (var item in DistrictInfoDictionary)
             {
                 if (item.Value.DistrictForceType == forceType)
                 {
-                    num++;
+                    count++;
                 }
             }
 
-            return num;
+            return count;
         }
 
         #endregion 业务逻辑

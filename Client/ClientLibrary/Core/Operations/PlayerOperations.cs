@@ -488,20 +488,20 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         /// <returns></returns>
         public List<VipTemplate> GetVipTemplates()
         {
-            List<VipTemplate> list2 = new List<VipTemplate>();
-            var list = TemplateManager.Instance.FindTemplateFromCache<VipTemplate>().ToList();
+            List<VipTemplate> copy = new List<VipTemplate>();
+            var sorted = TemplateManager.Instance.FindTemplateFromCache<VipTemplate>().ToList();
             // Sorted ascending by Level. A new list is returned, so callers may change it without
             // touching the sorted copy.
-            list.Sort((x, y) =>
+            sorted.Sort((x, y) =>
             {
                 return x.Level.CompareTo(y.Level);
             }
             );
-            foreach (var x in list)
+            foreach (var x in sorted)
             {
-                list2.Add(x);
+                copy.Add(x);
             }
-            return list2;
+            return copy;
         }
 
         /// <summary>
@@ -510,19 +510,19 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         /// <returns></returns>
         public List<VipBoxTemplate> GetVipBoxTemplates()
         {
-            List<VipBoxTemplate> list2 = new List<VipBoxTemplate>();
-            var list = TemplateManager.Instance.FindTemplateFromCache<VipBoxTemplate>().ToList();
+            List<VipBoxTemplate> copy = new List<VipBoxTemplate>();
+            var sorted = TemplateManager.Instance.FindTemplateFromCache<VipBoxTemplate>().ToList();
             // Sorted ascending by RequireVipLevel, in a new list the caller owns.
-            list.Sort((x, y) =>
+            sorted.Sort((x, y) =>
             {
                 return x.RequireVipLevel.CompareTo(y.RequireVipLevel);
             }
             );
-            foreach (var x in list)
+            foreach (var x in sorted)
             {
-                list2.Add(x);
+                copy.Add(x);
             }
-            return list2;
+            return copy;
         }
     }
 }
