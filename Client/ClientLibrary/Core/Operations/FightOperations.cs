@@ -231,8 +231,8 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         /// </summary>
         public void SetNextPlayerInfoEvent()
         {
-            var num = Client.CurrentPlayer.FightResultInfos.Count;
-            if (num != 0)
+            var queuedFightCount = Client.CurrentPlayer.FightResultInfos.Count;
+            if (queuedFightCount != 0)
             {
                 FightChangeEnemyEventArgs fightchange = new FightChangeEnemyEventArgs(Client.CurrentPlayer.FightResultInfos[0].FightRecord, Client.CurrentPlayer.FightResultInfos[0].NextFightPlayerName);
                 LogicEventHolder.OnSetNextPlayerFightInfo(fightchange);
@@ -249,8 +249,8 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
             // countdown is then reset.
             if (showWaitText)
             {
-                var num = Client.CurrentPlayer.CastActionShowInfo.Count;
-                if (num == 0)
+                var queuedLineCount = Client.CurrentPlayer.CastActionShowInfo.Count;
+                if (queuedLineCount == 0)
                 {
                     Timer -= 1;
                     if (Timer >= 0)
@@ -530,8 +530,8 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                 PlayerChangeAfterFight(_record.PlayerChangesAfterFight);
             }
             SetNextPlayerInfoEvent();
-            int num = Client.CurrentPlayer.FightResultInfos.Count;
-            LogicEventHolder.OnShowFightQueueInfo(num);
+            int queuedFightCount = Client.CurrentPlayer.FightResultInfos.Count;
+            LogicEventHolder.OnShowFightQueueInfo(queuedFightCount);
             LogicEventHolder.OnShowChangeMapTip();
 
         }
@@ -539,22 +539,22 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         /// <summary>
         /// 检查当前等级能否挑战关卡中的boss
         /// </summary>
-        /// <param name="num"></param>
+        /// <param name="stageNum"></param>
         /// <returns></returns>
-        public GameErrorCode CheckCanFightWithStageBoss(byte num)
+        public GameErrorCode CheckCanFightWithStageBoss(byte stageNum)
         {
-            return GameManager.Instance.PlayerLogic.SharedPlayerOperator.CanFightWithStageBoss(num);
+            return GameManager.Instance.PlayerLogic.SharedPlayerOperator.CanFightWithStageBoss(stageNum);
         }
 
         /// <summary>
         /// 判段该关卡是否能挑战
         /// </summary>
-        /// <param name="num"></param>
+        /// <param name="stageNum"></param>
         /// <returns></returns>
-        public GameErrorCode CheckCanSweepStageBoss(byte num, out uint useRealMoney, out int leftCount)
+        public GameErrorCode CheckCanSweepStageBoss(byte stageNum, out uint useRealMoney, out int leftCount)
         {
             var vipTemp = GetVipTemplateByLevel(Client.CurrentPlayer.VipLevel);
-            return GameManager.Instance.PlayerLogic.SharedPlayerOperator.CanSweepStageBoss(num, vipTemp, out useRealMoney, GameManager.Instance.ServerTimerLogic.GetCaculatedServerTime(), out leftCount);
+            return GameManager.Instance.PlayerLogic.SharedPlayerOperator.CanSweepStageBoss(stageNum, vipTemp, out useRealMoney, GameManager.Instance.ServerTimerLogic.GetCaculatedServerTime(), out leftCount);
         }
 
         /// <summary>
@@ -1569,17 +1569,17 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
 
         static byte currentNum = 0;
         static StageTemplate currentTemplate = null;
-        public static StageTemplate GetMapTemplateBySerialNum(byte num = 0)
+        public static StageTemplate GetMapTemplateBySerialNum(byte serialNum = 0)
         {
-            // Caches only the most recent lookup. A num of 0, or a repeat of the same num, returns
+            // Caches only the most recent lookup. A serialNum of 0, or a repeat of the same one, returns
             // the cached template, which is null before the first match.
-            if (num != 0 && currentNum != num)
+            if (serialNum != 0 && currentNum != serialNum)
             {
-                currentNum = num;
+                currentNum = serialNum;
                 var templateSet = TemplateManager.Instance.FindTemplateFromCache<StageTemplate>();
                 foreach (var template in templateSet)
                 {
-                    if (template.SerialNum == num)
+                    if (template.SerialNum == serialNum)
                     {
                         currentTemplate = template;
                     }
@@ -1621,13 +1621,13 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         /// </summary>
         public void PassFightRecord()
         {
-            int num = FightWithIslandCastActionShowInfos.Count;
-            if (num != 0)
+            int queuedLineCount = FightWithIslandCastActionShowInfos.Count;
+            if (queuedLineCount != 0)
             {
                 // Every entry except the final one is dequeued and synced silently, and only the
                 // last entry raises an event, so HP ends at its final state. With one entry the
                 // loop runs zero times and the final Dequeue still has an item.
-                for (int i = 0; i < num - 1; i++)
+                for (int i = 0; i < queuedLineCount - 1; i++)
                 {
                     var info = FightWithIslandCastActionShowInfos.Dequeue();
                     FightShowInfoArgs FightShowInfo = new FightShowInfoArgs(info, CurrentWindowShowRecord);
