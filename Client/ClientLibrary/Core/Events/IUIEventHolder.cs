@@ -16,7 +16,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Events {
         /// <summary>
         /// The step number is unsigned, so it is never negative.
         /// </summary>
-        void OnUITutorialStepFinished(uint num);
+        void OnUITutorialStepFinished(uint step);
 
         void OnUIShowed(IUI ui);
 

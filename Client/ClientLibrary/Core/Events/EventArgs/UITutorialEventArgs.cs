@@ -7,9 +7,9 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Events.EventArgs
     /// </summary>
     public class UITutorialEventArgs : EventArgs
     {
-        public UITutorialEventArgs(uint num)
+        public UITutorialEventArgs(uint step)
         {
-            this.Step = num;
+            this.Step = step;
         }
 
         public uint Step { get; private set; }
