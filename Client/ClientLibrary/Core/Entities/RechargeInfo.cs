@@ -40,8 +40,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
         public static RechargeInfo FromServer(RechargeEntity serverEntity)
         {
             // Keeps the server record itself, so writes here change it.
-            var ret = new RechargeInfo {_sharedEntity = serverEntity};
-	        return ret;
+            return new RechargeInfo {_sharedEntity = serverEntity};
         }
 
 	    public bool IsClientEntity

@@ -37,7 +37,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
         public static RedEnvelope FromServer(RedEnvelopEntity entity)
         {
             // Copies each field once; later changes to the server record are not seen here.
-            var ret = new RedEnvelope
+            return new RedEnvelope
             {
                 EnvelopeId = entity.EnvelopeId,
                 Content = entity.Content,
@@ -46,7 +46,6 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
                 PlayerName = entity.PlayerName,
                 TemplateId = entity.TemplateId,
             };
-            return ret;
         }
     }
 }

@@ -19,8 +19,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
 	    public static Tree FromServer(TreeEntity serverEntity)
 	    {
 		    // The record is held, not copied, so writes through this wrapper change it.
-		    var ret = new Tree {_sharedTreeEntity = serverEntity};
-		    return ret;
+		    return new Tree {_sharedTreeEntity = serverEntity};
 	    }
 
 	    public bool IsClientEntity

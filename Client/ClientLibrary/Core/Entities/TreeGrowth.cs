@@ -18,8 +18,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
         public static TreeGrowth FromServer(TreeGrowthEntity serverEntity)
         {
             // The record is held, not copied, so clears and sets here change it.
-            var ret = new TreeGrowth {_sharedTreeGrowthEntity = serverEntity};
-            return ret;
+            return new TreeGrowth {_sharedTreeGrowthEntity = serverEntity};
         }
 
         public bool IsClientEntity

@@ -25,8 +25,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
 
         public static Tutorial FromServer(TutorialEntity serverEntity)
         {
-            var ret = new Tutorial {_tutorialEntity = serverEntity};
-            return ret;
+            return new Tutorial {_tutorialEntity = serverEntity};
         }
 
         /// <summary>

@@ -59,8 +59,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
         public static User Create(Guid userId, string userName, string password, string nickname)
         {
             var userEntity = UserEntity.CreateUserEntityForNet();
-            var ret = new User {_sharedUserEntity = userEntity, Id = userId, UserName = userName, Password = password, NickName = nickname};
-            return ret;
+            return new User {_sharedUserEntity = userEntity, Id = userId, UserName = userName, Password = password, NickName = nickname};
         }
 
         /// <summary>
@@ -68,8 +67,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
         /// </summary>
         public static User Create(IUserEntity serverData)
         {
-            var ret = new User {_sharedUserEntity = serverData};
-            return ret;
+            return new User {_sharedUserEntity = serverData};
         }
 
         public Guid Id

@@ -141,8 +141,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Generated
             // Returns null for an unregistered type, so callers must check the result before
             // invoking it.
             if (!ReadTemplateMethods.ContainsKey(templateType)) return null;
-            var readDelegate = ReadTemplateMethods[templateType];
-            return readDelegate;
+            return ReadTemplateMethods[templateType];
         }
     }
 
