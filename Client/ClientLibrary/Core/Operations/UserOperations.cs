@@ -179,11 +179,11 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         public ServerListTemplate GetFirstOnlineServer()
         {
             var allServers = GetAllServers();
-            foreach (var keyValuePairClass in allServers)
+            foreach (var serverWithStatus in allServers)
             {
-                if (IsServerJoinable(keyValuePairClass.Value.Key))
+                if (IsServerJoinable(serverWithStatus.Value.Key))
                 {
-                    return keyValuePairClass.Key;
+                    return serverWithStatus.Key;
                 }
             }
             return null;
