@@ -100,30 +100,30 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
         /// </summary>
         public GameErrorCode RemoveRequestDaldedor(Guid playerId, Guid daldedorId)
         {
-            IBasePlayerEntity iBasePlayerEntity;
+            IBasePlayerEntity player;
             // The current player is not stored in OthersAskedDaldedors, so it is resolved from the
             // application instead.
             if (playerId == ClientApplication.Instance.CurrentPlayer.Id)
             {
-                iBasePlayerEntity = ClientApplication.Instance.CurrentPlayer;
+                player = ClientApplication.Instance.CurrentPlayer;
             }
             else
             {
-                iBasePlayerEntity = GetIBasePlayerEntityFromOthersAskedDaldedorsById(playerId);
+                player = GetIBasePlayerEntityFromOthersAskedDaldedorsById(playerId);
             }
 
             // Searches own daldedors first, then others'; the first id match wins.
             Daldedor daldedor = GetDaldedorFromSelfDaldedorsAndOthersAskedDaldedorsById(daldedorId);
 
 
-            if (iBasePlayerEntity == null)
+            if (player == null)
                 return GameErrorCode.NotRoomAttendent;
             if (daldedor == null)
                 return GameErrorCode.YouNotHaveAddThisDaldedorInGenerateRoom;
 
             // The creator's and the current player's removals touch SelfDaldedors; any other player
             // must own exactly the daldedor stored under their key.
-            if (IsCreator(iBasePlayerEntity.Id) || playerId == ClientApplication.Instance.CurrentPlayer.Id)
+            if (IsCreator(player.Id) || playerId == ClientApplication.Instance.CurrentPlayer.Id)
             {
                 if (SelfDaldedors == null)
                     return GameErrorCode.YouNotHaveAddThisDaldedorInGenerateRoom;
@@ -137,19 +137,18 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
             {
                 if (OthersAskedDaldedors == null)
                     return GameErrorCode.YouNotHaveAddThisDaldedorInGenerateRoom;
-                if (!OthersAskedDaldedors.ContainsKey(iBasePlayerEntity))
+                if (!OthersAskedDaldedors.ContainsKey(player))
                     return GameErrorCode.YouNotHaveAddThisDaldedorInGenerateRoom;
                 // Reference comparison: the stored daldedor must be the very instance found by id,
                 // not just an equal one.
-                if ((object)OthersAskedDaldedors[iBasePlayerEntity] != (object)daldedor)
+                if (OthersAskedDaldedors[player] != daldedor)
                     return GameErrorCode.YouNotHaveAddThisDaldedorInGenerateRoom;
 
-                OthersAskedDaldedors.Remove(iBasePlayerEntity);
+                OthersAskedDaldedors.Remove(player);
                 DebugLog.LogDebug(string.Format("[Debug] 执行OthersAskedDaldedors.Remove {0}后OthersAskedDaldedors.Count={1}", daldedor.Temeplate.Name, OthersAskedDaldedors.Count));
             }
 
-            // Zero is returned as the success code.
-            return 0;
+            return GameErrorCode.Ok;
         }
 
         private IBasePlayerEntity GetIBasePlayerEntityFromOthersAskedDaldedorsById(Guid playerId)
@@ -203,7 +202,6 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
             if (playerId != ClientApplication.Instance.CurrentPlayer.Id)
                 return GameErrorCode.NotRoomAttendent;
 
-            IBasePlayerEntity iBasePlayerEntity = ClientApplication.Instance.CurrentPlayer;
             // May be null when the id is not in the inventory; null is then added to the list as
             // is.
             Daldedor daldedor = GetDaldedorFromDaldedorInventoryById(daldedorId);
@@ -227,7 +225,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
                 // room.
                 SelfDaldedors = new List<Daldedor>() { daldedor };
             }
-            return 0;
+            return GameErrorCode.Ok;
         }
 
         private Daldedor GetDaldedorFromDaldedorInventoryById(Guid daldedorId)
