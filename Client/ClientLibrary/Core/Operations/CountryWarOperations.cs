@@ -486,11 +486,11 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                 // leaves other Voting districts open.
                 if (IsVotedTwoDistrict())
                 {
-                    foreach (var districtInfo1 in DistrictInfoDictionary)
+                    foreach (var district in DistrictInfoDictionary)
                     {
-                        if (districtInfo1.Value.EnmVoteState == DistrictInfo.VoteState.Voting)
+                        if (district.Value.EnmVoteState == DistrictInfo.VoteState.Voting)
                         {
-                            DistrictInfoDictionary[districtInfo1.Key].EnmVoteState = DistrictInfo.VoteState.None;
+                            DistrictInfoDictionary[district.Key].EnmVoteState = DistrictInfo.VoteState.None;
                             continue;
                         }
                     }
