@@ -66,7 +66,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
         /// </summary>
         public ArenaShopItemInfo GetShopItem(byte position)
         {
-            return ((IArenaShopEntity)_sharedArenaShopEntity).GetShopItem(position);
+            return _sharedArenaShopEntity.GetShopItem(position);
         }
 
         /// <summary>
@@ -74,7 +74,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
         /// </summary>
         public void UpdateShopItemState(byte slot, bool haveBeenSold)
         {
-            ((IArenaShopEntity)_sharedArenaShopEntity).UpdateShopItemState(slot, haveBeenSold);
+            _sharedArenaShopEntity.UpdateShopItemState(slot, haveBeenSold);
         }
 
         #endregion

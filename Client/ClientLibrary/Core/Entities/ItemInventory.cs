@@ -43,7 +43,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
         /// </summary>
         public void AddItem(string templateId, int count, ItemChangeReason reason = default(ItemChangeReason))
         {
-            ((IItemInventoryEntity)_sharedInventoryEntity).AddItem(templateId, count, reason);
+            _sharedInventoryEntity.AddItem(templateId, count, reason);
             LogicEventHolder.OnItemInventoryChanged();
         }
 
@@ -51,7 +51,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
         {
             // The event fires only on success, so a failed consume leaves listeners untouched; the
             // debug line logs every attempt.
-            GameErrorCode rsp = ((IItemInventoryEntity)_sharedInventoryEntity).ConsumeItem(templateId, count,reason);
+            GameErrorCode rsp = _sharedInventoryEntity.ConsumeItem(templateId, count,reason);
             DebugLog.LogDebug("Inventory Consumed {0} {1}",templateId,count);
 
             if (rsp == GameErrorCode.Ok)
@@ -65,12 +65,12 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
         /// </summary>
         public GameErrorCode HasEnoughItem(string templateId, int count)
         {
-            return ((IItemInventoryEntity)_sharedInventoryEntity).HasEnoughItem(templateId, count);
+            return _sharedInventoryEntity.HasEnoughItem(templateId, count);
         }
 
         public int GetItemCount(string templateId)
         {
-            return ((IItemInventoryEntity)_sharedInventoryEntity).GetItemCount(templateId);
+            return _sharedInventoryEntity.GetItemCount(templateId);
         }
     }
 }

@@ -64,7 +64,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
         /// </summary>
         public ShopItemInfo GetShopItem(byte slot)
         {
-            return ((IShopEntity) _basePlayerEntity).GetShopItem(slot);
+            return _basePlayerEntity.GetShopItem(slot);
         }
 
         /// <summary>
@@ -73,7 +73,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
         /// </summary>
         public void UpdateShopItemState(byte slot, bool haveBeenSold)
         {
-            ((IShopEntity) _basePlayerEntity).UpdateShopItemState(slot, haveBeenSold);
+            _basePlayerEntity.UpdateShopItemState(slot, haveBeenSold);
         }
     }
 }

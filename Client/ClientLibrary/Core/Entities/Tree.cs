@@ -89,7 +89,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
         /// </summary>
         public void AddWaterHistory(Guid friendId, ulong treeId, DateTime time)
         {
-            ((IBaseTreeEntity) _sharedTreeEntity).AddWaterHistory(friendId, treeId, time);
+            _sharedTreeEntity.AddWaterHistory(friendId, treeId, time);
         }
 
         public Dictionary<Guid, StealBerryEntity> StealHistory
@@ -103,7 +103,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
         /// </summary>
         public void AddStealHistory(Guid friendId, ulong treeId, DateTime time, byte count)
         {
-            ((IBaseTreeEntity)_sharedTreeEntity).AddStealHistory(friendId, treeId, time, count);
+            _sharedTreeEntity.AddStealHistory(friendId, treeId, time, count);
         }
 
         public DateTime LastStealTime

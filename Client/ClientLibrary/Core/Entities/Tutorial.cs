@@ -33,12 +33,12 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
         /// </summary>
         public void SetFlag(int bit, bool flag = true)
         {
-            ((ITutorialEntity) _tutorialEntity).SetFlag(bit, flag);
+            _tutorialEntity.SetFlag(bit, flag);
         }
 
         public bool HasFlag(int bit)
         {
-            return ((ITutorialEntity) _tutorialEntity).HasFlag(bit);
+            return _tutorialEntity.HasFlag(bit);
         }
     }
 }
