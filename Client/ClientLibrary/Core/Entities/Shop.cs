@@ -16,12 +16,12 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
     /// </summary>
     public class Shop : IShopEntity
     {
-        private ShopEntity _basePlayerEntity;
+        private ShopEntity _sharedShopEntity;
 
         private Shop(ShopEntity serverEntity)
         {
             // Holds the server record itself, so setters and slot updates change that record.
-            _basePlayerEntity = serverEntity;
+            _sharedShopEntity = serverEntity;
         }
 
         public static Shop FromServer(ShopEntity serverEntity)
@@ -36,26 +36,26 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
 
         public DateTime LastRefreshTime
         {
-            get { return _basePlayerEntity.LastRefreshTime; }
-            set { _basePlayerEntity.LastRefreshTime = value; }
+            get { return _sharedShopEntity.LastRefreshTime; }
+            set { _sharedShopEntity.LastRefreshTime = value; }
         }
 
         public Dictionary<byte, ShopItemInfo> ShopItems
         {
-            get { return _basePlayerEntity.ShopItems; }
-            set { _basePlayerEntity.ShopItems = value; }
+            get { return _sharedShopEntity.ShopItems; }
+            set { _sharedShopEntity.ShopItems = value; }
         }
 
         public DateTime LastBuyGameMoneyTime
         {
-            get { return _basePlayerEntity.LastBuyGameMoneyTime; }
-            set { _basePlayerEntity.LastBuyGameMoneyTime = value; }
+            get { return _sharedShopEntity.LastBuyGameMoneyTime; }
+            set { _sharedShopEntity.LastBuyGameMoneyTime = value; }
         }
 
         public byte BuyGameMoneyCount
         {
-            get { return _basePlayerEntity.BuyGameMoneyCount; }
-            set { _basePlayerEntity.BuyGameMoneyCount = value; }
+            get { return _sharedShopEntity.BuyGameMoneyCount; }
+            set { _sharedShopEntity.BuyGameMoneyCount = value; }
         }
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
         /// </summary>
         public ShopItemInfo GetShopItem(byte slot)
         {
-            return _basePlayerEntity.GetShopItem(slot);
+            return _sharedShopEntity.GetShopItem(slot);
         }
 
         /// <summary>
@@ -73,7 +73,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
         /// </summary>
         public void UpdateShopItemState(byte slot, bool haveBeenSold)
         {
-            _basePlayerEntity.UpdateShopItemState(slot, haveBeenSold);
+            _sharedShopEntity.UpdateShopItemState(slot, haveBeenSold);
         }
     }
 }
