@@ -1634,9 +1634,9 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                     SyncFightDaldedorHp(FightShowInfo, _windowFightDaldedor);
                 }
                 var lastinfo = FightWithIslandCastActionShowInfos.Dequeue();
-                FightShowInfoArgs FightShowInfo1 = new FightShowInfoArgs(lastinfo, CurrentWindowShowRecord);
-                SyncFightDaldedorHp(FightShowInfo1, _windowFightDaldedor);
-                LogicEventHolder.OnUpdateFightWindowRecord(FightShowInfo1);
+                FightShowInfoArgs lastShowInfo = new FightShowInfoArgs(lastinfo, CurrentWindowShowRecord);
+                SyncFightDaldedorHp(lastShowInfo, _windowFightDaldedor);
+                LogicEventHolder.OnUpdateFightWindowRecord(lastShowInfo);
             }
         }
 
