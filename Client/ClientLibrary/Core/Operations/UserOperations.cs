@@ -289,19 +289,19 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                             // Each line is "id|status" or "id|status|announcement"; empty fields
                             // are dropped, so "5||2" parses as id 5 and status 2. Lines with fewer
                             // than two fields or non-numeric values are skipped.
-                            var line = content.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
-                            if (line.Length < 2)
+                            var fields = content.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
+                            if (fields.Length < 2)
                             {
                                 continue;
                             }
                             int id;
-                            if (int.TryParse(line[0], out id) == false)
+                            if (int.TryParse(fields[0], out id) == false)
                             {
                                 DebugLog.LogWarning("[WARN] Wrong server id format : {0}", content);
                                 continue;
                             }
                             int statusInt;
-                            if (int.TryParse(line[1], out statusInt) == false)
+                            if (int.TryParse(fields[1], out statusInt) == false)
                             {
                                 continue;
                             }
@@ -309,7 +309,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
                             var announcement = string.Empty;
                             // With four or more fields the announcement stays empty rather than
                             // taking the third field.
-                            if (line.Length == 3) announcement = line[2];
+                            if (fields.Length == 3) announcement = fields[2];
                             // Add throws on a repeated id, which drops to the catch below;
                             // _allServerStatus has not been rebuilt yet, so the old tags stay and
                             // completeCallback is not called.
