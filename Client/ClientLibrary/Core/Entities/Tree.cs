@@ -19,8 +19,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
 	    public static Tree FromServer(TreeEntity serverEntity)
 	    {
 		    // The record is held, not copied, so writes through this wrapper change it.
-		    var ret = new Tree {_sharedTreeEntity = serverEntity};
-		    return ret;
+		    return new Tree {_sharedTreeEntity = serverEntity};
 	    }
 
 	    public bool IsClientEntity
@@ -90,7 +89,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
         /// </summary>
         public void AddWaterHistory(Guid friendId, ulong treeId, DateTime time)
         {
-            ((IBaseTreeEntity) _sharedTreeEntity).AddWaterHistory(friendId, treeId, time);
+            _sharedTreeEntity.AddWaterHistory(friendId, treeId, time);
         }
 
         public Dictionary<Guid, StealBerryEntity> StealHistory
@@ -104,7 +103,7 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
         /// </summary>
         public void AddStealHistory(Guid friendId, ulong treeId, DateTime time, byte count)
         {
-            ((IBaseTreeEntity)_sharedTreeEntity).AddStealHistory(friendId, treeId, time, count);
+            _sharedTreeEntity.AddStealHistory(friendId, treeId, time, count);
         }
 
         public DateTime LastStealTime
