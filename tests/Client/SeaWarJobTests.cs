@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Dalnolio.Daldedor.ClientLibrary.Core.Events.EventArgs;
 using Dalnolio.Daldedor.ClientLibrary.Core.Managers;
 using Dalnolio.Daldedor.Server;
 using Dalnolio.Daldedor.ServerClientShared.Definations;
 using Dalnolio.Daldedor.ServerClientShared.Entities.Entity;
 using UnityEngine;
 using Xunit;
+using ActionShowInfo = Dalnolio.Daldedor.ClientLibrary.Core.Operations.ActionShowInfo;
 using Record = Dalnolio.Daldedor.ServerClientShared.Entities.Entity.Record;
 
 namespace Dalnolio.Daldedor.Tests.Client
@@ -232,6 +234,24 @@ namespace Dalnolio.Daldedor.Tests.Client
             Assert.Equal(DaldedorTargetTypes.EnemyAll, lines[0].TargetType);
             Assert.Equal(new long[] { 0, 60 }, lines[0].AllDaldedorInfos.Select(x => x.TargetHp));
             Assert.Equal("[00ca18]Mine[-]倒下", lines[1].Message);
+        }
+
+        [Fact]
+        public void ATeamWideHealSetsEachTeammatesHp()
+        {
+            GameDriver.Start();
+            var record = NewRecord(GroupTypes.Player, true, false);
+            var mine = record.PlayerFightDaldedorInfos[0];
+            var other = Guid.NewGuid();
+            var heal = new ActionShowInfo { SelfId = mine.Id, SelfHp = 90, TargetType = DaldedorTargetTypes.SelfAll };
+            heal.AllDaldedorInfos.Add(new ActionShowInfo { TargetId = mine.Id, TargetHp = 90, ChangeValue = 40 });
+            heal.AllDaldedorInfos.Add(new ActionShowInfo { TargetId = other, TargetHp = 70, ChangeValue = 40 });
+            var hp = new Dictionary<Guid, long> { { mine.Id, 50 }, { other, 30 } };
+
+            GameManager.Instance.FightLogic.SyncFightDaldedorHp(new FightShowInfoArgs(heal, record), hp);
+
+            Assert.Equal(90, hp[mine.Id]);
+            Assert.Equal(70, hp[other]);
         }
 
         /// <summary>

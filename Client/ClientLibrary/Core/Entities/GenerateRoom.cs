@@ -33,14 +33,14 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Entities
             get { return true; }
         }
         /// <summary>
-        /// A locally created room still has an entity with RoomId 0, so the fallback to the
-        /// player's GenerateRoomId only applies when no entity is set.
+        /// A locally created room has an entity with RoomId 0; it reads the player's
+        /// GenerateRoomId instead.
         /// </summary>
         public ulong RoomId
         {
             get
             {
-                if (_generateRoomInfoEntity != null)
+                if (_generateRoomInfoEntity != null && Id != 0)
                     return Id;
                 return ClientApplication.Instance.CurrentPlayer.GenerateRoomId;
             }

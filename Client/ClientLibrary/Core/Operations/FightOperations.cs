@@ -352,9 +352,9 @@ namespace Dalnolio.Daldedor.ClientLibrary.Core.Operations
         /// <param name="_fightDaldedor"></param>
         public void SyncFightDaldedorHp(FightShowInfoArgs info, Dictionary<Guid, long> _fightDaldedor)
         {
-            // An all-enemy entry carries one item per target in AllDaldedorInfos. Ids not in the
-            // map, including Guid.Empty on text-only lines, are ignored.
-            if (info.FightShowInfo.TargetType == DaldedorTargetTypes.EnemyAll)
+            // An all-enemy or team-wide entry carries one item per target in AllDaldedorInfos. Ids
+            // not in the map, including Guid.Empty on text-only lines, are ignored.
+            if (info.FightShowInfo.TargetType == DaldedorTargetTypes.EnemyAll || info.FightShowInfo.TargetType == DaldedorTargetTypes.SelfAll)
             {
                 foreach (var detailDaldedorinfo in info.FightShowInfo.AllDaldedorInfos)
                 {
